@@ -1,0 +1,32 @@
+using UnityEngine;
+
+namespace Assets.Content.Scripts.Core.UI.Screens.Quit
+{
+    /// <summary>
+    /// Pause dialog; Initialize leaves its texts untouched and SetLocalisationText is never called
+    /// here.
+    /// </summary>
+    public class PauseScreen : MonoBehaviour
+    {
+        [SerializeField]
+        private LocalisationController[] _localisationTexts;
+
+        public void Initialize()
+        {
+        }
+
+        private void SetLocalisationText()
+        {
+            // A null array is skipped, but a null element inside it would still throw.
+            if(_localisationTexts == null)
+            {
+                return;
+            }
+
+            for (int i = 0; i < _localisationTexts.Length; i++)
+            {
+                _localisationTexts[i].Initialize();
+            }
+        }
+    }
+}

@@ -1,0 +1,18 @@
+/*
+ * Holds private lists of data types, country and continent LocationInfo entries, and Continents
+ * values.
+ */
+using System.Collections.Generic;
+using Assets.Content.Scripts.System.ServerProvider.SQLite;
+using UnityEngine;
+
+namespace Assets.Content.Scripts.System
+{
+    public class DataDictionary
+    {
+        List<DataType> dataType;
+        List<LocationInfo> countrysList;
+        List<LocationInfo> continentsList;
+        List<Continents> continents;
+    }
+}

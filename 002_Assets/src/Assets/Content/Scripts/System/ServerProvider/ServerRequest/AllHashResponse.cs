@@ -1,0 +1,69 @@
+namespace Assets.Content.Scripts.System.ServerProvider.ServerRequest
+{
+    /// <summary>
+    /// Hash strings for the art, sound and config content groups; every one starts empty until the
+    /// JSON fills it.
+    /// </summary>
+    public class AllHashResponse : BaseResponse
+    {
+        private string _art;
+        private string _sound;
+        private string _configs;
+
+        public AllHashResponse()
+        {
+            _art = string.Empty;
+            _sound = string.Empty;
+            _configs = string.Empty;
+        }
+
+        /// <summary>
+        /// The last parameter is named levels but fills configs, so the JSON key is "configs".
+        /// </summary>
+        public AllHashResponse(int error, string art, string sound, string levels) : base(error)
+        {
+            _art = art;
+            _sound = sound;
+            _configs = levels;
+        }
+
+        public string art
+        {
+            get
+            {
+                return _art;
+            }
+
+            set
+            {
+                _art = value;
+            }
+        }
+
+        public string sound
+        {
+            get
+            {
+                return _sound;
+            }
+
+            set
+            {
+                _sound = value;
+            }
+        }
+
+        public string configs
+        {
+            get
+            {
+                return _configs;
+            }
+
+            set
+            {
+                _configs = value;
+            }
+        }
+    }
+}

@@ -1,0 +1,125 @@
+namespace Assets.Content.Scripts.System.ServerProvider.SocketRequest
+{
+    using global::System;
+    using global::System.Net;
+    using global::System.Net.Sockets;
+    using global::System.Text;
+    using global::System.Threading;
+    using UnityEngine;
+
+    /// <summary>
+    /// Sends text over a plain TCP connection on a background thread, one connection for each
+    /// request.
+    /// </summary>
+    public class SocketRequestManager
+    {
+        /// <summary>
+        /// Packs the callback and the message into the single object that a thread start accepts.
+        /// </summary>
+        private class ThreadParams
+        {
+            private Action<string> _responseData;
+            private string _data;
+
+            public ThreadParams()
+            {
+                _responseData = null;
+                _data = string.Empty;
+            }
+
+            public ThreadParams(Action<string> responseData, string data)
+            {
+                _responseData = responseData;
+                _data = data;
+            }
+
+            public Action<string> ResponseData
+            {
+                get
+                {
+                    return _responseData;
+                }
+            }
+
+            public string Data
+            {
+                get
+                {
+                    return _data;
+                }
+            }
+        }
+
+        private int _port = 44305;
+        private string _ip = "203.0.113.10";
+
+        /// <summary>
+        /// Every call starts a new thread; the callback runs on that thread, not on Unity's main
+        /// thread.
+        /// </summary>
+        public void SendRequest(Action<string> responseData, string data)
+        {
+            Thread thread = new Thread(new ParameterizedThreadStart(ThreadRequest));
+            thread.Start(new ThreadParams(responseData, data));
+        }
+
+        private void ThreadRequest(object data)
+        {
+            // If the argument has the wrong type, the empty default has a null callback, so
+            // nothing is sent.
+            ThreadParams threadParams = new ThreadParams();
+
+            if (data is ThreadParams)
+            {
+                threadParams = data as ThreadParams;
+            }
+
+            // Without a callback the request is dropped and no connection is made.
+            if (threadParams.ResponseData != null)
+            {
+                Debug.Log(string.Format("[{0}][Test]New Thread start! Data = {1}", GetType().Name, threadParams.Data));
+                threadParams.ResponseData.Invoke(SocketConnect(threadParams.Data));
+            }
+        }
+
+        private string SocketConnect(string message)
+        {
+            string result = string.Empty;
+
+            try
+            {
+                TcpClient client = new TcpClient(_ip, _port);
+                // ASCII turns any character outside 0–127 into '?'.
+                Byte[] data = Encoding.ASCII.GetBytes(message);
+
+                NetworkStream stream = client.GetStream();
+                stream.Write(data, 0, data.Length);
+
+                Debug.Log(string.Format("[{0}][SocketConnect]Sent: {1}", GetType().Name, message));
+
+                // The reply reuses the send buffer, so at most as many bytes as were sent are
+                // read, in a single Read call.
+                int bytes = stream.Read(data, 0, data.Length);
+                // bytes gives the real length, so leftover sent bytes are not decoded.
+                result = Encoding.ASCII.GetString(data, 0, bytes);
+
+                Debug.Log(string.Format("[{0}][SocketConnect]Received: {1}", GetType().Name, result));
+
+                // Close is skipped if an exception is thrown before this line.
+                stream.Close();
+                client.Close();
+            }
+            catch (ArgumentNullException e)
+            {
+                Debug.LogError(string.Format("[{0}][SocketConnect]ArgumentNullException: {1}", GetType().Name, e));
+            }
+            catch (SocketException e)
+            {
+                // On failure the empty string is returned and passed to the callback.
+                Debug.LogError(string.Format("[{0}][SocketConnect]SocketException: {1}", GetType().Name, e));
+            }
+
+            return result;
+        }
+    }
+}
