@@ -11,9 +11,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using Assets.Content.Scripts.Common;
 using Assets.Content.Scripts.System;
-using Assets.Content.Scripts.System.Localization.Models;
 using Assets.Content.Scripts.System.ServerProvider.SQLite;
 using UnityEngine;
 using UnityEngine.UI;
@@ -620,7 +618,7 @@ public class Cup : MonoBehaviour, ICompetition
 		{
             _isActive = false;
 
-			if (_currentMatch.HomeTeam == _userTeam && _currentMatch.Result == MatchResult.Win ||
+			if (_currentMatch.HomeTeam == _userTeam && _currentMatch.Result == MatchResult.Won ||
 			    _currentMatch.GuestTeam == _userTeam && _currentMatch.Result == MatchResult.Lose)
 			{
 			    OnUserWon?.Invoke();
@@ -667,7 +665,7 @@ public class Cup : MonoBehaviour, ICompetition
         for (var i = 0; i < matches.Count; i++)
         {
             // Any result other than Win sends the guest through.
-            if (matches[i].Result == MatchResult.Win)
+            if (matches[i].Result == MatchResult.Won)
             {
                 result[i] = matches[i].HomeTeam;
             }

@@ -7,8 +7,6 @@ using Assets.Content.Scripts.Core.UI.Screens.MatchBall;
 using Assets.Content.Scripts.Core.UI.Screens.Quit;
 using Assets.Content.Scripts.Core.UI.Screens.RestartMatch;
 using Assets.Content.Scripts.System;
-using Assets.Content.Scripts.System.Firebase;
-using Assets.Content.Scripts.System.Firebase.DataBaseHolder;
 using Assets.Content.Scripts.System.ServerProvider;
 using Assets.Content.Scripts.System.ServerProvider.ServerRequest;
 using Assets.Content.Scripts.System.ServerProvider.SQLite;

@@ -1,5 +1,4 @@
 using Assets.Content.Scripts.Core.UI;
-using Assets.Content.Scripts.Core.UI.Logick;
 using Assets.Content.Scripts.System;
 using Assets.Content.Scripts.System.ServerProvider;
 using Assets.Content.Scripts.System.ServerProvider.ServerRequest;

@@ -49,7 +49,7 @@ public class UIInputHandler : MonoBehaviour
 
     public void OnCupTournamentSelectButtonClicked(int tournamentNumber)
     {
-        GameManager.Instance.OnGameModeChosen(GameMode.Cup);
+        GameManager.Instance.OnGameModeChosen(GameMode.CupMode);
         GameManager.Instance.InitializeCurrentCupTournament((Tournament)tournamentNumber); 
         _cupTournamentNumber = tournamentNumber;       
     }
@@ -57,7 +57,7 @@ public class UIInputHandler : MonoBehaviour
     public void OnTeamSelectButtonClicked(int teamId)
     {   
         // In any mode other than Cup, a team click does nothing here.
-        if (GameManager.Instance.CurrentGameMode == GameMode.Cup)
+        if (GameManager.Instance.CurrentGameMode == GameMode.CupMode)
             OnGoToCup(teamId);   
     }
 

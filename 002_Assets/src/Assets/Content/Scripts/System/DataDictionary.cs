@@ -11,8 +11,8 @@ namespace Assets.Content.Scripts.System
     public class DataDictionary
     {
         List<DataType> dataType;
-        List<LocationInfo> countrysList;
-        List<LocationInfo> continentsList;
+        List<LocatInfo> countrysList;
+        List<LocatInfo> continentsList;
         List<Continents> continents;
     }
 }

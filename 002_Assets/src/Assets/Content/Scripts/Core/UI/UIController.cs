@@ -4,7 +4,6 @@ using Assets.Content.Scripts.Core.UI;
 using System.Linq;
 using Assets.Content.Scripts.Core.UI.Screens;
 using UnityEngine;
-using Assets.Content.Scripts.Core.UI.Logick;
 using Assets.Content.Scripts.System;
 using Assets.Content.Scripts.System.ServerProvider;
 
@@ -91,7 +90,7 @@ namespace Assets.Content.Scripts.Core.UI
         /// </summary>
         private void OnUpdateServerData(ServerDataUpdateStatus updateStatus)
         {
-            if (updateStatus != ServerDataUpdateStatus.Succeed)
+            if (updateStatus != ServerDataUpdateStatus.Start)
             {
                 return;
             }

@@ -27,6 +27,13 @@ namespace Assets.Content.Scripts.System.ServerProvider.ServerRequest
         public void Initialize()
         {
             DontDestroyOnLoad(gameObject);
+            // FREEKICK_API_URL, when set, points both servers at another address.
+            string apiUrl = Environment.GetEnvironmentVariable("FREEKICK_API_URL");
+            if (!string.IsNullOrEmpty(apiUrl))
+            {
+                urlDev = apiUrl;
+                urlProdaction = apiUrl;
+            }
         }
 
         /// <summary>

@@ -145,7 +145,7 @@ namespace Assets.Content.Scripts.Core.UI.Screens.Cup.PlayOff
         {
             // Tournaments above HALFCUP get an extra first stage, so list index i matches
             // PlayOffStages[i].
-            if((int) _cup.CupFeatures.TournamentType > (int) TournamentType.HALFCUP)
+            if((int) _cup.CupFeatures.TournamentType > (int) Tournament.Advanced)
             {
                 _playOffStageMatchViews.Add(_playOffView.FirstPlayOffStageMatchViews);
             }

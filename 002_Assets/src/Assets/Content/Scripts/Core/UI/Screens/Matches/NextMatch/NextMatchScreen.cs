@@ -36,7 +36,7 @@ namespace Assets.Content.Scripts.Core.UI.Screens.Matches.NextMatch
         [SerializeField]
         private RatingBarView _ratingBarView;
 
-        private Cup _cup;
+        private global::Cup _cup;
 
         public void Initialize()
         {
@@ -130,7 +130,7 @@ namespace Assets.Content.Scripts.Core.UI.Screens.Matches.NextMatch
         {
             // This reads Cup.Instance rather than the cached _cup, so both must refer to the same
             // cup for the title to match the shown match.
-            _commonMatchTitle.text = Cup.Instance.CurrentStageInfo;
+            _commonMatchTitle.text = global::Cup.Instance.CurrentStageInfo;
         }
 
         private void SetCommonMatchTitle()

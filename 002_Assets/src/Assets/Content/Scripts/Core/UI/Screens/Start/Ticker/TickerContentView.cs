@@ -3,7 +3,7 @@ using UnityEngine.UI;
 
 namespace Assets.Content.Scripts.Core.UI.Screens.Start.Ticker
 {
-    [System.Serializable]
+    [global::System.Serializable]
     public class TickerContentView 
     {
         [SerializeField] private RectTransform _tickerContentViewTransform;

@@ -1,0 +1,17 @@
+/*
+ * Stand-in for the kit's ShootRecord: the replayed shot's ball spot and whether a replay runs.
+ */
+using UnityEngine;
+
+public class ShootRecord : MonoBehaviour
+{
+    public static ShootRecord share;
+
+    public Vector3 posBallReplay;
+    public bool shouldReplay;
+
+    private void Awake()
+    {
+        share = this;
+    }
+}

@@ -1,0 +1,12 @@
+/*
+ * Stand-in for Unity IAP's InitializationFailureReason: why the store could not start.
+ */
+namespace UnityEngine.Purchasing
+{
+    public enum InitializationFailureReason
+    {
+        PurchasingUnavailable,
+        NoProductsAvailable,
+        AppNotKnown
+    }
+}

@@ -1,0 +1,20 @@
+/*
+ * Stand-in for Unity's ISocialPlatform: what Social forwards to the active platform.
+ */
+using System;
+
+namespace UnityEngine.SocialPlatforms
+{
+    public interface ISocialPlatform
+    {
+        ILocalUser localUser { get; }
+
+        void ReportProgress(string achievementID, double progress, Action<bool> callback);
+
+        void ReportScore(long score, string board, Action<bool> callback);
+
+        void ShowAchievementsUI();
+
+        void ShowLeaderboardUI();
+    }
+}

@@ -1,0 +1,59 @@
+/*
+ * The binary saves: a cup's data written and read back by DataManagingUtility.
+ */
+using System.Linq;
+using Xunit;
+
+[Collection("PersistentData")]
+public class SavesTests
+{
+    private const string FileName = "/Cup_save_test.binary";
+
+    public SavesTests()
+    {
+        TestDataFolder.Use();
+    }
+
+    [Fact]
+    public void SaveAndLoadKeepsTheCupData()
+    {
+        var teams = Enumerable.Range(1, 4).Select(i => new Team(i, "Team " + i, "T" + i, i % 3)).ToArray();
+        var group = new Group<Team>(teams, CupParameters.TeamsInGroup);
+        group.Matches[0].SimulateMatch(MatchResult.Won, 2, 0);
+        var data = new CupData
+        {
+            AllTeams = teams,
+            UserTeam = teams[0],
+            CurrentMatch = group.Matches[1],
+            UserTeamGroup = group,
+            Groups = new[] { group },
+            PlayOffStages = new PlayOffStage<Team>[3],
+            CurrentGroupMatchNumber = 1,
+            IsActive = true,
+            CupFeatures = new CupFeatures
+            {
+                TournamentType = Tournament.Pro,
+                GroupsCount = 1,
+                LasTournamentResult = TournamentResult.Gold
+            }
+        };
+
+        DataManagingUtility<CupData>.SaveDataWithBinarryFormatter(data, FileName);
+        var loaded = DataManagingUtility<CupData>.LoadDataWithBinarryFormatter(FileName);
+        DataManagingUtility<CupData>.ClearData(FileName);
+
+        Assert.Equal(teams.Select(t => t.Name), loaded.AllTeams.Select(t => t.Name));
+        var played = loaded.Groups[0].Matches[0];
+        Assert.Equal((MatchResult.Won, 2, 0), (played.Result, played.HomeScore, played.GuestScore));
+        Assert.Equal(3, loaded.AllTeams[0].Points);
+        Assert.Equal((1, true), (loaded.CurrentGroupMatchNumber, loaded.IsActive));
+        var features = loaded.CupFeatures;
+        Assert.Equal((Tournament.Pro, TournamentResult.Gold), (features.TournamentType, features.LasTournamentResult));
+        // The cup finds the user's team and match by reference, so they must still be the objects
+        // inside the loaded group.
+        Assert.Same(loaded.UserTeamGroup, loaded.Groups[0]);
+        Assert.Same(loaded.UserTeam, loaded.Groups[0].Teams[0]);
+        Assert.Same(loaded.CurrentMatch, loaded.Groups[0].Matches[1]);
+        Assert.False(DataManagingUtility<CupData>.DataExists(FileName));
+    }
+}
