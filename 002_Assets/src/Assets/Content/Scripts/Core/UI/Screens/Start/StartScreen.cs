@@ -87,6 +87,7 @@ namespace Assets.Content.Scripts.Core.UI.Screens.Start
 
             UpdateTeamInStartScreenView();
             UpdateRatingBarView();
+            UpdateCurrentSeasonInfo();
 
             _ticker.Initialize();
         }
