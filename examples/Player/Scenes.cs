@@ -70,8 +70,8 @@ namespace Player
         public static void Register()
         {
             EngineHost.RegisterScene(Boot, BuildBoot);
-            EngineHost.RegisterScene(Menu, BuildMenu);
-            EngineHost.RegisterScene(Game, BuildGame);
+            EngineHost.RegisterScene(Menu, MenuScene.Build);
+            EngineHost.RegisterScene(Game, GameScene.Build);
         }
 
         /// <summary>
@@ -112,30 +112,6 @@ namespace Player
             }
             Fields.Set(controller, "_screenIdentifiers", identifiers);
             return prefab;
-        }
-
-        /// <summary>
-        /// The menu scene: the cup, its tournaments and the objects the menu buttons talk to.
-        /// </summary>
-        private static void BuildMenu()
-        {
-            new GameObject("Main Camera", typeof(Camera));
-            new GameObject("AudioManager", typeof(AudioManager));
-            new GameObject("TournamentsStorage", typeof(TournamentsStorage));
-            new GameObject("Cup", typeof(Cup));
-            new GameObject("UIInputHandler", typeof(UIInputHandler));
-            new GameObject("Store", typeof(Store));
-            new GameObject("UISoundHandler", typeof(UISoundHandler));
-            new GameObject("OldUIController", typeof(OldUIController));
-            new GameObject("CompetitionActivator", typeof(CompetitionActivator));
-        }
-
-        /// <summary>
-        /// The game scene: the match and the kit's objects.
-        /// </summary>
-        private static void BuildGame()
-        {
-            new GameObject("Main Camera", typeof(Camera));
         }
     }
 }

@@ -1,0 +1,13 @@
+#!/usr/bin/env bash
+# Starts the game server stand-in and the player together; the server stops when the player ends.
+# Commands are read from standard input (see README).
+set -e
+cd "$(dirname "$0")/.."
+dotnet build examples/Player/Player.csproj --nologo -v q > /dev/null
+dotnet build stubs/GameServer/GameServer.csproj --nologo -v q > /dev/null
+port=${FREEKICK_SERVER_PORT:-5080}
+dotnet stubs/GameServer/bin/Debug/net10.0/GameServer.dll --port "$port" > /dev/null &
+server=$!
+trap 'kill $server' EXIT
+sleep 1
+FREEKICK_API_URL=http://127.0.0.1:$port/ dotnet examples/Player/bin/Debug/net10.0/Player.dll
