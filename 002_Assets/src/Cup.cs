@@ -625,7 +625,7 @@ public class Cup : MonoBehaviour, ICompetition
 			}
 			else
 			{
-				OnUserLose?.Invoke();
+				OnUserTookSecondPlace?.Invoke();
 			}
         }
     }
@@ -698,6 +698,11 @@ public class Cup : MonoBehaviour, ICompetition
            BalanceArrays(ref firstTeamsSet, ref secondTeamsSet);
         }
 
+        // A set may hold more teams than the groups take, and the user's team must be among those
+        // drawn.
+        KeepUserTeamInDraw(firstTeamsSet);
+        KeepUserTeamInDraw(secondTeamsSet);
+
 	    for (var groupsCount = 0; groupsCount < _cupFeatures.GroupsCount; groupsCount++)
         {
             var teams = new Team[_cupFeatures.TeamsInGroupCount];
@@ -715,6 +720,19 @@ public class Cup : MonoBehaviour, ICompetition
 			}
 
             _groups[groupsCount] = new Group<Team>(teams, CupParameters.TeamsInGroup);
+        }
+    }
+
+	private void KeepUserTeamInDraw(Team[] teams)
+    {
+        var drawnCount = _cupFeatures.GroupsCount * _cupFeatures.TeamsInGroupCount / 2;
+        var userIndex = Array.IndexOf(teams, _userTeam);
+
+        if (userIndex >= drawnCount)
+        {
+            var slot = new System.Random().Next(drawnCount);
+            teams[userIndex] = teams[slot];
+            teams[slot] = _userTeam;
         }
     }
 

@@ -83,6 +83,7 @@ public static class PlayerStatisticsHandler
     public static void UpdateAccuracy()
     {
         _playerStatistics.Accuracy = (int)(100 * _playerStatistics.ScoredGoals / (_playerStatistics.Shots * 1f));
+        SaveStatistics();
     }
 
     public static void SetPoints(int value)

@@ -163,7 +163,8 @@ public class TestData
         _testData.AllSeasonsInfo = new List<AllSeasonsInfo>()
         {
             new AllSeasonsInfo(1, 1, "seson 1", "01.01.02", "02.02.02"),
-            new AllSeasonsInfo(2, 2, "seson 2", "02.02.02", "03.03.02")
+            new AllSeasonsInfo(2, 2, "seson 2", "02.02.02", "03.03.02"),
+            new AllSeasonsInfo(3, 3, "seson 3", "03.03.02", "04.04.02")
         };
 
         _testData.PlayerInformation = new PlayerInformation(1, 1, "TEST_PLAYER");

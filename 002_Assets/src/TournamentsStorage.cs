@@ -86,6 +86,7 @@ public class TournamentsStorage : MonoBehaviour
         }
 
         SaveCupFeatures();
+        UpdateTournamentViews();
     }
 
     public bool CanBeUnlocked(int tournamentNumber)
@@ -105,6 +106,26 @@ public class TournamentsStorage : MonoBehaviour
         {
             CreateCupFeaturesList();
             SaveCupFeatures();
+        }
+
+        UpdateTournamentViews();
+    }
+
+    /// <summary>
+    /// One view per tournament, in list order: a locked tournament shows its locked panel and
+    /// unlock button, an unlocked one its play button.
+    /// </summary>
+    private void UpdateTournamentViews()
+    {
+        for (var i = 0; i < _tournamentViews.Length; i++)
+        {
+            var cupFeatures = CupFeaturesList[i];
+            _tournamentViews[i].SetTitle(cupFeatures.TournamentType.ToString());
+            _tournamentViews[i].SetPrice(cupFeatures.PriceToUnlock);
+            _tournamentViews[i].SetReward(cupFeatures.Reward);
+            _tournamentViews[i].SetLockedPanelActive(!cupFeatures.IsUnlocked);
+            _tournamentViews[i].SetPlayButtonState(cupFeatures.IsUnlocked);
+            _tournamentViews[i].SetUnlockButtonState(!cupFeatures.IsUnlocked);
         }
     }
 

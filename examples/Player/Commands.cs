@@ -1,7 +1,7 @@
 /*
  * Runs the typed commands of the start program: a click calls a public method on the active object
  * that carries the named component (what a button's inspector binding does), a press taps a named
- * button, wait runs simulated time and screen prints what the active screens show.
+ * button or toggle, wait runs simulated time and screen prints what the active screens show.
  */
 using System;
 using System.Collections.Generic;
@@ -50,7 +50,7 @@ namespace Player
                     EngineHost.Frame();
                     break;
                 case "press":
-                    Press(words[1]);
+                    Press(words[1], words.Length > 2 ? int.Parse(words[2], CultureInfo.InvariantCulture) : 1);
                     EngineHost.Frame();
                     break;
                 default:
@@ -97,18 +97,33 @@ namespace Player
             }
         }
 
-        private void Press(string name)
+        private void Press(string name, int number)
         {
-            Button button = Object.FindObjectsOfType<Button>()
-                .FirstOrDefault(b => b.gameObject.name == name && b.gameObject.activeInHierarchy);
-            if (button == null)
+            Selectable control = Object.FindObjectsOfType<Selectable>()
+                .Where(c => (c is Button || c is Toggle) && c.gameObject.name == name && c.gameObject.activeInHierarchy)
+                .Skip(number - 1)
+                .FirstOrDefault();
+            if (control == null)
             {
                 _output.WriteLine("no active button " + name);
                 return;
             }
+            if (!control.interactable)
+            {
+                // As in Unity, a control that is not interactable ignores the tap.
+                _output.WriteLine("button " + name + " is not interactable");
+                return;
+            }
             try
             {
-                button.onClick.Invoke();
+                if (control is Toggle toggle)
+                {
+                    toggle.isOn = !toggle.isOn;
+                }
+                else
+                {
+                    ((Button)control).onClick.Invoke();
+                }
             }
             catch (Exception exception)
             {

@@ -11,10 +11,11 @@ namespace Player
         {
             new GameObject("Main Camera", typeof(Camera));
             new GameObject("AudioManager", typeof(AudioManager));
-            new GameObject("TournamentsStorage", typeof(TournamentsStorage));
+            var tournaments = new GameObject("TournamentsStorage", typeof(TournamentsStorage));
+            Fields.Set(tournaments.GetComponent<TournamentsStorage>(), "_tournamentViews", TournamentRows.Views());
             new GameObject("Cup", typeof(Cup));
             new GameObject("UIInputHandler", typeof(UIInputHandler));
-            new GameObject("Store", typeof(Store));
+            MenuShop.Build();
             new GameObject("UISoundHandler", typeof(UISoundHandler));
             new GameObject("OldUIController", typeof(OldUIController));
             new GameObject("CompetitionActivator", typeof(CompetitionActivator));

@@ -3,7 +3,7 @@
  * ApplicationController builds everything in its Awake), then runs frames and reads one command a
  * line from standard input:
  *   click Type.Method [args]   calls that public method on the active object carrying that component
- *   press Name                 taps the active button on the object of that name
+ *   press Name [n]             taps the active button or toggle of that name (the n-th of them)
  *   wait S                     runs S simulated seconds
  *   screen                     prints the active screens and the texts shown under them
  *   quit                       ends

@@ -87,6 +87,9 @@ namespace Player
             Fields.Set(application, "_uiControllerPrefab", BuildUserInterfacePrefab());
             var adMob = (AdMob)Fields.Get(application, "_adMobPrefab");
             adMob.noAds = Resources.Load<ShopItem>("IAP/no_ads");
+            // An interstitial every second game over, once enough matches are played.
+            adMob.autoGameOver = true;
+            adMob.gameOversToShow = 2;
             boot.SetActive(true);
         }
 

@@ -1,11 +1,14 @@
 /*
- * What the screens' scene data holds and a blank cannot give: the sizes of their arrays. Each
- * entry names a serialized array field of a screen (or of a view under it) and how many blank
- * elements it holds.
+ * What the screens' scene data holds and a blank cannot give: the sizes of their arrays, the
+ * objects they list, their numbers and the parts placed on them. Each entry names a serialized
+ * field of a screen (or of a view under it) and what it holds.
  */
 using System;
+using Assets.Content.Scripts.Core.UI.Screens.Cup.CupSelection;
+using Assets.Content.Scripts.Core.UI.Screens.Cup.PlayOff;
 using Assets.Content.Scripts.Core.UI.Screens.Start;
 using Assets.Content.Scripts.Core.UI.Screens.Start.Ticker;
+using Assets.Content.Scripts.Core.UI.Screens.TeamSelection;
 using UnityEngine;
 
 namespace Player
@@ -14,13 +17,36 @@ namespace Player
     {
         public static void Fill(Component screen)
         {
+            SideScreenData.Fill(screen);
             if (screen is StartScreen)
             {
                 Sized(screen, "_ratingIndicator", 3);
-                Sized(screen, "_gameExistsStateObjects", 1);
-                Sized(screen, "_gameAbsendStateObjects", 1);
+                // A saved cup shows the user's team; without one the team chooser shows.
+                Fields.Set(screen, "_gameExistsStateObjects", new[] { ((Component)Fields.Get(screen, "_yourTeamInStartScrean")).gameObject });
+                Fields.Set(screen, "_gameAbsendStateObjects", new[] { ((Component)Fields.Get(screen, "_teamInStartScreen")).gameObject });
                 Sized(screen, "_ratingHighlightColors", 4);
                 Sized(Fields.Get(screen, "_ticker"), "_tickerContentViews", 3);
+            }
+            if (screen is TeamSelection)
+            {
+                Fields.Set(screen, "_countInPage", 8);
+            }
+            if (screen is PlayOffScreen)
+            {
+                // The bracket: 8, 4, 2 and 1 matches, and one indicator per stage and side plus
+                // the final's.
+                object playOff = Fields.Get(screen, "_playOffView");
+                Sized(playOff, "_firstPlayOffStageMatchViews", 8);
+                Sized(playOff, "_secondPlayOffStageMatchViews", 4);
+                Sized(playOff, "_quaterFinalMatchViews", 2);
+                Sized(playOff, "_finalMatchView", 1);
+                Sized(screen, "_stageIndicators", 7);
+            }
+            if (screen is CupSelectionScreen)
+            {
+                var coins = new GameObject("CurrencyView");
+                coins.transform.SetParent(screen.transform);
+                coins.AddComponent<CurrencyView>();
             }
         }
 

@@ -1,5 +1,6 @@
 /*
- * Stand-in for the kit's AudioManager: nothing is played; it keeps whether sound is on.
+ * Stand-in for the kit's AudioManager: nothing is played; it keeps whether sound is on and logs
+ * each switch.
  */
 using UnityEngine;
 
@@ -30,5 +31,6 @@ public class AudioManager : MonoBehaviour
     public void SetSoundState(bool state)
     {
         _isSoundOn = state;
+        Debug.Log("Sound " + (state ? "on" : "off"));
     }
 }

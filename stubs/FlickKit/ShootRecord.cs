@@ -1,5 +1,6 @@
 /*
- * Stand-in for the kit's ShootRecord: the replayed shot's ball spot and whether a replay runs.
+ * Stand-in for the kit's ShootRecord: the replayed shot's ball spot, recorded at each kick, and
+ * whether a replay runs.
  */
 using UnityEngine;
 
@@ -13,5 +14,16 @@ public class ShootRecord : MonoBehaviour
     private void Awake()
     {
         share = this;
+        Shoot.EventShoot += Record;
+    }
+
+    private void OnDestroy()
+    {
+        Shoot.EventShoot -= Record;
+    }
+
+    private void Record()
+    {
+        posBallReplay = Shoot.share._ball.transform.position;
     }
 }

@@ -2,7 +2,8 @@
  * Stand-in for the game server: listens on 127.0.0.1, reads the form field "data" of each POST
  * (the JSON request that RequestManager sends) and writes back the JSON answer that ServerWorld
  * computes. When the settings name a socket port, it also starts the socket stand-in.
- * Start(0, dataFile) hosts it on a free port; Url is the address to point the game at.
+ * Start(0, dataFile) hosts it on a free port; Url is the address to point the game at;
+ * ForgetSessions expires the players' sessions.
  */
 using System;
 using System.IO;
@@ -79,6 +80,14 @@ namespace GameServerStandIn
                 _listener.Stop();
                 _thread.Join();
             }
+        }
+
+        /// <summary>
+        /// Expires every session (see ServerWorld.ForgetSessions).
+        /// </summary>
+        public void ForgetSessions()
+        {
+            _world.ForgetSessions();
         }
 
         public void Dispose()

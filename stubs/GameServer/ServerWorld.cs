@@ -135,6 +135,18 @@ namespace GameServerStandIn
             }
         }
 
+        /// <summary>
+        /// Forgets every session, as the server does when sessions expire: a request that names
+        /// one gets error 21 until the player signs in again.
+        /// </summary>
+        public void ForgetSessions()
+        {
+            lock (_lock)
+            {
+                _sessions.Clear();
+            }
+        }
+
         private string Dictionaries()
         {
             JArray continentsList = new JArray();

@@ -1,15 +1,21 @@
 /*
  * Runs the start program in its own process, as a person would: with a save folder, pointed at a
- * server, fed typed commands; returns what it printed.
+ * server, fed typed commands; returns what it printed. The second Run lets the test act while the
+ * player keeps running: once the output shows a given text, it runs the test's action and feeds
+ * the rest of the commands.
  */
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Text;
+using System.Threading;
 
 namespace Tests.Support
 {
     public static class PlayerRun
     {
+        private const int TimeoutMilliseconds = 180000;
+
         public static string NewDataFolder()
         {
             string folder = Path.Combine(Path.GetTempPath(), "freekick-test-" + Guid.NewGuid().ToString("N"));
@@ -19,25 +25,76 @@ namespace Tests.Support
 
         public static string Run(string dataFolder, string serverUrl, params string[] commands)
         {
+            using (Process process = Start(dataFolder, serverUrl))
+            {
+                var output = process.StandardOutput.ReadToEndAsync();
+                Feed(process, commands);
+                Finish(process);
+                return output.Result;
+            }
+        }
+
+        public static string Run(string dataFolder, string serverUrl, string[] before, string shown, Action between, params string[] after)
+        {
+            using (Process process = Start(dataFolder, serverUrl))
+            {
+                var output = new StringBuilder();
+                process.OutputDataReceived += (sender, line) =>
+                {
+                    lock (output)
+                    {
+                        output.AppendLine(line.Data);
+                    }
+                };
+                process.BeginOutputReadLine();
+                Feed(process, before);
+                Stopwatch clock = Stopwatch.StartNew();
+                while (!Text(output).Contains(shown) && clock.ElapsedMilliseconds < TimeoutMilliseconds)
+                {
+                    Thread.Sleep(20);
+                }
+                between();
+                Feed(process, after);
+                Finish(process);
+                return Text(output);
+            }
+        }
+
+        private static Process Start(string dataFolder, string serverUrl)
+        {
             var start = new ProcessStartInfo("dotnet", "\"" + Path.Combine(AppContext.BaseDirectory, "Player.dll") + "\"");
             start.RedirectStandardInput = true;
             start.RedirectStandardOutput = true;
             start.UseShellExecute = false;
             start.Environment["FREEKICK_DATA"] = dataFolder;
             start.Environment["FREEKICK_API_URL"] = serverUrl ?? "http://127.0.0.1:9/";
-            using (Process process = Process.Start(start))
+            return Process.Start(start);
+        }
+
+        private static void Feed(Process process, string[] commands)
+        {
+            foreach (string command in commands)
             {
-                var output = process.StandardOutput.ReadToEndAsync();
-                foreach (string command in commands)
-                {
-                    process.StandardInput.WriteLine(command);
-                }
-                process.StandardInput.WriteLine("quit");
-                if (!process.WaitForExit(180000))
-                {
-                    process.Kill();
-                }
-                return output.Result;
+                process.StandardInput.WriteLine(command);
+            }
+            process.StandardInput.Flush();
+        }
+
+        private static void Finish(Process process)
+        {
+            process.StandardInput.WriteLine("quit");
+            if (!process.WaitForExit(TimeoutMilliseconds))
+            {
+                process.Kill();
+            }
+            process.WaitForExit();
+        }
+
+        private static string Text(StringBuilder output)
+        {
+            lock (output)
+            {
+                return output.ToString();
             }
         }
     }

@@ -1,5 +1,6 @@
 /*
- * Stand-in for Unity's Toggle: an on/off state whose change calls the onValueChanged listeners.
+ * Stand-in for Unity's Toggle: an on/off state whose change calls the onValueChanged listeners;
+ * in a group, turning it on turns the group's other toggles off.
  */
 using System;
 using UnityEngine.Events;
@@ -13,16 +14,30 @@ namespace UnityEngine.UI
         [SerializeField]
         private bool _isOn;
 
+        [SerializeField]
+        private ToggleGroup _group;
+
+        public ToggleGroup group
+        {
+            get { return _group; }
+            set { _group = value; }
+        }
+
         public bool isOn
         {
             get { return _isOn; }
             set
             {
-                if (_isOn != value)
+                if (_isOn == value || (!value && _group != null && !_group.allowSwitchOff && !_group.AnyOtherOn(this)))
                 {
-                    _isOn = value;
-                    onValueChanged.Invoke(value);
+                    return;
                 }
+                _isOn = value;
+                if (value && _group != null)
+                {
+                    _group.NotifyToggleOn(this);
+                }
+                onValueChanged.Invoke(value);
             }
         }
 

@@ -972,6 +972,12 @@ namespace Assets.Content.Scripts.System.ServerProvider
                     break;
                 case ServerProviderCurrentReques.GetSeasonFinalData:
                     LoadSeasonTeamsFinalistsDictionary();
+                    // The player finalists come back from the season files that the response saved.
+                    Singleton<ApplicationController>.Instance.DataBaseHolder.SeasonPlayersFinalists = new Dictionary<int, SeasonPlayersFinalistsData[]>();
+                    foreach (int seasonId in Singleton<ApplicationController>.Instance.DataBaseHolder.SeasonTeamsFinalists.Keys)
+                    {
+                        Singleton<ApplicationController>.Instance.DataBaseHolder.SeasonPlayersFinalists.Add(seasonId, JsonConvert.DeserializeObject<SeasonPlayersFinalistsData[]>(Singleton<ApplicationController>.Instance.FileManager.LoadData(ServerProvideDownloadIndicator.DataBase, "Season_" + seasonId)));
+                    }
                     if (_seasonLoadNext)
                     {
                         _seasonLoadNext = false;

@@ -50,8 +50,9 @@ namespace Assets.Content.Scripts.System.ServerProvider.SocketRequest
             }
         }
 
-        private int _port = 44305;
-        private string _ip = "203.0.113.10";
+        // FREEKICK_SOCKET_HOST and FREEKICK_SOCKET_PORT, when set, point the requests at another server.
+        private int _port = int.Parse(Environment.GetEnvironmentVariable("FREEKICK_SOCKET_PORT") ?? "44305");
+        private string _ip = Environment.GetEnvironmentVariable("FREEKICK_SOCKET_HOST") ?? "203.0.113.10";
 
         /// <summary>
         /// Every call starts a new thread; the callback runs on that thread, not on Unity's main

@@ -3,8 +3,7 @@ using UnityEngine;
 namespace Assets.Content.Scripts.Core.UI.Screens.Quit
 {
     /// <summary>
-    /// Pause dialog; Initialize leaves its texts untouched and SetLocalisationText is never called
-    /// here.
+    /// Pause dialog; Initialize sets its localised texts.
     /// </summary>
     public class PauseScreen : MonoBehaviour
     {
@@ -13,6 +12,7 @@ namespace Assets.Content.Scripts.Core.UI.Screens.Quit
 
         public void Initialize()
         {
+            SetLocalisationText();
         }
 
         private void SetLocalisationText()

@@ -3,8 +3,7 @@ using UnityEngine;
 namespace Assets.Content.Scripts.Core.UI.Screens.Quit
 {
     /// <summary>
-    /// Quit dialog; Initialize leaves its texts untouched and SetLocalisationText is never called
-    /// here.
+    /// Quit dialog; Initialize sets its localised texts.
     /// </summary>
     public class QuitScreen : MonoBehaviour
     {
@@ -13,6 +12,7 @@ namespace Assets.Content.Scripts.Core.UI.Screens.Quit
 
         public void Initialize()
         {
+            SetLocalisationText();
         }
 
         private void SetLocalisationText()

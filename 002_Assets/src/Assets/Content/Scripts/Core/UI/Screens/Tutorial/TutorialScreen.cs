@@ -3,7 +3,7 @@ using UnityEngine;
 namespace Assets.Content.Scripts.Core.UI.Screens.Tutorial
 {
     /// <summary>
-    /// Tutorial screen; Initialize does nothing yet.
+    /// Tutorial screen; Initialize sets its localised texts.
     /// </summary>
     public class TutorialScreen : MonoBehaviour
     {
@@ -11,7 +11,7 @@ namespace Assets.Content.Scripts.Core.UI.Screens.Tutorial
 
         public void Initialize()
         {
-
+            SetLocalisationText();
         }
 
         /// <summary>

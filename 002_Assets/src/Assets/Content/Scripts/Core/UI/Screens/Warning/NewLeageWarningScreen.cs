@@ -24,6 +24,7 @@ namespace Assets.Content.Scripts.Core.UI.Screens.Warning
             _cup = _uiController.GetCup;
             UpdateCurrentStageInfo();
             UpdateCurrentMatchView();
+            UpdateRatingBar();
         }
 
         private void UpdateCurrentMatchView()

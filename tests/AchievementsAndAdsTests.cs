@@ -1,0 +1,139 @@
+/*
+ * What the matches bring around the cup, through the player's scenes against the server stand-in,
+ * over seven matches won 3-0 in one run: goals and victories unlock the achievements whose numbers
+ * are reached (reported, saved, their points added to the total score and the leaderboard), the
+ * achievements and leaderboard views open, the ratings list the last matches; and once enough
+ * matches are played an interstitial shows every second game over.
+ */
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Runtime.Serialization.Formatters.Binary;
+using System.Text.RegularExpressions;
+using Tests.Support;
+using Xunit;
+
+namespace Tests
+{
+    public class AchievementsAndAdsTests : IClassFixture<AchievementsAndAdsTests.SevenMatchesWon>
+    {
+        private const string Goal = "click Shoot.Swipe 1 0.9";
+
+        private readonly SevenMatchesWon _run;
+
+        public AchievementsAndAdsTests(SevenMatchesWon run)
+        {
+            _run = run;
+        }
+
+        /// <summary>
+        /// A new cup, its three group matches and four more, each won 3-0 and each followed by the
+        /// way back to the menu; then the achievements, the leaderboard and the ratings.
+        /// </summary>
+        public class SevenMatchesWon : IDisposable
+        {
+            public SevenMatchesWon()
+            {
+                Data = PlayerRun.NewDataFolder();
+                var commands = new List<string>
+                {
+                    "wait 3", "click LoginScreen.Close", "click StartScreen.OnStartButtonClicked", "wait 1",
+                    "press _startPlayOffButton", "wait 1", "click NextMatchScreen.OnPlayMatchButtonClicked", "wait 1",
+                    "click UIInputHandler.OnShotTutorialFinished", "click ShootAI.AimAt 5 0.5",
+                    Goal, "wait 4", "click UIInputHandler.OnGoalkeeperTutorialFinished", "wait 6", Goal, "wait 9", Goal, "wait 9",
+                    "click UIInputHandler.OnBackToMenuButtonClicked", "wait 2", "screen"
+                };
+                for (int match = 2; match <= 7; match++)
+                {
+                    commands.AddRange(new[]
+                    {
+                        match <= 3 ? "press _startPlayOffButton" : "click UIInputHandler.OnNextMatchButtonClicked", "wait 1",
+                        "click NextMatchScreen.OnPlayMatchButtonClicked", "wait 1", "click ShootAI.AimAt 5 0.5",
+                        Goal, "wait 9", Goal, "wait 9", Goal, "wait 9", "click UIInputHandler.OnBackToMenuButtonClicked", "wait 2", "screen"
+                    });
+                }
+                commands.AddRange(new[]
+                {
+                    "click UIInputHandler.OnAchievementsButtonClicked", "click UIInputHandler.OnLeaderBoardButtonClicked",
+                    "click UIInputHandler.OnBackToStartScreenButtonClicked", "click StartScreen.OnRatingButtonClicked", "press Tab2", "screen"
+                });
+                using (var server = TestServer.Start())
+                {
+                    Output = PlayerRun.Run(Data, server.Url, commands.ToArray());
+                }
+            }
+
+            public string Data { get; private set; }
+
+            public string Output { get; private set; }
+
+            /// <summary>
+            /// Where the screen printed after the match with that number (1-based) begins.
+            /// </summary>
+            public int AfterMatch(int match)
+            {
+                return Regex.Matches(Output, @"^screen (GroupStage|PlayOff)$", RegexOptions.Multiline)[match - 1].Index;
+            }
+
+            public void Dispose()
+            {
+            }
+        }
+
+        [Fact]
+        public void GoalsAndVictoriesUnlockTheirAchievementsOnceAndAddTheirPoints()
+        {
+            string output = _run.Output;
+
+            // The first victory unlocks the one-victory achievement; the tenth goal, in the fourth
+            // match, the ten-goals one. Each is reported once, with its points to the leaderboard.
+            string[] reports = Regex.Matches(output, @"Social: Report\w+ \S+ \d+").Select(m => m.Value).ToArray();
+            Assert.Equal(new[]
+            {
+                "Social: ReportScore LEADERBOARD_ID 10", "Social: ReportProgress achievement_match_victories_1 100",
+                "Social: ReportScore LEADERBOARD_ID 10", "Social: ReportProgress achievement_score_10 100"
+            }, reports);
+            Assert.InRange(output.IndexOf("achievement_match_victories_1"), 0, _run.AfterMatch(1));
+            Assert.InRange(output.IndexOf("achievement_score_10"), _run.AfterMatch(3), _run.AfterMatch(4));
+            Assert.Contains("Social: ShowAchievementsUI", output);
+            Assert.Contains("Social: ShowLeaderboardUI", output);
+            // The ratings' statistics: 21 goals of 21 shots, 7 victories, and the last matches.
+            string statistics = output.Substring(output.LastIndexOf("screen RatingScreen"));
+            Assert.Matches(@"_valueHolder: 100%", statistics);
+            Assert.Equal(7, Regex.Matches(statistics, @"_homeScoreHolder: 3\s+_guestScoreHolder: 0").Count);
+            Assert.DoesNotContain("Error:", output);
+
+            var statisticsSaved = Load<PlayerStatistics>("stats.binary");
+            Assert.Equal((21, 7, 20), (statisticsSaved.ScoredGoals, statisticsSaved.MatchVictories, statisticsSaved.TotalScore));
+            var achievements = Load<List<Achievement>>("achievements.binary");
+            Assert.Equal(15, achievements.Count);
+            Assert.Equal(new[] { (AchievementType.Score, 10), (AchievementType.MatchVictories, 1) },
+                achievements.Where(a => a.IsUnlocked).Select(a => (a.AchievementType, a.UnlockNumber)).ToArray());
+        }
+
+        [Fact]
+        public void AnInterstitialShowsEverySecondGameOverOnceFiveMatchesAreCounted()
+        {
+            string output = _run.Output;
+
+            // A match is counted when the menu takes in its result, after the game over's check:
+            // the sixth game over sees five, which counts one; the seventh shows the ad.
+            Assert.InRange(output.IndexOf("AdMob: interstitial"), _run.AfterMatch(6), _run.AfterMatch(7));
+            Assert.Single(Regex.Matches(output, "AdMob: interstitial \\S+ shown and closed"));
+            Assert.Single(Regex.Matches(output, "Showing ad..."));
+            // Once the ad closes the sound is switched back on.
+            Assert.Matches(@"AdMob: interstitial \S+ shown and closed\s+Sound on\s+Enabling sound\.\.\.", output);
+        }
+
+        private T Load<T>(string name)
+        {
+#pragma warning disable SYSLIB0011
+            using (var file = File.OpenRead(Path.Combine(_run.Data + "Freekick2017", name)))
+            {
+                return (T)new BinaryFormatter().Deserialize(file);
+            }
+#pragma warning restore SYSLIB0011
+        }
+    }
+}

@@ -1,0 +1,105 @@
+/*
+ * The store with the app store set to paid by the test, in this process: a bought pack adds its
+ * coins and the item keeps its receipt; once no-ads is bought through its button, no interstitial
+ * shows at a game over.
+ */
+using System;
+using Player;
+using Tests.Support;
+using UnityEngine;
+using UnityEngine.Purchasing;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Tests
+{
+    [Collection("Engine")]
+    public class PaidStoreTests : IDisposable
+    {
+        private readonly SceneObjects _scene = new SceneObjects();
+        private readonly string _previousData = Environment.GetEnvironmentVariable("FREEKICK_DATA");
+
+        public PaidStoreTests()
+        {
+            Environment.SetEnvironmentVariable("FREEKICK_DATA", PlayerRun.NewDataFolder());
+        }
+
+        public void Dispose()
+        {
+            _scene.Dispose();
+            Environment.SetEnvironmentVariable("FREEKICK_DATA", _previousData);
+        }
+
+        [Fact]
+        public void APaidPackAddsItsCoinsAndKeepsItsReceipt()
+        {
+            PlayerStatisticsHandler.InitializeStatisticsData();
+            _scene.Make<UnityIAP>("UnityIAP");
+            ShopItem pack = Resources.Load<ShopItem>("IAP/coins_pack_2");
+            var store = _scene.Make<Store>("Store", scene =>
+            {
+                Fields.Set(scene, "_shopItems", new[] { Resources.Load<ShopItem>("IAP/coins_pack_1"), pack });
+                Fields.Set(scene, "_coinRewards", new[] { 500, 1500 });
+            });
+            int before = PlayerStatisticsHandler.GetCurrencyCount();
+
+            FakeStore.Paid = true;
+            try
+            {
+                store.BuyShopItem(1);
+            }
+            finally
+            {
+                FakeStore.Paid = false;
+            }
+
+            Assert.Equal(before + 1500, PlayerStatisticsHandler.GetCurrencyCount());
+            Assert.True(pack.HasReceipt);
+            Assert.False(UnityIAP.m_PurchaseInProgress);
+        }
+
+        [Fact]
+        public void BoughtNoAdsStopsTheInterstitialsBetweenMatches()
+        {
+            _scene.Make<AudioManager>("AudioManager");
+            _scene.Make<UnityIAP>("UnityIAP");
+            var adMob = _scene.Make<AdMob>("AdMob", scene => scene.noAds = Resources.Load<ShopItem>("IAP/no_ads"));
+            for (int match = 0; match < 5; match++)
+            {
+                MatchesCounter.IncrementMatches();
+            }
+            EngineHost.Frame();
+            EngineHost.Frame();
+
+            object first = Fields.Get(adMob, "_interstitial");
+            adMob.ShowAd();
+
+            Assert.True(AdMob.IsActive);
+            // The ad was shown: a new one is requested in its place.
+            Assert.NotSame(first, Fields.Get(adMob, "_interstitial"));
+            EngineHost.Frame();
+
+            Button button = null;
+            _scene.Make<NoAdButton>("NoAdButton", scene =>
+            {
+                button = scene.gameObject.AddComponent<Button>();
+                Fields.Set(scene, "_button", button);
+                scene.item = adMob.noAds;
+            });
+            FakeStore.Paid = true;
+            try
+            {
+                button.onClick.Invoke();
+            }
+            finally
+            {
+                FakeStore.Paid = false;
+            }
+            object loaded = Fields.Get(adMob, "_interstitial");
+            adMob.ShowAd();
+
+            Assert.True(adMob.noAds.HasReceipt);
+            Assert.Same(loaded, Fields.Get(adMob, "_interstitial"));
+        }
+    }
+}

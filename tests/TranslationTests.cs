@@ -1,0 +1,52 @@
+/*
+ * Translations, through the player's scenes against the server stand-in: the tutorial's labels
+ * carry localisation keys and show the server's text for the player's language; a key the
+ * language has no text for leaves the label as it was and is logged.
+ */
+using System.IO;
+using GameServerStandIn;
+using Newtonsoft.Json.Linq;
+using Tests.Support;
+using Xunit;
+
+namespace Tests
+{
+    public class TranslationTests
+    {
+        private static readonly string[] ToTheTutorial =
+        {
+            "wait 3", "click LoginScreen.Close", "click StartScreen.OnStartButtonClicked", "wait 1", "press _startPlayOffButton", "wait 1",
+            "click NextMatchScreen.OnPlayMatchButtonClicked", "wait 1", "click UIInputHandler.OnShotTutorialFinished",
+            "click ShootAI.AimAt 5 0.5", "click Shoot.Swipe 1 0.9", "wait 4", "screen"
+        };
+
+        [Fact]
+        public void TutorialLabelsShowTheTextsOfTheirKeys()
+        {
+            using (var server = TestServer.Start())
+            {
+                string output = PlayerRun.Run(PlayerRun.NewDataFolder(), server.Url, ToTheTutorial);
+
+                Assert.Matches(@"_shotHint: Swipe across the goal to shoot\s+_goalkeeperHint: Swipe to dive for the ball", output);
+                Assert.DoesNotContain("Error:", output);
+            }
+        }
+
+        [Fact]
+        public void AKeyWithoutATextLeavesTheLabelAndIsLogged()
+        {
+            JObject data = JObject.Parse(File.ReadAllText(ServerSettings.DefaultDataFile));
+            ((JObject)data["languages"][0]["texts"]).Remove("key83");
+            string dataFile = Path.Combine(PlayerRun.NewDataFolder(), "data.json");
+            File.WriteAllText(dataFile, data.ToString());
+
+            using (var server = TestServer.Start(settings => settings.DataFile = dataFile))
+            {
+                string output = PlayerRun.Run(PlayerRun.NewDataFolder(), server.Url, ToTheTutorial);
+
+                Assert.Contains("Error: [LocalisationController][Initialize]Key - 'key83' not contains!", output);
+                Assert.Matches(@"_shotHint: Swipe across the goal to shoot\s+_goalkeeperHint: SWIPE TO SAVE", output);
+            }
+        }
+    }
+}
