@@ -256,6 +256,7 @@ public class GameManager : MonoBehaviour
     public void QuitMatch()
     {
         LevelLoader.Instance.LoadMenu();
+        ApplicationController.IsGame = false;
     }
 
     /// <summary>

@@ -890,15 +890,15 @@ namespace Assets.Content.Scripts.System.ServerProvider
                     Singleton<EventsHolder>.Instance.AddNewIdResponse(ServerProviderResponseStatus.Done);
                     break;
                 case ServerProviderCurrentReques.Authorization:
-                    _currentReques = ServerProviderCurrentReques.Default;
                     AddToPoolList();
+                    _currentReques = ServerProviderCurrentReques.Default;
                     // The session stays unset, and the chain continues from the stored player
                     // data.
                     GetPlayerInfo();
                     break;
                 case ServerProviderCurrentReques.ChangeCountry:
-                    _currentReques = ServerProviderCurrentReques.Default;
                     AddToPoolList();
+                    _currentReques = ServerProviderCurrentReques.Default;
                     ChangeCountryResponse(new BaseResponse());
                     break;
                 case ServerProviderCurrentReques.CheckVersion:
@@ -948,8 +948,8 @@ namespace Assets.Content.Scripts.System.ServerProvider
 
                     break;
                 case ServerProviderCurrentReques.SetRankings:
-                    _currentReques = ServerProviderCurrentReques.Default;
                     AddToPoolList();
+                    _currentReques = ServerProviderCurrentReques.Default;
                     Singleton<EventsHolder>.Instance.SetRankingsResponse(ServerProviderResponseStatus.Done);
                     break;
                 // This state is not reset to Default, so a later offline event would run this case
