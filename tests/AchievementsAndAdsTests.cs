@@ -122,8 +122,8 @@ namespace Tests
             Assert.InRange(output.IndexOf("AdMob: interstitial"), _run.AfterMatch(6), _run.AfterMatch(7));
             Assert.Single(Regex.Matches(output, "AdMob: interstitial \\S+ shown and closed"));
             Assert.Single(Regex.Matches(output, "Showing ad..."));
-            // Once the ad closes the sound is switched back on.
-            Assert.Matches(@"AdMob: interstitial \S+ shown and closed\s+Sound on\s+Enabling sound\.\.\.", output);
+            // The sound is off while the ad shows and switched back on once it closes.
+            Assert.Matches(@"Sound off\s+Sound is On: Muting\.\.\.\s+AdMob: interstitial \S+ shown and closed\s+Sound on\s+Enabling sound\.\.\.", output);
         }
 
         private T Load<T>(string name)

@@ -49,7 +49,7 @@ public class AdMob: MonoBehaviour
         //Отключение звука во время рекламной паузы
         bool currentSoundState = AudioManager.share.IsBGMusicOn;
 
-        _interstitial.OnAdLoaded += (object sender, EventArgs e) =>
+        _interstitial.OnAdOpening += (object sender, EventArgs e) =>
         {
             UISoundHandler.ChangeSoundState(false);
             Debug.Log("Sound is On: Muting...");

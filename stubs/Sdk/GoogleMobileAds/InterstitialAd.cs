@@ -1,6 +1,7 @@
 /*
  * Stand-in for Google Mobile Ads' InterstitialAd: a requested ad loads on the next frame
- * (OnAdLoaded), and a shown ad closes at once (OnAdClosed) and has to be loaded again.
+ * (OnAdLoaded), and a shown ad opens (OnAdOpening) and closes at once (OnAdClosed) and has to be
+ * loaded again.
  */
 using System;
 using UnityEngine;
@@ -18,6 +19,7 @@ namespace GoogleMobileAds.Api
         }
 
         public event EventHandler<EventArgs> OnAdLoaded;
+        public event EventHandler<EventArgs> OnAdOpening;
         public event EventHandler<EventArgs> OnAdClosed;
 
         public void LoadAd(AdRequest request)
@@ -45,6 +47,10 @@ namespace GoogleMobileAds.Api
             }
 
             _isLoaded = false;
+            if (OnAdOpening != null)
+            {
+                OnAdOpening(this, EventArgs.Empty);
+            }
             Debug.Log("AdMob: interstitial " + _adUnitId + " shown and closed");
             if (OnAdClosed != null)
             {
