@@ -9,7 +9,6 @@ using System.IO;
 using System.Linq;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Text.RegularExpressions;
-using Microsoft.Data.Sqlite;
 using Tests.Support;
 using Xunit;
 
@@ -118,7 +117,7 @@ namespace Tests
                 Assert.Matches(@"screen MatchLogic\s+_homeTeamNameHolder: BRA\s+_guestTeamNameHolder: \w+\s+_homeScoreHolder: 0\s+_guestScoreHolder: 3\s", output);
                 Assert.DoesNotContain("Error:", output);
             }
-            Assert.Equal("3|0 0|3", Query(data, "SELECT group_concat(selfRanking || '|' || enemyRanking, ' ') FROM PlayerStatistic"));
+            Assert.Equal("3|0 0|3", SavedDatabase.Query(data, "SELECT group_concat(selfRanking || '|' || enemyRanking, ' ') FROM PlayerStatistic"));
             var statistics = LoadStatistics(data);
             Assert.Equal((7, 3, 4, 1), (statistics.Shots, statistics.ScoredGoals, statistics.Misses, statistics.MatchVictories));
             Assert.Equal(42, statistics.Accuracy);
@@ -188,17 +187,6 @@ namespace Tests
                 Assert.Matches(@"Shot at 1.00 across, 0.90 high: Goal\s+screen MatchLogic\s+_userTeamName: BRA\s+_aiTeamName: \w+\s+_userGoalsCount: 1", output);
                 Assert.Contains("screen GroupStage", output.Substring(output.LastIndexOf("screen MatchLogic")));
                 Assert.DoesNotContain("Error:", output);
-            }
-        }
-
-        private static string Query(string data, string sql)
-        {
-            using (var connection = new SqliteConnection("Data Source=" + Path.Combine(data, "freeKickDB.db") + ";Pooling=False"))
-            {
-                connection.Open();
-                var command = connection.CreateCommand();
-                command.CommandText = sql;
-                return command.ExecuteScalar().ToString();
             }
         }
 

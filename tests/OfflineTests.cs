@@ -10,7 +10,6 @@ using System.Net;
 using System.Net.Sockets;
 using System.Text.RegularExpressions;
 using GameServerStandIn;
-using Microsoft.Data.Sqlite;
 using Tests.Support;
 using Xunit;
 
@@ -56,7 +55,7 @@ namespace Tests
             // The points are reported done: the result view shows the rating the game holds.
             Assert.Matches(@"_resultTitle: VICTORY\s+_resultConclusion: \+3 POINTS", output);
             Assert.Matches(@"_rewardValueHolder: 3\s+_ratingValueHolder: 0", output);
-            Assert.Equal("Authorization SetRankings", Query(data, "SELECT group_concat(name, ' ') FROM RequestPool"));
+            Assert.Equal("Authorization SetRankings", SavedDatabase.Query(data, "SELECT group_concat(name, ' ') FROM RequestPool"));
         }
 
         [Fact]
@@ -199,17 +198,6 @@ namespace Tests
             int port = ((IPEndPoint)probe.LocalEndpoint).Port;
             probe.Stop();
             return port;
-        }
-
-        private static string Query(string data, string sql)
-        {
-            using (var connection = new SqliteConnection("Data Source=" + System.IO.Path.Combine(data, "freeKickDB.db") + ";Pooling=False"))
-            {
-                connection.Open();
-                var command = connection.CreateCommand();
-                command.CommandText = sql;
-                return command.ExecuteScalar().ToString();
-            }
         }
     }
 }

@@ -8,7 +8,6 @@ using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using GameServerStandIn;
-using Microsoft.Data.Sqlite;
 using Tests.Support;
 using Xunit;
 
@@ -81,19 +80,8 @@ namespace Tests
                 Assert.Matches(@"screen LoginScreen\s+_nameHolder: LocalUser\s+_countryNameHolder: England", changed);
                 Assert.DoesNotContain("Error:", same + changed);
             }
-            Assert.Equal("2", Query(data, "SELECT group_concat(baseVersion) FROM DataInfo"));
-            Assert.Equal("8", Query(data, "SELECT COUNT(*) FROM CountrysList"));
-        }
-
-        private static string Query(string data, string sql)
-        {
-            using (var connection = new SqliteConnection("Data Source=" + Path.Combine(data, "freeKickDB.db") + ";Pooling=False"))
-            {
-                connection.Open();
-                var command = connection.CreateCommand();
-                command.CommandText = sql;
-                return command.ExecuteScalar().ToString();
-            }
+            Assert.Equal("2", SavedDatabase.Query(data, "SELECT group_concat(baseVersion) FROM DataInfo"));
+            Assert.Equal("8", SavedDatabase.Query(data, "SELECT COUNT(*) FROM CountrysList"));
         }
     }
 }

@@ -3,7 +3,6 @@
  * server stand-in, the game boots to the Login and Start screens and keeps what it loaded.
  */
 using System.IO;
-using Microsoft.Data.Sqlite;
 using Tests.Support;
 using Xunit;
 
@@ -32,9 +31,9 @@ namespace Tests
                 Assert.Matches(@"_daysLeftHolder: \d+ DAYS LEFT", first);
                 Assert.DoesNotContain("Error:", first);
                 Assert.True(File.Exists(Path.Combine(data, "Configs", "English")));
-                Assert.Equal("1001", Query(data, "SELECT loginId FROM PlayerInfo"));
-                Assert.Equal("8", Query(data, "SELECT COUNT(*) FROM CountrysList"));
-                Assert.Equal("40", Query(data, "SELECT COUNT(*) FROM TeamsRankings"));
+                Assert.Equal("1001", SavedDatabase.Query(data, "SELECT loginId FROM PlayerInfo"));
+                Assert.Equal("8", SavedDatabase.Query(data, "SELECT COUNT(*) FROM CountrysList"));
+                Assert.Equal("40", SavedDatabase.Query(data, "SELECT COUNT(*) FROM TeamsRankings"));
 
                 string second = PlayerRun.Run(data, server.Url, ToStartScreen);
 
@@ -44,17 +43,6 @@ namespace Tests
                 Assert.Matches(@"screen LoginScreen\s+_nameHolder: LocalUser\s+_countryNameHolder: England", second);
                 Assert.Contains("_nameHolder: SEASON 4", second);
                 Assert.DoesNotContain("Error:", second);
-            }
-        }
-
-        private static string Query(string data, string sql)
-        {
-            using (var connection = new SqliteConnection("Data Source=" + Path.Combine(data, "freeKickDB.db") + ";Pooling=False"))
-            {
-                connection.Open();
-                var command = connection.CreateCommand();
-                command.CommandText = sql;
-                return command.ExecuteScalar().ToString();
             }
         }
     }
