@@ -142,7 +142,7 @@ namespace Tests
                 Assert.Matches(@"_nameHolder: BRAZIL\s+_matchesHolder: 1\s+_winsHolder: 1\s+_drawsHolder: 0\s+_losesHolder: 0\s+_pointsHolder: 3", group);
                 // The other match of that day was played out too: every team has played once.
                 Assert.Equal(4, Regex.Matches(group, "_matchesHolder: 1").Count);
-                Assert.Matches(@"screen NextMatch\s+_homeTeamNameHolder: \w+\s+_guestTeamNameHolder: \w+\s+_commonMatchTitle: GROUP - MATCH 2", output);
+                Assert.Matches(@"screen NextMatch\s+_homeTeamNameHolder: [^\n]+\s+_guestTeamNameHolder: [^\n]+\s+_commonMatchTitle: GROUP - MATCH 2", output);
                 Assert.DoesNotContain("Error:", output);
             }
         }

@@ -222,7 +222,7 @@ namespace Tests
             string output = PlayerRun.Run(data, _cup.Server.Url, commands.ToArray());
 
             // The final has the final's title, not a stage's.
-            Assert.Matches(@"screen NextMatch\s+_homeTeamNameHolder: \w+\s+_guestTeamNameHolder: \w+\s+_ratingValueHolder", output);
+            Assert.Matches(@"screen NextMatch\s+_homeTeamNameHolder: [^\n]+\s+_guestTeamNameHolder: [^\n]+\s+_ratingValueHolder", output);
             Assert.Matches(@"screen Victory\s+_teamNameHolder: BRAZIL\s+_teamRatingPointsHolder: \d+", output);
             // Six matches of three shots, all goals.
             Assert.Matches(@"_shotsValue: 18\s+_missesValue: 0\s+_goalsValue: 18", output);
