@@ -613,7 +613,8 @@ public class Cup : MonoBehaviour, ICompetition
     private void CheckForFinalMatchResult()
     {
         // This fires only once the last stage's user match has a result. Results are read from the
-        // home side: the user wins as home with Win, or as guest with Lose.
+        // home side: the user wins as home with Won, or as guest with Lose; any other result of
+        // the final leaves the user second.
         if (_currentPlayOffStage >= _cupFeatures.PlayOffStagesCount - 1 && _currentMatch.Result != MatchResult.None)
 		{
             _isActive = false;
@@ -664,7 +665,7 @@ public class Cup : MonoBehaviour, ICompetition
 
         for (var i = 0; i < matches.Count; i++)
         {
-            // Any result other than Win sends the guest through.
+            // Any result other than Won sends the guest through.
             if (matches[i].Result == MatchResult.Won)
             {
                 result[i] = matches[i].HomeTeam;

@@ -143,7 +143,7 @@ namespace Assets.Content.Scripts.Core.UI.Screens.Cup.PlayOff
 
         private void SetPlayOffStageViews()
         {
-            // Tournaments above HALFCUP get an extra first stage, so list index i matches
+            // Tournaments above Advanced (the half cups) get an extra first stage, so list index i matches
             // PlayOffStages[i].
             if((int) _cup.CupFeatures.TournamentType > (int) Tournament.Advanced)
             {
