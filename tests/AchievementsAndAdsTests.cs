@@ -36,11 +36,9 @@ namespace Tests
             public SevenMatchesWon()
             {
                 Data = PlayerRun.NewDataFolder();
-                var commands = new List<string>
+                var commands = new List<string>(Journey.ToFirstMatch)
                 {
-                    "wait 3", "click LoginScreen.Close", "click StartScreen.OnStartButtonClicked", "wait 1",
-                    "press _startPlayOffButton", "wait 1", "click NextMatchScreen.OnPlayMatchButtonClicked", "wait 1",
-                    "click UIInputHandler.OnShotTutorialFinished", "click ShootAI.AimAt 5 0.5",
+                    "click ShootAI.AimAt 5 0.5",
                     Goal, "wait 4", "click UIInputHandler.OnGoalkeeperTutorialFinished", "wait 6", Goal, "wait 9", Goal, "wait 9",
                     "click UIInputHandler.OnBackToMenuButtonClicked", "wait 2", "screen"
                 };

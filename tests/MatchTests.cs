@@ -20,16 +20,6 @@ namespace Tests
         private const string Miss = "click Shoot.Swipe 5 0.9";
 
         /// <summary>
-        /// From the start to the first match of a new cup, past the first-launch shot tutorial.
-        /// </summary>
-        private static readonly string[] ToFirstMatch =
-        {
-            "wait 3", "click LoginScreen.Close", "click StartScreen.OnStartButtonClicked", "wait 1",
-            "press _startPlayOffButton", "wait 1", "click NextMatchScreen.OnPlayMatchButtonClicked", "wait 1",
-            "click UIInputHandler.OnShotTutorialFinished"
-        };
-
-        /// <summary>
         /// The first round: the user's shot, then the goalkeeper tutorial before the opponent's shot.
         /// </summary>
         private static string[] FirstRound(string shot)
@@ -61,7 +51,7 @@ namespace Tests
             using (var server = TestServer.Start())
             {
                 string output = PlayerRun.Run(PlayerRun.NewDataFolder(), server.Url, Commands(
-                    ToFirstMatch,
+                    Journey.ToFirstMatch,
                     new[] { "screen", "click ShootAI.AimAt 0.9 0.9" },
                     FirstRound(Goal),
                     new[] { "screen" },
@@ -91,7 +81,7 @@ namespace Tests
             using (var server = TestServer.Start())
             {
                 string output = PlayerRun.Run(data, server.Url, Commands(
-                    ToFirstMatch,
+                    Journey.ToFirstMatch,
                     new[] { "click ShootAI.AimAt 5 0.5" },
                     FirstRound(Goal),
                     Round(Miss, "wait 0"),
@@ -129,7 +119,7 @@ namespace Tests
             using (var server = TestServer.Start())
             {
                 string output = PlayerRun.Run(PlayerRun.NewDataFolder(), server.Url, Commands(
-                    ToFirstMatch,
+                    Journey.ToFirstMatch,
                     new[] { "click ShootAI.AimAt 5 0.5" },
                     FirstRound(Goal),
                     Round(Goal, "wait 0"),
@@ -153,7 +143,7 @@ namespace Tests
             using (var server = TestServer.Start())
             {
                 string output = PlayerRun.Run(PlayerRun.NewDataFolder(), server.Url, Commands(
-                    ToFirstMatch.Take(ToFirstMatch.Length - 1),
+                    Journey.ToFirstMatch.Take(Journey.ToFirstMatch.Length - 1),
                     new[] { "click ShootAI.AimAt 5 0.5", Goal, "wait 4", "screen", "click UIInputHandler.OnShotTutorialFinished", Goal, "wait 9",
                         "screen", "click UIInputHandler.OnGoalkeeperTutorialFinished", "wait 6" },
                     Round(Goal, "wait 0"),
@@ -177,7 +167,7 @@ namespace Tests
             using (var server = TestServer.Start())
             {
                 string output = PlayerRun.Run(PlayerRun.NewDataFolder(), server.Url, Commands(
-                    ToFirstMatch,
+                    Journey.ToFirstMatch,
                     new[] { "click UIInputHandler.OnPauseButtonClicked", Goal, "wait 5", "screen",
                         "click UIInputHandler.OnContinueMatchButtonClicked", "wait 2", "screen",
                         "click GameManager.QuitMatch", "wait 2", "screen" }));

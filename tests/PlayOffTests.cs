@@ -36,11 +36,9 @@ namespace Tests
             {
                 Server = TestServer.Start();
                 Data = PlayerRun.NewDataFolder();
-                var commands = new List<string>
+                var commands = new List<string>(Journey.ToFirstMatch)
                 {
-                    "wait 3", "click LoginScreen.Close", "click StartScreen.OnStartButtonClicked", "wait 1",
-                    "press _startPlayOffButton", "wait 1", "click NextMatchScreen.OnPlayMatchButtonClicked", "wait 1",
-                    "click UIInputHandler.OnShotTutorialFinished", "click ShootAI.AimAt 5 0.5",
+                    "click ShootAI.AimAt 5 0.5",
                     Goal, "wait 4", "click UIInputHandler.OnGoalkeeperTutorialFinished", "wait 6"
                 };
                 commands.AddRange(Rounds(Goal, 2));
@@ -267,11 +265,9 @@ namespace Tests
         public void ATeamOutOfTheTopTwoEndsTheCupAsADefeat()
         {
             string data = PlayerRun.NewDataFolder();
-            var commands = new List<string>
+            var commands = new List<string>(Journey.ToFirstMatch)
             {
-                "wait 3", "click LoginScreen.Close", "click StartScreen.OnStartButtonClicked", "wait 1",
-                "press _startPlayOffButton", "wait 1", "click NextMatchScreen.OnPlayMatchButtonClicked", "wait 1",
-                "click UIInputHandler.OnShotTutorialFinished", "click ShootAI.AimAt 0.9 0.9",
+                "click ShootAI.AimAt 0.9 0.9",
                 Miss, "wait 4", "click UIInputHandler.OnGoalkeeperTutorialFinished", "wait 6"
             };
             commands.AddRange(Rounds(Miss, 2));

@@ -4,6 +4,7 @@
  * language has no text for leaves the label as it was and is logged.
  */
 using System.IO;
+using System.Linq;
 using GameServerStandIn;
 using Newtonsoft.Json.Linq;
 using Tests.Support;
@@ -13,12 +14,10 @@ namespace Tests
 {
     public class TranslationTests
     {
-        private static readonly string[] ToTheTutorial =
+        private static readonly string[] ToTheTutorial = Journey.ToFirstMatch.Concat(new[]
         {
-            "wait 3", "click LoginScreen.Close", "click StartScreen.OnStartButtonClicked", "wait 1", "press _startPlayOffButton", "wait 1",
-            "click NextMatchScreen.OnPlayMatchButtonClicked", "wait 1", "click UIInputHandler.OnShotTutorialFinished",
             "click ShootAI.AimAt 5 0.5", "click Shoot.Swipe 1 0.9", "wait 4", "screen"
-        };
+        }).ToArray();
 
         [Fact]
         public void TutorialLabelsShowTheTextsOfTheirKeys()
