@@ -1,6 +1,7 @@
 /*
  * Auto-work mode: the game's interface with auto work on, alone in a scene with the objects its
- * Start screen talks to, shows the Login and Start screens from TestData instead of the live services.
+ * Start screen talks to, shows the Login and Start screens from TestData instead of the live services,
+ * and its start button builds and starts a cup from the test teams.
  */
 using System;
 using System.Reflection;
@@ -32,12 +33,14 @@ public class AutoWorkTests : IDisposable
     }
 
     [Fact]
-    public void AutoWorkShowsLoginAndStartScreensFromTestData()
+    public void AutoWorkShowsScreensAndStartsACupFromTestData()
     {
         _scene.Make<Camera>("Main Camera");
         _scene.Make<UIInputHandler>("UIInputHandler");
         _scene.Make<Cup>("Cup");
         GameManager.Instance = _scene.Make<GameManager>("GameManager");
+        // The start button counts the cup in the statistics, which the game loads in GameManager.Initialize.
+        PlayerStatisticsHandler.InitializeStatisticsData();
         var prefab = (GameObject)typeof(Scenes).GetMethod("BuildUserInterfacePrefab", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
         Fields.Set(prefab.GetComponent<UIController>(), "_isAutoWork", true);
 
@@ -58,6 +61,14 @@ public class AutoWorkTests : IDisposable
             var season = (SeasonInfoView)Fields.Get(start, "_seasonInfoView");
             Assert.Equal("SESON 3", season.NameHolder.text);
             Assert.Equal("3 DAYS LEFT", season.DaysLeftHolder.text);
+
+            start.OnStartButtonClicked();
+            Cup cup = ui.GetCup;
+            Assert.Equal("TEST_TEAM_1", cup.UserTeam.Name);
+            Assert.Contains(cup.UserTeam, cup.UserTeamGroup.Teams);
+            Assert.Contains(cup.UserTeam, new[] { cup.CurrentUserMatch.HomeTeam, cup.CurrentUserMatch.GuestTeam });
+            Assert.All(cup.AllTeams, team => Assert.StartsWith("TEST_TEAM_", team.Name));
+            Assert.Equal("GROUP - MATCH 1", cup.CurrentStageInfo);
             Assert.DoesNotContain("Error:", log.Text);
         }
     }

@@ -65,6 +65,11 @@ public class Cup : MonoBehaviour, ICompetition
 	{
 		get { return _requiredTeams; }
 	}
+
+	/// <summary>
+	/// Where InitializeCompetition reads the teams; left unset, the live ApplicationController's data.
+	/// </summary>
+	public DataBaseHolder TeamsSource { get; set; }
 	public bool InPlayOff
     {
         // Only GeneratePlayOff fills slot 0, inside StartFirstPlayOffStage, so a non-null first
@@ -352,7 +357,7 @@ public class Cup : MonoBehaviour, ICompetition
 
     private void CreateCupTeams()
     {
-		var dataBaseTeams = Singleton<ApplicationController>.Instance.DataBaseHolder.TeamsList;
+		var dataBaseTeams = (TeamsSource ?? Singleton<ApplicationController>.Instance.DataBaseHolder).TeamsList;
 
         // The two resource files are parallel lists split on line breaks and spaces, so a team's
         // short name sits at the same position as its id. A TeamId missing from the id list gives
@@ -740,8 +745,9 @@ public class Cup : MonoBehaviour, ICompetition
 	private void BalanceArrays(ref Team[] first, ref Team[] second)
     {
         // Moves a single team, the first in the stronger set whose level is at or below the
-        // user's, to the weaker set; only one team moves, however large the gap is.
-        var teamToChange = second.ToList().Find(v => v.Level <= _userTeam.Level);
+        // user's (or, with the user in the weaker set, the first), to the weaker set; only one
+        // team moves, however large the gap is.
+        var teamToChange = second.ToList().Find(v => v.Level <= _userTeam.Level) ?? second[0];
         var teamIndex = second.ToList().FindIndex(v => v.TeamId == teamToChange.TeamId);
 
         var firstList = first.ToList();

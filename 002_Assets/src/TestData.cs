@@ -222,11 +222,13 @@ public class TestData
     }
 
     /// <summary>
-    /// The teams and match built here are local and never stored, so the Cup getter still returns
-    /// an empty Cup.
+    /// The test cup takes its teams from the test data; the teams and match built here are local
+    /// and never stored.
     /// </summary>
     private void InitCup()
     {
+        _testCup.TeamsSource = _testData;
+
         Team a = new Team();
 
         Team b = new Team();
