@@ -12,14 +12,13 @@ using System.Linq;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Text.RegularExpressions;
 using Tests.Support;
+using static Tests.Support.Journey;
 using Xunit;
 
 namespace Tests
 {
     public class AchievementsAndAdsTests : IClassFixture<AchievementsAndAdsTests.SevenMatchesWon>
     {
-        private const string Goal = "click Shoot.Swipe 1 0.9";
-
         private readonly SevenMatchesWon _run;
 
         public AchievementsAndAdsTests(SevenMatchesWon run)
@@ -36,20 +35,13 @@ namespace Tests
             public SevenMatchesWon()
             {
                 Data = PlayerRun.NewDataFolder();
-                var commands = new List<string>(Journey.ToFirstMatch)
-                {
-                    "click ShootAI.AimAt 5 0.5",
-                    Goal, "wait 4", "click UIInputHandler.OnGoalkeeperTutorialFinished", "wait 6", Goal, "wait 9", Goal, "wait 9",
-                    "click UIInputHandler.OnBackToMenuButtonClicked", "wait 2", "screen"
-                };
+                var commands = new List<string>(ToFirstMatch);
+                commands.AddRange(FirstMatch(Goal));
+                commands.AddRange(new[] { "click UIInputHandler.OnBackToMenuButtonClicked", "wait 2", "screen" });
                 for (int match = 2; match <= 7; match++)
                 {
-                    commands.AddRange(new[]
-                    {
-                        match <= 3 ? "press _startPlayOffButton" : "click UIInputHandler.OnNextMatchButtonClicked", "wait 1",
-                        "click NextMatchScreen.OnPlayMatchButtonClicked", "wait 1", "click ShootAI.AimAt 5 0.5",
-                        Goal, "wait 9", Goal, "wait 9", Goal, "wait 9", "click UIInputHandler.OnBackToMenuButtonClicked", "wait 2", "screen"
-                    });
+                    commands.AddRange(PlayedMatch(Goal, match <= 3 ? "press _startPlayOffButton" : "click UIInputHandler.OnNextMatchButtonClicked"));
+                    commands.Add("screen");
                 }
                 commands.AddRange(new[]
                 {

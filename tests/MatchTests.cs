@@ -10,23 +10,13 @@ using System.Linq;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Text.RegularExpressions;
 using Tests.Support;
+using static Tests.Support.Journey;
 using Xunit;
 
 namespace Tests
 {
     public class MatchTests
     {
-        private const string Goal = "click Shoot.Swipe 1 0.9";
-        private const string Miss = "click Shoot.Swipe 5 0.9";
-
-        /// <summary>
-        /// The first round: the user's shot, then the goalkeeper tutorial before the opponent's shot.
-        /// </summary>
-        private static string[] FirstRound(string shot)
-        {
-            return new[] { shot, "wait 4", "click UIInputHandler.OnGoalkeeperTutorialFinished", "wait 6" };
-        }
-
         /// <summary>
         /// A later round: the user's shot, the dive on the opponent's turn, then the next user turn.
         /// </summary>

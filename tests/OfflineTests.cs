@@ -24,13 +24,8 @@ namespace Tests
         /// <summary>
         /// From the Start screen through a won first match (3-0) of a new cup.
         /// </summary>
-        private static readonly string[] WonFirstMatch =
-        {
-            "click StartScreen.OnStartButtonClicked", "wait 1", "press _startPlayOffButton", "wait 1",
-            "click NextMatchScreen.OnPlayMatchButtonClicked", "wait 1", "click UIInputHandler.OnShotTutorialFinished",
-            "click ShootAI.AimAt 5 0.5", "click Shoot.Swipe 1 0.9", "wait 4", "click UIInputHandler.OnGoalkeeperTutorialFinished", "wait 6",
-            "click Shoot.Swipe 1 0.9", "wait 9", "click Shoot.Swipe 1 0.9", "wait 9", "screen"
-        };
+        private static readonly string[] WonFirstMatch = Journey.ToFirstMatch.Skip(2)
+            .Concat(Journey.FirstMatch(Journey.Goal)).Concat(new[] { "screen" }).ToArray();
 
         [Fact]
         public void OfflineStartAfterAnOnlineOneGoesOnFromTheLocalDatabaseAndQueuesTheMatchPoints()

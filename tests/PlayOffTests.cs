@@ -11,15 +11,13 @@ using System.Linq;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Text.RegularExpressions;
 using Tests.Support;
+using static Tests.Support.Journey;
 using Xunit;
 
 namespace Tests
 {
     public class PlayOffTests : IClassFixture<PlayOffTests.GroupStageWon>
     {
-        private const string Goal = "click Shoot.Swipe 1 0.9";
-        private const string Miss = "click Shoot.Swipe 5 0.9";
-
         private readonly GroupStageWon _cup;
 
         public PlayOffTests(GroupStageWon cup)
@@ -36,12 +34,8 @@ namespace Tests
             {
                 Server = TestServer.Start();
                 Data = PlayerRun.NewDataFolder();
-                var commands = new List<string>(Journey.ToFirstMatch)
-                {
-                    "click ShootAI.AimAt 5 0.5",
-                    Goal, "wait 4", "click UIInputHandler.OnGoalkeeperTutorialFinished", "wait 6"
-                };
-                commands.AddRange(Rounds(Goal, 2));
+                var commands = new List<string>(ToFirstMatch);
+                commands.AddRange(FirstMatch(Goal));
                 commands.AddRange(new[] { "click UIInputHandler.OnBackToMenuButtonClicked", "wait 2" });
                 for (int match = 0; match < 2; match++)
                 {
@@ -60,22 +54,6 @@ namespace Tests
             {
                 Server.Dispose();
             }
-        }
-
-        private static IEnumerable<string> Rounds(string shot, int count)
-        {
-            return Enumerable.Repeat(new[] { shot, "wait 9" }, count).SelectMany(round => round);
-        }
-
-        /// <summary>
-        /// From the button that leads to the next match: the opponent's aim, three rounds (enough
-        /// for 3-0 or 0-3), then back to the menu.
-        /// </summary>
-        private static IEnumerable<string> PlayedMatch(string shot, string toNextMatch, string aim = "5 0.5")
-        {
-            return new[] { toNextMatch, "wait 1", "click NextMatchScreen.OnPlayMatchButtonClicked", "wait 1", "click ShootAI.AimAt " + aim }
-                .Concat(Rounds(shot, 3))
-                .Concat(new[] { "click UIInputHandler.OnBackToMenuButtonClicked", "wait 2" });
         }
 
         /// <summary>
@@ -204,10 +182,9 @@ namespace Tests
                 "wait 3", "click LoginScreen.Close", "click UIInputHandler.OnSelectCupButtonClicked",
                 "click UIInputHandler.OnCupTournamentSelectButtonClicked 0", "click UIInputHandler.OnTeamSelectButtonClicked 1", "wait 1",
                 "press _startPlayOffButton", "wait 1", "click NextMatchScreen.OnPlayMatchButtonClicked", "wait 1",
-                "click UIInputHandler.OnShotTutorialFinished", "click ShootAI.AimAt 5 0.5",
-                Goal, "wait 4", "click UIInputHandler.OnGoalkeeperTutorialFinished", "wait 6"
+                "click UIInputHandler.OnShotTutorialFinished"
             };
-            commands.AddRange(Rounds(Goal, 2));
+            commands.AddRange(FirstMatch(Goal));
             commands.AddRange(new[] { "click UIInputHandler.OnBackToMenuButtonClicked", "wait 2" });
             commands.AddRange(PlayedMatch(Goal, "press _startPlayOffButton"));
             commands.AddRange(PlayedMatch(Goal, "press _startPlayOffButton"));
@@ -265,12 +242,8 @@ namespace Tests
         public void ATeamOutOfTheTopTwoEndsTheCupAsADefeat()
         {
             string data = PlayerRun.NewDataFolder();
-            var commands = new List<string>(Journey.ToFirstMatch)
-            {
-                "click ShootAI.AimAt 0.9 0.9",
-                Miss, "wait 4", "click UIInputHandler.OnGoalkeeperTutorialFinished", "wait 6"
-            };
-            commands.AddRange(Rounds(Miss, 2));
+            var commands = new List<string>(ToFirstMatch);
+            commands.AddRange(FirstMatch(Miss, "0.9 0.9"));
             commands.AddRange(new[] { "click UIInputHandler.OnBackToMenuButtonClicked", "wait 2" });
             for (int match = 0; match < 2; match++)
             {

@@ -16,7 +16,7 @@ namespace Tests
     {
         private static readonly string[] ToTheTutorial = Journey.ToFirstMatch.Concat(new[]
         {
-            "click ShootAI.AimAt 5 0.5", "click Shoot.Swipe 1 0.9", "wait 4", "screen"
+            "click ShootAI.AimAt 5 0.5", Journey.Goal, "wait 4", "screen"
         }).ToArray();
 
         [Fact]
