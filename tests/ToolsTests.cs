@@ -24,76 +24,68 @@ public class ToolsTests : IDisposable
     private const string PromoUrl = "https://promo.example/other-game";
 
     private readonly SceneObjects _scene = new SceneObjects();
+    private readonly string _previousData = Environment.GetEnvironmentVariable("FREEKICK_DATA");
+
+    /// <summary>
+    /// A fresh save folder for each test, so the cross-promotion sees a first start.
+    /// </summary>
+    public ToolsTests()
+    {
+        Environment.SetEnvironmentVariable("FREEKICK_DATA", PlayerRun.NewDataFolder());
+    }
 
     public void Dispose()
     {
         _scene.Dispose();
+        Environment.SetEnvironmentVariable("FREEKICK_DATA", _previousData);
     }
 
     [Fact]
     public void CrossPromoShowsItsBannerOnTheFirstStartOnlyAndClicksOpenItsAddress()
     {
-        string previousData = Environment.GetEnvironmentVariable("FREEKICK_DATA");
-        Environment.SetEnvironmentVariable("FREEKICK_DATA", PlayerRun.NewDataFolder());
-        try
+        using (var log = new LogCapture())
         {
-            using (var log = new LogCapture())
-            {
-                GameObject banner, icon, covered;
-                CrossPromo promo = MakeCrossPromo(out banner, out icon, out covered);
-                EngineHost.Frame();
+            GameObject banner, icon, covered;
+            CrossPromo promo = MakeCrossPromo(out banner, out icon, out covered);
+            EngineHost.Frame();
 
-                Assert.True(banner.activeSelf);
-                Assert.False(covered.activeSelf);
+            Assert.True(banner.activeSelf);
+            Assert.False(covered.activeSelf);
 
-                promo.OnIconClick();
-                promo.OnBannerClick();
+            promo.OnIconClick();
+            promo.OnBannerClick();
 
-                Assert.False(banner.activeSelf);
-                Assert.True(covered.activeSelf);
-                Assert.Contains("Firebase event: crosspromo_icon_click\nOpenURL: " + PromoUrl, log.Text.Replace("\r", ""));
-                Assert.Contains("Firebase event: crosspromo_banner_click\nOpenURL: " + PromoUrl, log.Text.Replace("\r", ""));
+            Assert.False(banner.activeSelf);
+            Assert.True(covered.activeSelf);
+            Assert.Contains("Firebase event: crosspromo_icon_click\nOpenURL: " + PromoUrl, log.Text.Replace("\r", ""));
+            Assert.Contains("Firebase event: crosspromo_banner_click\nOpenURL: " + PromoUrl, log.Text.Replace("\r", ""));
 
-                UnityEngine.Object.Destroy(promo.gameObject);
-                EngineHost.Frame();
-                promo = MakeCrossPromo(out banner, out icon, out covered);
-                EngineHost.Frame();
+            UnityEngine.Object.Destroy(promo.gameObject);
+            EngineHost.Frame();
+            promo = MakeCrossPromo(out banner, out icon, out covered);
+            EngineHost.Frame();
 
-                Assert.False(banner.activeSelf);
-                Assert.True(covered.activeSelf);
-                Assert.True(icon.activeSelf);
-            }
-        }
-        finally
-        {
-            Environment.SetEnvironmentVariable("FREEKICK_DATA", previousData);
+            Assert.False(banner.activeSelf);
+            Assert.True(covered.activeSelf);
+            Assert.True(icon.activeSelf);
         }
     }
 
     [Fact]
     public void CrossPromoBannerCloseHidesItAndLogsTheClose()
     {
-        string previousData = Environment.GetEnvironmentVariable("FREEKICK_DATA");
-        Environment.SetEnvironmentVariable("FREEKICK_DATA", PlayerRun.NewDataFolder());
-        try
+        using (var log = new LogCapture())
         {
-            using (var log = new LogCapture())
-            {
-                GameObject banner, icon, covered;
-                CrossPromo promo = MakeCrossPromo(out banner, out icon, out covered);
-                EngineHost.Frame();
+            GameObject banner, icon, covered;
+            CrossPromo promo = MakeCrossPromo(out banner, out icon, out covered);
+            EngineHost.Frame();
 
-                promo.OnBannerClose();
+            promo.OnBannerClose();
 
-                Assert.False(banner.activeSelf);
-                Assert.True(covered.activeSelf);
-                Assert.Contains("Firebase event: crosspromo_banner_close", log.Text);
-                Assert.DoesNotContain("OpenURL", log.Text);
-            }
-        }
-        finally
-        {
-            Environment.SetEnvironmentVariable("FREEKICK_DATA", previousData);
+            Assert.False(banner.activeSelf);
+            Assert.True(covered.activeSelf);
+            Assert.Contains("Firebase event: crosspromo_banner_close", log.Text);
+            Assert.DoesNotContain("OpenURL", log.Text);
         }
     }
 
