@@ -83,7 +83,7 @@ namespace Tests
                     Round(Miss, "wait 0"),
                     Round(Miss, "wait 0"),
                     Round(Miss, "wait 0"),
-                    new[] { "screen" }));
+                    new[] { "screen", "click UIInputHandler.OnWatchAdForRestartButtonClicked", "click RestartMatchScreen.Close", "wait 1", "screen", Goal, "wait 3", "screen" }));
 
                 Assert.Matches(@"_resultTitle: VICTORY\s+_resultConclusion: \+3 POINTS", output);
                 Assert.Matches(@"_userTeamName: BRA\s+_aiTeamName: \w+\s+_userTeamScore: 3\s+_aiTeamScore: 0", output);
@@ -95,11 +95,16 @@ namespace Tests
                 // the result view.
                 Assert.Contains("\"playerRanking\":5", output);
                 Assert.Matches(@"screen MatchLogic\s+_homeTeamNameHolder: BRA\s+_guestTeamNameHolder: \w+\s+_homeScoreHolder: 0\s+_guestScoreHolder: 3\s", output);
+                // The restart button's ad restarts the match at 0-0, and the next swipe scores.
+                string restarted = output.Substring(output.IndexOf("Ad succeeded"));
+                Assert.Matches(@"^Ad succeeded\s+screen MatchLogic\s+_userTeamName: BRA\s+_aiTeamName: \w+\s+_userGoalsCount: 0\s+_aiGoalsCount: 0", restarted);
+                Assert.Matches(@"Shot at 1.00 across, 0.90 high: Goal\s+screen MatchLogic\s+_userTeamName: BRA\s+_aiTeamName: \w+\s+_userGoalsCount: 1\s+_aiGoalsCount: 0", restarted);
                 Assert.DoesNotContain("Error:", output);
             }
             Assert.Equal("3|0 0|3", SavedDatabase.Query(data, "SELECT group_concat(selfRanking || '|' || enemyRanking, ' ') FROM PlayerStatistic"));
             var statistics = LoadStatistics(data);
-            Assert.Equal((7, 3, 4, 1), (statistics.Shots, statistics.ScoredGoals, statistics.Misses, statistics.MatchVictories));
+            // The restarted match's goal counts too.
+            Assert.Equal((8, 4, 4, 1), (statistics.Shots, statistics.ScoredGoals, statistics.Misses, statistics.MatchVictories));
             Assert.Equal(42, statistics.Accuracy);
         }
 
@@ -160,12 +165,17 @@ namespace Tests
                     Journey.ToFirstMatch,
                     new[] { "click UIInputHandler.OnPauseButtonClicked", Goal, "wait 5", "screen",
                         "click UIInputHandler.OnContinueMatchButtonClicked", "wait 2", "screen",
-                        "click GameManager.QuitMatch", "wait 2", "screen" }));
+                        "click UIInputHandler.OnPauseButtonClicked", "click GameManager.QuitMatch", "wait 2", "screen",
+                        "press _startPlayOffButton", "wait 1", "click NextMatchScreen.OnPlayMatchButtonClicked", "wait 1",
+                        "click UIInputHandler.OnShotTutorialFinished", Goal, "wait 3", "screen" }));
 
                 string paused = output.Substring(output.IndexOf("screen MatchLogic"));
                 Assert.Matches(@"^screen MatchLogic\s+_userTeamName: BRA\s+_aiTeamName: \w+\s+_userGoalsCount: 0", paused);
                 Assert.Matches(@"Shot at 1.00 across, 0.90 high: Goal\s+screen MatchLogic\s+_userTeamName: BRA\s+_aiTeamName: \w+\s+_userGoalsCount: 1", output);
-                Assert.Contains("screen GroupStage", output.Substring(output.LastIndexOf("screen MatchLogic")));
+                // Quit from the pause leads to the group stage, and time runs in the next match: the
+                // shot lands.
+                string next = output.Substring(output.IndexOf("screen GroupStage"));
+                Assert.Matches(@"Shot at 1.00 across, 0.90 high: Goal\s+screen MatchLogic\s+_userTeamName: BRA\s+_aiTeamName: \w+\s+_userGoalsCount: 1", next);
                 Assert.DoesNotContain("Error:", output);
             }
         }

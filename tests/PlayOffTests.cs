@@ -219,7 +219,7 @@ namespace Tests
             string output = Continue(data, PlayOffMatch(Goal), PlayOffMatch(Goal), PlayOffMatch(Goal),
                 LostPlayOffMatch(), new[] { "screen" });
 
-            Assert.Contains("screen SecondPlace", output);
+            Assert.Matches(@"screen SecondPlace\s+_teamPlaceNameHolder: BRAZIL", output);
             Assert.DoesNotContain("screen Defeat", output);
             Assert.False(CupSaved(data));
             Assert.DoesNotContain("Error:", output);
@@ -250,11 +250,20 @@ namespace Tests
                 commands.AddRange(PlayedMatch(Miss, "press _startPlayOffButton", "0.9 0.9"));
             }
             commands.AddRange(new[] { "screen", "press _startPlayOffButton", "wait 1", "screen" });
+            // A second cup in the same run, lost the same way.
+            commands.AddRange(new[] { "click DefeatScreen.OnStartNewLeageButtonClicked", "click StartScreen.OnStartButtonClicked", "wait 1" });
+            for (int match = 0; match < 3; match++)
+            {
+                commands.AddRange(PlayedMatch(Miss, "press _startPlayOffButton", "0.9 0.9"));
+            }
+            commands.AddRange(new[] { "press _startPlayOffButton", "wait 1", "screen" });
             string output = PlayerRun.Run(data, _cup.Server.Url, commands.ToArray());
 
             Assert.Matches(@"_nameHolder: BRAZIL\s+_matchesHolder: 3\s+_winsHolder: 0\s+_drawsHolder: 0\s+_losesHolder: 3", output);
             string defeat = output.Substring(output.IndexOf("screen Defeat"));
             Assert.Contains("_userTeamNameHolder: BRAZIL", defeat);
+            // Each cup's Defeat counts its own three matches only.
+            Assert.Equal(2, Regex.Matches(output, @"screen Defeat\s+_matchesValue: 3\s").Count);
             Assert.DoesNotContain("screen PlayOff", output);
             Assert.False(CupSaved(data));
             Assert.DoesNotContain("Error:", output);

@@ -160,8 +160,8 @@ public class Cup : MonoBehaviour, ICompetition
 	/// </summary>
 	private static CupData _cupData = new CupData();
 	/// <summary>
-	/// Totals build up in memory over calls to UpdateCupStatistics; PackCupData does not write them
-	/// to the save file.
+	/// Totals build up in memory over calls to UpdateCupStatistics from zero at StartNewCup;
+	/// PackCupData does not write them to the save file.
 	/// </summary>
 	private static CupStatistics _cupStatistics = new CupStatistics();
 
@@ -215,6 +215,7 @@ public class Cup : MonoBehaviour, ICompetition
 	    _isActive = true;
 
 	    _currentGroupMatchNumber = 0;
+	    _cupStatistics = new CupStatistics();
 	    InitializeListFields();
 
 		SaveCurrentCupTournamentInfo();

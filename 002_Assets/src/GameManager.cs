@@ -255,6 +255,7 @@ public class GameManager : MonoBehaviour
 
     public void QuitMatch()
     {
+        TurnOnTime();
         LevelLoader.Instance.LoadMenu();
         ApplicationController.IsGame = false;
     }
@@ -276,12 +277,12 @@ public class GameManager : MonoBehaviour
     }
 
     /// <summary>
-    /// UnityAds.OnSuccess fires for every ad reason, so only the timer-reset reward restarts the
+    /// UnityAds.OnSuccess fires for every ad reason, so only the match-restart reward restarts the
     /// match.
     /// </summary>
     public void RestartMatch(WatchAdReason reason)
     {
-        if (reason != WatchAdReason.TIMER_RESET) return;
+        if (reason != WatchAdReason.MatchRestart) return;
 
         MatchLogic.Instance.RestartMatch();
         MatchLogic.Instance.RestartIsAllowed = false;

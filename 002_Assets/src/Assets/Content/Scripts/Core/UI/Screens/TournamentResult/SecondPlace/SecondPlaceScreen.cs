@@ -4,7 +4,7 @@ using UnityEngine.UI;
 namespace Assets.Content.Scripts.Core.UI.Screens.TournamentResult.SecondPlace
 {
     /// <summary>
-    /// Second place screen; its icon and name holders are not filled yet.
+    /// Second place screen: the user team's icon and name.
     /// </summary>
     public class SecondPlaceScreen : MonoBehaviour, IScreen
     {
@@ -15,7 +15,9 @@ namespace Assets.Content.Scripts.Core.UI.Screens.TournamentResult.SecondPlace
 
         public void Initialize()
         {
-
+            Team team = _uiController.GetGameManager.CurrentCompetition.UserTeam;
+            _teamPlaceNameHolder.text = team.Name.ToUpper();
+            _teamIconHolder.sprite = _uiController.GetContentProvider.GetTeamIcon(team.TeamId);
         }
 
         public void Close()
