@@ -36,6 +36,7 @@ namespace Tests
             {
                 Data = PlayerRun.NewDataFolder();
                 var commands = new List<string>(ToFirstMatch);
+                commands.InsertRange(2, new[] { "click UIInputHandler.OnOptionsButtonClicked", "press _soundButton", "click OptionsScreen.Close" });
                 commands.AddRange(FirstMatch(Goal));
                 commands.AddRange(new[] { "click UIInputHandler.OnBackToMenuButtonClicked", "wait 2", "screen" });
                 for (int match = 2; match <= 7; match++)
@@ -112,8 +113,10 @@ namespace Tests
             Assert.InRange(output.IndexOf("AdMob: interstitial"), _run.AfterMatch(6), _run.AfterMatch(7));
             Assert.Single(Regex.Matches(output, "AdMob: interstitial \\S+ shown and closed"));
             Assert.Single(Regex.Matches(output, "Showing ad..."));
-            // The sound is off while the ad shows and switched back on once it closes.
-            Assert.Matches(@"Sound off\s+Sound is On: Muting\.\.\.\s+AdMob: interstitial \S+ shown and closed\s+Sound on\s+Enabling sound\.\.\.", output);
+            // The user switched the sound off before the cup: it is off while the ad shows and
+            // stays off through the matches and after the ad.
+            Assert.Matches(@"Sound off\s+Sound is On: Muting\.\.\.\s+AdMob: interstitial \S+ shown and closed", output);
+            Assert.DoesNotContain("Sound on", output.Substring(output.IndexOf("Sound off")));
         }
 
         private T Load<T>(string name)

@@ -1,6 +1,6 @@
 /*
  * Stand-in for the kit's AudioManager: nothing is played; it keeps whether sound is on and logs
- * each switch.
+ * each switch. The first one is shared and lives across scenes; a later one removes itself.
  */
 using UnityEngine;
 
@@ -17,7 +17,13 @@ public class AudioManager : MonoBehaviour
 
     private void Awake()
     {
+        if (share != null && share != this)
+        {
+            Destroy(gameObject);
+            return;
+        }
         share = this;
+        DontDestroyOnLoad(gameObject);
     }
 
     public void PlaySoundSFX(SOUND_NAME soundName)

@@ -50,8 +50,8 @@ namespace Assets.Content.Scripts.System
 
     private void SignEvents()
     {
-      // ResetTimer runs when the season data reload finishes, which closes the loop started by
-      // SendSeasonsDataUpdateRequest.
+      // ResetTimer runs when the season data reload has the finalists, which closes the loop
+      // started by SendSeasonsDataUpdateRequest.
       Singleton<EventsHolder>.Instance.ReloadSeasonFinalDataEvent += new Action(this.ResetTimer);
     }
 

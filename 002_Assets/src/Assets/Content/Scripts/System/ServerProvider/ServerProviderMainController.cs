@@ -46,8 +46,8 @@ namespace Assets.Content.Scripts.System.ServerProvider
         private int _uploadTime = 120;
         /// <summary>
         /// True makes GetSeasonFinalDataResponse continue into GetAllSeasonInfo and the ranking
-        /// chain. False ends at ReloadSeasonFinalData, which is how ReloadSeasonFinalData refreshes
-        /// only the season data.
+        /// chain. False, as ReloadSeasonFinalData leaves it, also continues there, and raises
+        /// ReloadSeasonFinalData once the finalists are in.
         /// </summary>
         private bool _seasonLoadNext = true;
 
@@ -614,6 +614,7 @@ namespace Assets.Content.Scripts.System.ServerProvider
             }
             else
             {
+                GetAllSeasonInfo();
                 Singleton<EventsHolder>.Instance.ReloadSeasonFinalData();
             }
         }
@@ -1292,8 +1293,9 @@ namespace Assets.Content.Scripts.System.ServerProvider
         }
 
         /// <summary>
-        /// Loads only the season data. Because _seasonLoadNext is false, the chain stops at
-        /// ReloadSeasonFinalData instead of reloading the rankings.
+        /// Reloads the season data from the end time on. Because _seasonLoadNext is false, the
+        /// finalists raise ReloadSeasonFinalData, and the chain goes on with the season list and
+        /// the rankings.
         /// </summary>
         public void ReloadSeasonFinalData()
         {
