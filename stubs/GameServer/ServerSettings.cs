@@ -1,11 +1,13 @@
 /*
- * Stand-in for the game server's configuration: the ports, the data file, the versions that the
- * Version call answers and the season end. Values come from environment variables, then from
- * command-line options, which win.
+ * Stand-in for the game server's configuration: the ports, the data file, the players file, the
+ * versions that the Version call answers and the season end. Values come from environment
+ * variables, then from command-line options, which win.
  *
  *   --port N              FREEKICK_SERVER_PORT             HTTP port (0 = a free port), default 5080
  *   --socket-port N       FREEKICK_SOCKET_PORT             socket port (0 = a free port), default off
  *   --data PATH           FREEKICK_SERVER_DATA             data file, default data.json beside the program
+ *   --players PATH        FREEKICK_SERVER_PLAYERS          players file, kept across restarts, default
+ *                                                          ~/.freekick-server/players.json
  *   --db-version S        FREEKICK_DB_VERSION              database version, default "1"
  *   --content-version S   FREEKICK_CONTENT_VERSION         content version, default "1"
  *   --build N             FREEKICK_BUILD                   build number, default 1
@@ -22,6 +24,8 @@ namespace GameServerStandIn
         private int _port = 5080;
         private int _socketPort = -1;
         private string _dataFile = DefaultDataFile;
+        // In the user's home, beside the game's default save folder (~/.freekick) and not in it.
+        private string _playersFile = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".freekick-server", "players.json");
         private string _dbVersion = "1";
         private string _contentVersion = "1";
         private int _build = 1;
@@ -55,6 +59,16 @@ namespace GameServerStandIn
         {
             get { return _dataFile; }
             set { _dataFile = value; }
+        }
+
+        /// <summary>
+        /// Where the registered players are written when they change and read at start; until it
+        /// exists, the players come from the data file.
+        /// </summary>
+        public string PlayersFile
+        {
+            get { return _playersFile; }
+            set { _playersFile = value; }
         }
 
         public string DbVersion
@@ -96,6 +110,7 @@ namespace GameServerStandIn
             settings.Apply("--port", Environment.GetEnvironmentVariable("FREEKICK_SERVER_PORT"));
             settings.Apply("--socket-port", Environment.GetEnvironmentVariable("FREEKICK_SOCKET_PORT"));
             settings.Apply("--data", Environment.GetEnvironmentVariable("FREEKICK_SERVER_DATA"));
+            settings.Apply("--players", Environment.GetEnvironmentVariable("FREEKICK_SERVER_PLAYERS"));
             settings.Apply("--db-version", Environment.GetEnvironmentVariable("FREEKICK_DB_VERSION"));
             settings.Apply("--content-version", Environment.GetEnvironmentVariable("FREEKICK_CONTENT_VERSION"));
             settings.Apply("--build", Environment.GetEnvironmentVariable("FREEKICK_BUILD"));
@@ -127,6 +142,9 @@ namespace GameServerStandIn
                     break;
                 case "--data":
                     _dataFile = value;
+                    break;
+                case "--players":
+                    _playersFile = value;
                     break;
                 case "--db-version":
                     _dbVersion = value;

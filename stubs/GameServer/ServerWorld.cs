@@ -4,7 +4,9 @@
  * (its "call" is a CallType name) and returns the JSON reply the game parses; "error" is 0 on
  * success, 1 for a request it cannot serve, 2 for an unknown login and 21 for an unknown session.
  * When the current season's end has passed, the next request closes it (its finalists are the
- * best teams and players by total) and opens the next season.
+ * best teams and players by total) and opens the next season. The players (login, ids, country,
+ * ranking) are also written to the players file whenever they change, and read from it at start
+ * once it exists, as a server's database keeps them across restarts.
  */
 using System;
 using System.Collections.Generic;
@@ -46,9 +48,22 @@ namespace GameServerStandIn
                 _teamRankings[(int)team["id"]] = (int)team["ranking"];
             }
 
-            foreach (JObject player in _data["players"])
+            JToken players = File.Exists(settings.PlayersFile) ? JArray.Parse(File.ReadAllText(settings.PlayersFile)) : _data["players"];
+            foreach (JObject player in players)
             {
-                _players.Add(new PlayerAccount((string)player["login"], (int)player["countryId"], (int)player["ranking"]));
+                PlayerAccount account = new PlayerAccount((string)player["login"], (int)player["countryId"], (int)player["ranking"]);
+                foreach (JProperty id in player["ids"] ?? new JObject())
+                {
+                    account.Ids[id.Name] = (string)id.Value;
+                }
+                _players.Add(account);
+
+                // Registration goes on after the highest login given so far.
+                int login;
+                if (int.TryParse(account.Login, out login) && login >= _nextLogin)
+                {
+                    _nextLogin = login + 1;
+                }
             }
 
             DateTime now = DateTime.Now;
@@ -123,9 +138,11 @@ namespace GameServerStandIn
                         {
                             player.Ids[(string)id["type"]] = (string)id["name"];
                         }
+                        SavePlayers();
                         return Reply(new { error = 0 });
                     case "ChangeCountry":
                         player.CountryId = (int)request["countryId"];
+                        SavePlayers();
                         return Reply(new { error = 0 });
                     case "SetRankings":
                         return SetRankings(player, (JArray)request["data"]);
@@ -226,6 +243,7 @@ namespace GameServerStandIn
             PlayerAccount player = new PlayerAccount(_nextLogin.ToString(), (int)_data["defaultCountryId"], 0);
             _nextLogin++;
             _players.Add(player);
+            SavePlayers();
             return Reply(new { loginId = player.Login, sessionId = NewSession(player), countryId = player.CountryId, error = 0 });
         }
 
@@ -307,6 +325,7 @@ namespace GameServerStandIn
                 teamRanking = total + points;
                 _teamRankings[teamId] = teamRanking;
             }
+            SavePlayers();
 
             return Reply(new { playerRanking = player.Ranking, teamRanking = teamRanking, error = 0 });
         }
@@ -331,6 +350,13 @@ namespace GameServerStandIn
 
             int id = current.Id + 1;
             _seasons.Add(new Season(id, "Season " + id, current.End, now.AddDays((int)_data["seasonLengthDays"]), null, null));
+        }
+
+        private void SavePlayers()
+        {
+            Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(_settings.PlayersFile)));
+            File.WriteAllText(_settings.PlayersFile, JsonConvert.SerializeObject(_players.Select(player =>
+                new { login = player.Login, ids = player.Ids, countryId = player.CountryId, ranking = player.Ranking }), Formatting.Indented));
         }
 
         private List<PlayerAccount> SortedPlayers()
