@@ -87,8 +87,9 @@ namespace Tests
         public void OfflineTheGameAsksEveryTenSecondsUntilTheServerAnswers()
         {
             string data = PlayerRun.NewDataFolder();
+            string players = TestServer.NewPlayersFile();
             int port;
-            using (var server = TestServer.Start())
+            using (var server = TestServer.Start(settings => settings.PlayersFile = players))
             {
                 port = server.Port;
                 PlayerRun.Run(data, server.Url, "wait 3");
@@ -99,7 +100,11 @@ namespace Tests
             {
                 string output = PlayerRun.Run(data, "http://127.0.0.1:" + port + "/",
                     new[] { "wait 3", "screen", "wait 20", "click LoginScreen.Close", "screen" }, "screen Start",
-                    () => again = TestServer.Start(settings => settings.Port = port),
+                    () => again = TestServer.Start(settings =>
+                    {
+                        settings.Port = port;
+                        settings.PlayersFile = players;
+                    }),
                     "wait 20", "screen", "wait 30", "screen");
 
                 int login = output.IndexOf("screen LoginScreen");
@@ -126,11 +131,11 @@ namespace Tests
         [Fact]
         public void AnExpiredSessionSignsInAgainWithTheSameIdentityAndGoesOn()
         {
-            using (var server = TestServer.Start())
+            string data = PlayerRun.NewDataFolder();
+            string players = TestServer.NewPlayersFile();
+            PlayerRun.Play(data, players, "wait 3");
+            using (var server = TestServer.Start(settings => settings.PlayersFile = players))
             {
-                string data = PlayerRun.NewDataFolder();
-                PlayerRun.Run(data, server.Url, "wait 3");
-
                 string output = PlayerRun.Run(data, server.Url, ToStartScreen, "screen Start", server.ForgetSessions, "wait 121", "screen");
 
                 string expired = output.Substring(output.IndexOf("\"error\":21"));

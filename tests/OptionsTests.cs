@@ -16,53 +16,49 @@ namespace Tests
         public void OptionsShowThePlayerAndKeepTheSoundChoiceAndAllowANewGameOnlyWithASavedCup()
         {
             string data = PlayerRun.NewDataFolder();
-            using (var server = TestServer.Start())
-            {
-                string first = PlayerRun.Run(data, server.Url,
-                    "wait 3", "click LoginScreen.Close", "click StartScreen.OnOptionsButtonClicked", "screen",
-                    "press _startNewGameButton", "press _soundButton", "screen", "click OptionsScreen.Close",
-                    "click StartScreen.OnStartButtonClicked", "wait 1", "click UIInputHandler.OnBackToStartScreenButtonClicked",
-                    "click StartScreen.OnOptionsButtonClicked", "press _startNewGameButton",
-                    "click OptionsScreen.OnStartNewGameButtonClicked", "screen");
+            string players = TestServer.NewPlayersFile();
+            string first = PlayerRun.Play(data, players,
+                "wait 3", "click LoginScreen.Close", "click StartScreen.OnOptionsButtonClicked", "screen",
+                "press _startNewGameButton", "press _soundButton", "screen", "click OptionsScreen.Close",
+                "click StartScreen.OnStartButtonClicked", "wait 1", "click UIInputHandler.OnBackToStartScreenButtonClicked",
+                "click StartScreen.OnOptionsButtonClicked", "press _startNewGameButton",
+                "click OptionsScreen.OnStartNewGameButtonClicked", "screen");
 
-                Assert.Matches(@"screen Options\s+_daysLeftHolder: \d+ DAYS LEFT\s+_nameHolder: SEASON 4\s+_buttonTextHolder: SOUND ON\s+_nameHolder: player1001\s+_countryNameHolder: England\s+_ratingValueHolder: 0", first);
-                Assert.Matches(@"Sound off\s+screen Options\s+_daysLeftHolder: \d+ DAYS LEFT\s+_nameHolder: SEASON 4\s+_buttonTextHolder: SOUND OFF", first);
-                // Refused before the cup is saved, taken after.
-                Assert.Single(Regex.Matches(first, "button _startNewGameButton is not interactable"));
-                Assert.Contains("screen NewGameWarningScreen", first);
-                Assert.DoesNotContain("Error:", first);
+            Assert.Matches(@"screen Options\s+_daysLeftHolder: \d+ DAYS LEFT\s+_nameHolder: SEASON 4\s+_buttonTextHolder: SOUND ON\s+_nameHolder: player1001\s+_countryNameHolder: England\s+_ratingValueHolder: 0", first);
+            Assert.Matches(@"Sound off\s+screen Options\s+_daysLeftHolder: \d+ DAYS LEFT\s+_nameHolder: SEASON 4\s+_buttonTextHolder: SOUND OFF", first);
+            // Refused before the cup is saved, taken after.
+            Assert.Single(Regex.Matches(first, "button _startNewGameButton is not interactable"));
+            Assert.Contains("screen NewGameWarningScreen", first);
+            Assert.DoesNotContain("Error:", first);
 
-                string second = PlayerRun.Run(data, server.Url,
-                    "wait 3", "click LoginScreen.Close", "click StartScreen.OnOptionsButtonClicked", "screen");
+            string second = PlayerRun.Play(data, players,
+                "wait 3", "click LoginScreen.Close", "click StartScreen.OnOptionsButtonClicked", "screen");
 
-                Assert.Matches(@"Sound off\s+screen Options\s+_daysLeftHolder: \d+ DAYS LEFT\s+_nameHolder: SEASON 4\s+_buttonTextHolder: SOUND OFF", second);
-                Assert.DoesNotContain("Sound on", second);
-            }
+            Assert.Matches(@"Sound off\s+screen Options\s+_daysLeftHolder: \d+ DAYS LEFT\s+_nameHolder: SEASON 4\s+_buttonTextHolder: SOUND OFF", second);
+            Assert.DoesNotContain("Sound on", second);
         }
 
         [Fact]
         public void ChoosingACountrySendsItAndTheLoginAndOptionsShowIt()
         {
             string data = PlayerRun.NewDataFolder();
-            using (var server = TestServer.Start())
-            {
-                string output = PlayerRun.Run(data, server.Url,
-                    "wait 3", "click LoginScreen.OnChangeCountryButtonClicked", "screen", "press _selectButton 3", "wait 1", "screen",
-                    "click LoginScreen.Close", "click StartScreen.OnOptionsButtonClicked", "screen");
+            string players = TestServer.NewPlayersFile();
+            string output = PlayerRun.Play(data, players,
+                "wait 3", "click LoginScreen.OnChangeCountryButtonClicked", "screen", "press _selectButton 3", "wait 1", "screen",
+                "click LoginScreen.Close", "click StartScreen.OnOptionsButtonClicked", "screen");
 
-                Assert.Matches(@"screen CountrySelectionScreen\s+_nameHolder: England\s+_nameHolder: Germany\s+_nameHolder: France\s+_nameHolder: Spain\s+_nameHolder: Italy\s+_nameHolder: Brazil\s+_nameHolder: Argentina\s+_nameHolder: United States", output);
-                // The country rankings are reloaded: France's players only.
-                Assert.Contains("{\"data\":[{\"name\":\"player104\",\"ranking\":290,\"position\":1}", output);
-                Assert.Matches(@"screen LoginScreen\s+_nameHolder: player1001\s+_countryNameHolder: France", output);
-                Assert.Matches(@"screen Options[^:]*: \d+ DAYS LEFT\s+_nameHolder: SEASON 4\s+_buttonTextHolder: SOUND ON\s+_nameHolder: player1001\s+_countryNameHolder: France", output);
-                Assert.DoesNotContain("Error:", output);
+            Assert.Matches(@"screen CountrySelectionScreen\s+_nameHolder: England\s+_nameHolder: Germany\s+_nameHolder: France\s+_nameHolder: Spain\s+_nameHolder: Italy\s+_nameHolder: Brazil\s+_nameHolder: Argentina\s+_nameHolder: United States", output);
+            // The country rankings are reloaded: France's players only.
+            Assert.Contains("{\"data\":[{\"name\":\"player104\",\"ranking\":290,\"position\":1}", output);
+            Assert.Matches(@"screen LoginScreen\s+_nameHolder: player1001\s+_countryNameHolder: France", output);
+            Assert.Matches(@"screen Options[^:]*: \d+ DAYS LEFT\s+_nameHolder: SEASON 4\s+_buttonTextHolder: SOUND ON\s+_nameHolder: player1001\s+_countryNameHolder: France", output);
+            Assert.DoesNotContain("Error:", output);
 
-                // A restart reads the country the server now holds and the rankings of that country.
-                string second = PlayerRun.Run(data, server.Url, "wait 3", "screen", "click LoginScreen.Close", "click StartScreen.OnRatingButtonClicked", "press Tab1", "screen");
+            // A restart reads the country the server now holds and the rankings of that country.
+            string second = PlayerRun.Play(data, players, "wait 3", "screen", "click LoginScreen.Close", "click StartScreen.OnRatingButtonClicked", "press Tab1", "screen");
 
-                Assert.Matches(@"screen LoginScreen\s+_nameHolder: \w+\s+_countryNameHolder: France", second);
-                Assert.Matches(@"screen RatingScreen\s+_ratingValueHolder: 0\s+_positionHolder: 1\s+_nameHolder: player104", second);
-            }
+            Assert.Matches(@"screen LoginScreen\s+_nameHolder: \w+\s+_countryNameHolder: France", second);
+            Assert.Matches(@"screen RatingScreen\s+_ratingValueHolder: 0\s+_positionHolder: 1\s+_nameHolder: player104", second);
         }
     }
 }

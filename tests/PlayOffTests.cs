@@ -4,7 +4,6 @@
  * saved cup into the play-off; the victory and the failed qualification are played from the start.
  * The opponent's shots are aimed through the kit stand-in.
  */
-using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -26,13 +25,14 @@ namespace Tests
         }
 
         /// <summary>
-        /// A cup whose three group matches were won 3-0, saved by the game; kept for the class.
+        /// A cup whose three group matches were won 3-0, saved by the game, and the players file of
+        /// the server it was played against; kept for the class.
         /// </summary>
-        public class GroupStageWon : IDisposable
+        public class GroupStageWon
         {
             public GroupStageWon()
             {
-                Server = TestServer.Start();
+                PlayersFile = TestServer.NewPlayersFile();
                 Data = PlayerRun.NewDataFolder();
                 var commands = new List<string>(ToFirstMatch);
                 commands.AddRange(FirstMatch(Goal));
@@ -41,19 +41,14 @@ namespace Tests
                 {
                     commands.AddRange(PlayedMatch(Goal, "press _startPlayOffButton"));
                 }
-                Output = PlayerRun.Run(Data, Server.Url, commands.ToArray());
+                Output = PlayerRun.Play(Data, PlayersFile, commands.ToArray());
             }
 
-            public GameServerStandIn.GameServer Server { get; private set; }
+            public string PlayersFile { get; private set; }
 
             public string Data { get; private set; }
 
             public string Output { get; private set; }
-
-            public void Dispose()
-            {
-                Server.Dispose();
-            }
         }
 
         /// <summary>
@@ -67,7 +62,7 @@ namespace Tests
             var all = new[] { "wait 3", "click LoginScreen.Close", "click StartScreen.OnContinueButtonClicked", "wait 1", "screen",
                 "press _startPlayOffButton", "wait 1", "screen" }
                 .Concat(commands.SelectMany(part => part));
-            return PlayerRun.Run(data, _cup.Server.Url, all.ToArray());
+            return PlayerRun.Play(data, _cup.PlayersFile, all.ToArray());
         }
 
         private static void Copy(string from, string to)
@@ -194,7 +189,7 @@ namespace Tests
             commands.AddRange(new[] { "click UIInputHandler.OnNextMatchButtonClicked", "wait 1", "screen", "click NextMatchScreen.OnPlayMatchButtonClicked", "wait 1" });
             commands.AddRange(Rounds(Goal, 3));
             commands.AddRange(new[] { "wait 2", "screen", "click VictoryScreen.OnStartNewLeageButtonClicked", "wait 1", "screen" });
-            string output = PlayerRun.Run(data, _cup.Server.Url, commands.ToArray());
+            string output = PlayerRun.Play(data, _cup.PlayersFile, commands.ToArray());
 
             // The final has the final's title, not a stage's.
             Assert.Matches(@"screen NextMatch\s+_homeTeamNameHolder: [^\n]+\s+_guestTeamNameHolder: [^\n]+\s+_ratingValueHolder", output);
@@ -250,7 +245,7 @@ namespace Tests
                 commands.AddRange(PlayedMatch(Miss, "press _startPlayOffButton", "0.9 0.9"));
             }
             commands.AddRange(new[] { "screen", "press _startPlayOffButton", "wait 1", "screen" });
-            string output = PlayerRun.Run(data, _cup.Server.Url, commands.ToArray());
+            string output = PlayerRun.Play(data, _cup.PlayersFile, commands.ToArray());
 
             Assert.Matches(@"_nameHolder: BRAZIL\s+_matchesHolder: 3\s+_winsHolder: 0\s+_drawsHolder: 0\s+_losesHolder: 3", output);
             string defeat = output.Substring(output.IndexOf("screen Defeat"));

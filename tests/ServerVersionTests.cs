@@ -7,7 +7,6 @@
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
-using GameServerStandIn;
 using Tests.Support;
 using Xunit;
 
@@ -61,25 +60,29 @@ namespace Tests
         public void ANewDatabaseVersionDownloadsTheDictionaryAgainAndTheSameVersionLoadsItLocally()
         {
             string data = PlayerRun.NewDataFolder();
-            ServerSettings versions = null;
-            using (var server = TestServer.Start(settings => versions = settings))
+            string players = TestServer.NewPlayersFile();
+            string[] commands = { "wait 0.04", "screen", "wait 3", "screen" };
+            PlayerRun.Play(data, players, "wait 3");
+
+            string same = PlayerRun.Play(data, players, commands);
+            string changed;
+            using (var server = TestServer.Start(settings =>
             {
-                string[] commands = { "wait 0.04", "screen", "wait 3", "screen" };
-                PlayerRun.Run(data, server.Url, "wait 3");
-
-                string same = PlayerRun.Run(data, server.Url, commands);
-                versions.DbVersion = "2";
-                string changed = PlayerRun.Run(data, server.Url, commands);
-
-                Assert.DoesNotContain(Dictionary, same);
-                Assert.DoesNotContain("screen LoadingScreen", same);
-                Assert.Matches(@"screen LoginScreen\s+_nameHolder: LocalUser\s+_countryNameHolder: England", same);
-                Assert.Contains("\"db\":\"2\"", changed);
-                Assert.Contains(Dictionary, changed);
-                Assert.Matches(@"^screen LoadingScreen\s", changed.Substring(changed.IndexOf("screen")));
-                Assert.Matches(@"screen LoginScreen\s+_nameHolder: LocalUser\s+_countryNameHolder: England", changed);
-                Assert.DoesNotContain("Error:", same + changed);
+                settings.PlayersFile = players;
+                settings.DbVersion = "2";
+            }))
+            {
+                changed = PlayerRun.Run(data, server.Url, commands);
             }
+
+            Assert.DoesNotContain(Dictionary, same);
+            Assert.DoesNotContain("screen LoadingScreen", same);
+            Assert.Matches(@"screen LoginScreen\s+_nameHolder: LocalUser\s+_countryNameHolder: England", same);
+            Assert.Contains("\"db\":\"2\"", changed);
+            Assert.Contains(Dictionary, changed);
+            Assert.Matches(@"^screen LoadingScreen\s", changed.Substring(changed.IndexOf("screen")));
+            Assert.Matches(@"screen LoginScreen\s+_nameHolder: LocalUser\s+_countryNameHolder: England", changed);
+            Assert.DoesNotContain("Error:", same + changed);
             Assert.Equal("2", SavedDatabase.Query(data, "SELECT group_concat(baseVersion) FROM DataInfo"));
             Assert.Equal("8", SavedDatabase.Query(data, "SELECT COUNT(*) FROM CountrysList"));
         }

@@ -2,7 +2,8 @@
  * Runs the start program in its own process, as a person would: with a save folder, pointed at a
  * server, fed typed commands; returns what it printed. The second Run lets the test act while the
  * player keeps running: once the output shows a given text, it runs the test's action and feeds
- * the rest of the commands.
+ * the rest of the commands. Play starts the player as examples/play.sh does, with a server of its
+ * own on the given players file, stopped when the player ends.
  */
 using System;
 using System.Diagnostics;
@@ -31,6 +32,14 @@ namespace Tests.Support
                 Feed(process, commands);
                 Finish(process);
                 return output.Result;
+            }
+        }
+
+        public static string Play(string dataFolder, string playersFile, params string[] commands)
+        {
+            using (var server = TestServer.Start(settings => settings.PlayersFile = playersFile))
+            {
+                return Run(dataFolder, server.Url, commands);
             }
         }
 

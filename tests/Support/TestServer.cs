@@ -1,7 +1,9 @@
 /*
- * Hosts the game server stand-in on a free port for one test.
+ * Hosts the game server stand-in on a free port for one test, with a players file of its own
+ * unless the test names one.
  */
 using System;
+using System.IO;
 using GameServerStandIn;
 
 namespace Tests.Support
@@ -13,11 +15,20 @@ namespace Tests.Support
             var settings = new ServerSettings();
             settings.Port = 0;
             settings.DataFile = ServerSettings.DefaultDataFile;
+            settings.PlayersFile = NewPlayersFile();
             if (configure != null)
             {
                 configure(settings);
             }
             return GameServer.Start(settings);
+        }
+
+        /// <summary>
+        /// A players file not made yet, for servers that are to share their players.
+        /// </summary>
+        public static string NewPlayersFile()
+        {
+            return Path.Combine(Path.GetTempPath(), "freekick-players-" + Guid.NewGuid().ToString("N") + ".json");
         }
     }
 }
