@@ -1,6 +1,7 @@
 /*
  * The scenes of the game, made by the builders registered here: the boot scene with the
- * ApplicationController and its prefabs, the menu scene and the game scene that LevelLoader loads.
+ * ApplicationController and its prefabs, the menu scene and the game scene that LevelLoader loads,
+ * and the auto-work scene, where the UI runs on TestData without the server.
  * A builder makes the objects a scene holds and sets by name only what a blank cannot give.
  */
 using System;
@@ -38,6 +39,7 @@ namespace Player
         public const string Boot = "Boot";
         public const string Menu = "Menu";
         public const string Game = "Game";
+        public const string AutoWork = "AutoWork";
 
         /// <summary>
         /// The screen each ScreenType shows, one child of the UI prefab each.
@@ -72,6 +74,7 @@ namespace Player
             EngineHost.RegisterScene(Boot, BuildBoot);
             EngineHost.RegisterScene(Menu, MenuScene.Build);
             EngineHost.RegisterScene(Game, GameScene.Build);
+            EngineHost.RegisterScene(AutoWork, BuildAutoWork);
         }
 
         /// <summary>
@@ -91,6 +94,21 @@ namespace Player
             adMob.autoGameOver = true;
             adMob.gameOversToShow = 2;
             boot.SetActive(true);
+        }
+
+        /// <summary>
+        /// The auto-work scene: the UI with auto work on, the camera and the objects its screens
+        /// call, without ApplicationController.
+        /// </summary>
+        private static void BuildAutoWork()
+        {
+            new GameObject("Main Camera", typeof(Camera));
+            new GameObject("UIInputHandler", typeof(UIInputHandler));
+            new GameObject("Cup", typeof(Cup));
+            new GameObject("GameManager", typeof(GameManager));
+            GameObject prefab = BuildUserInterfacePrefab();
+            Fields.Set(prefab.GetComponent<UIController>(), "_isAutoWork", true);
+            UnityEngine.Object.Instantiate(prefab);
         }
 
         /// <summary>
