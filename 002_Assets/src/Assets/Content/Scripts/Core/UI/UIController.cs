@@ -40,6 +40,7 @@ namespace Assets.Content.Scripts.Core.UI
             if (_isAutoWork)
             {
                 _testData = new TestData();
+                FindObjectOfType<GameManager>().Initialize();
                 Initialize();
             }
         }
