@@ -149,6 +149,7 @@ namespace Assets.Content.Scripts.Core.UI.Screens.Start
                 _uiController.GetCup.StartNewCup();
 
                 PlayerStatisticsHandler.IncrementParticipations();
+                _uiController.ShowScreen(ScreenType.GroupStage);
             }
             else
             {
