@@ -1,8 +1,8 @@
 /*
  * Runs the start program in its own process, as a person would: with a save folder, pointed at a
- * server, fed typed commands; returns what it printed. The second Run lets the test act while the
- * player keeps running: once the output shows a given text, it runs the test's action and feeds
- * the rest of the commands.
+ * server (or in auto-work mode, without one), fed typed commands; returns what it printed. The
+ * second Run lets the test act while the player keeps running: once the output shows a given
+ * text, it runs the test's action and feeds the rest of the commands.
  */
 using System;
 using System.Diagnostics;
@@ -25,7 +25,20 @@ namespace Tests.Support
 
         public static string Run(string dataFolder, string serverUrl, params string[] commands)
         {
-            using (Process process = Start(dataFolder, serverUrl))
+            return Run(Start(dataFolder, serverUrl), commands);
+        }
+
+        /// <summary>
+        /// The auto-work start, without a server.
+        /// </summary>
+        public static string RunAutoWork(string dataFolder, params string[] commands)
+        {
+            return Run(Start(dataFolder, null, " --auto-work"), commands);
+        }
+
+        private static string Run(Process started, string[] commands)
+        {
+            using (Process process = started)
             {
                 var output = process.StandardOutput.ReadToEndAsync();
                 Feed(process, commands);
@@ -60,9 +73,9 @@ namespace Tests.Support
             }
         }
 
-        private static Process Start(string dataFolder, string serverUrl)
+        private static Process Start(string dataFolder, string serverUrl, string options = "")
         {
-            var start = new ProcessStartInfo("dotnet", "\"" + Path.Combine(AppContext.BaseDirectory, "Player.dll") + "\"");
+            var start = new ProcessStartInfo("dotnet", "\"" + Path.Combine(AppContext.BaseDirectory, "Player.dll") + "\"" + options);
             start.RedirectStandardInput = true;
             start.RedirectStandardOutput = true;
             start.UseShellExecute = false;
