@@ -1,4 +1,5 @@
 using System;
+using Assets.Content.Scripts.Core.UI;
 using Assets.Content.Scripts.System;
 using UnityEngine;
 using UnityEngine.UI;
@@ -31,9 +32,10 @@ public class MatchView : MonoBehaviour, IHighlightable
     [SerializeField] private GameObject _guestTeamHighlightedBackground;
 
     /// <summary>
-    /// Icons come from ContentProvider by team id; short names suit compact bracket cells.
+    /// Icons come from the screen's ContentProvider by team id; short names suit compact bracket
+    /// cells.
     /// </summary>
-    public void Initialize(Match<Team> match, bool useShortNames)
+    public void Initialize(Match<Team> match, bool useShortNames, ContentProvider contentProvider)
     {
         var homeTeamName = useShortNames
             ? match.HomeTeam.ShortName
@@ -43,10 +45,10 @@ public class MatchView : MonoBehaviour, IHighlightable
             ? match.GuestTeam.ShortName
             : match.GuestTeam.Name;
         
-        SetHomeTeamIcon(ApplicationController.Instance.ContentProvider.GetTeamIcon(match.HomeTeam.TeamId));
+        SetHomeTeamIcon(contentProvider.GetTeamIcon(match.HomeTeam.TeamId));
         SetHomeTeamName(homeTeamName);
 
-        SetGuestTeamIcon(ApplicationController.Instance.ContentProvider.GetTeamIcon(match.GuestTeam.TeamId));
+        SetGuestTeamIcon(contentProvider.GetTeamIcon(match.GuestTeam.TeamId));
         SetGuestTeamName(guestTeamName);
         
         SetMatchResult(match.Result);

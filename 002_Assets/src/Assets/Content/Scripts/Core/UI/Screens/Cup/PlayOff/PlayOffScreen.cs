@@ -104,11 +104,11 @@ namespace Assets.Content.Scripts.Core.UI.Screens.Cup.PlayOff
         {
             if(isFinal)
             {
-                matchView.Initialize(matchModel, true);
+                matchView.Initialize(matchModel, true, _uiController.GetContentProvider);
             }
             else
             {
-                matchView.Initialize(matchModel, true);
+                matchView.Initialize(matchModel, true, _uiController.GetContentProvider);
                 
                 // Scores are shown only for stages already played, not the current one.
                 if(currentStage != _cup.CurrentPlayOffStage)

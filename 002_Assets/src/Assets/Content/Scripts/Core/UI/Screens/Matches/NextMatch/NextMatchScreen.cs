@@ -77,7 +77,7 @@ namespace Assets.Content.Scripts.Core.UI.Screens.Matches.NextMatch
         
         private void UpdateCurrentUserMatchView(Match<Team> match)
         {
-            _currentMatchView.Initialize(match, false);
+            _currentMatchView.Initialize(match, false, _uiController.GetContentProvider);
         }
 
         private void UpdatePlayerModels()
@@ -128,9 +128,7 @@ namespace Assets.Content.Scripts.Core.UI.Screens.Matches.NextMatch
 
         private void SetStageInfo()
         {
-            // This reads Cup.Instance rather than the cached _cup, so both must refer to the same
-            // cup for the title to match the shown match.
-            _commonMatchTitle.text = global::Cup.Instance.CurrentStageInfo;
+            _commonMatchTitle.text = _cup.CurrentStageInfo;
         }
 
         private void SetCommonMatchTitle()
