@@ -7,9 +7,7 @@
  */
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
-using System.Runtime.Serialization.Formatters.Binary;
 using System.Text.RegularExpressions;
 using Tests.Support;
 using static Tests.Support.Journey;
@@ -95,9 +93,9 @@ namespace Tests
             Assert.Equal(7, Regex.Matches(statistics, @"_homeScoreHolder: 3\s+_guestScoreHolder: 0").Count);
             Assert.DoesNotContain("Error:", output);
 
-            var statisticsSaved = Load<PlayerStatistics>("stats.binary");
+            var statisticsSaved = SavedFile.Load<PlayerStatistics>(_run.Data, DataFileNames.PlayerStatisticsDataFileName);
             Assert.Equal((21, 7, 20), (statisticsSaved.ScoredGoals, statisticsSaved.MatchVictories, statisticsSaved.TotalScore));
-            var achievements = Load<List<Achievement>>("achievements.binary");
+            var achievements = SavedFile.Load<List<Achievement>>(_run.Data, DataFileNames.AchievementsDataFileName);
             Assert.Equal(15, achievements.Count);
             Assert.Equal(new[] { (AchievementType.Score, 10), (AchievementType.MatchVictories, 1) },
                 achievements.Where(a => a.IsUnlocked).Select(a => (a.AchievementType, a.UnlockNumber)).ToArray());
@@ -117,16 +115,6 @@ namespace Tests
             // stays off through the matches and after the ad.
             Assert.Matches(@"Sound off\s+Sound is On: Muting\.\.\.\s+AdMob: interstitial \S+ shown and closed", output);
             Assert.DoesNotContain("Sound on", output.Substring(output.IndexOf("Sound off")));
-        }
-
-        private T Load<T>(string name)
-        {
-#pragma warning disable SYSLIB0011
-            using (var file = File.OpenRead(Path.Combine(_run.Data + "Freekick2017", name)))
-            {
-                return (T)new BinaryFormatter().Deserialize(file);
-            }
-#pragma warning restore SYSLIB0011
         }
     }
 }

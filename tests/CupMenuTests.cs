@@ -5,9 +5,7 @@
  * file, as examples/play.sh does.
  */
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
-using System.Runtime.Serialization.Formatters.Binary;
 using Tests.Support;
 using Xunit;
 
@@ -39,16 +37,6 @@ namespace Tests
                 }
             }
             return blocks;
-        }
-
-        private static T Saved<T>(string data, string fileName)
-        {
-#pragma warning disable SYSLIB0011
-            using (var file = File.OpenRead(data + "Freekick2017" + fileName))
-            {
-                return (T)new BinaryFormatter().Deserialize(file);
-            }
-#pragma warning restore SYSLIB0011
         }
 
         private static string Chosen(string team, int number)
@@ -86,14 +74,14 @@ namespace Tests
             string players = TestServer.NewPlayersFile();
             string output = Run(data, players, StartCup, "screen", "press _startPlayOffButton", "screen");
 
-            var cup = Saved<CupData>(data, DataFileNames.CupDataFileName);
+            var cup = SavedFile.Load<CupData>(data, DataFileNames.CupDataFileName);
             Assert.Equal(Tournament.WorldCup, cup.CupFeatures.TournamentType);
             Assert.Equal(8, cup.Groups.Length);
             Assert.All(cup.Groups, group => Assert.Equal(4, group.Teams.Length));
             Assert.Equal("Brazil", cup.UserTeam.Name);
             Assert.All(cup.Groups, group => Assert.All(group.Matches, match =>
                 Assert.Equal(group == cup.UserTeamGroup, match.Result == MatchResult.None)));
-            Assert.Equal(1, Saved<PlayerStatistics>(data, DataFileNames.PlayerStatisticsDataFileName).Participations);
+            Assert.Equal(1, SavedFile.Load<PlayerStatistics>(data, DataFileNames.PlayerStatisticsDataFileName).Participations);
 
             string groupStage = Screens(output, "GroupStage").Single();
             string table = string.Join("\n", cup.UserTeamGroup.Teams.Select((team, i) =>
@@ -130,7 +118,7 @@ namespace Tests
             string data = PlayerRun.NewDataFolder();
             string players = TestServer.NewPlayersFile();
             Run(data, players, StartCup);
-            var saved = Saved<CupData>(data, DataFileNames.CupDataFileName);
+            var saved = SavedFile.Load<CupData>(data, DataFileNames.CupDataFileName);
 
             string output = Run(data, players,
                 "screen", "click StartScreen.OnStartNewGameButtonClicked", "screen",
@@ -142,7 +130,7 @@ namespace Tests
             Assert.DoesNotContain("_currentTeamNumberHolder", start[0]);
             Assert.Contains(Chosen("BRAZIL", 1), start[1]);
             Assert.Contains("_currentGroupMatchNumber: 1", Screens(output, "GroupStage").Single());
-            Assert.Equal(2, Saved<PlayerStatistics>(data, DataFileNames.PlayerStatisticsDataFileName).Participations);
+            Assert.Equal(2, SavedFile.Load<PlayerStatistics>(data, DataFileNames.PlayerStatisticsDataFileName).Participations);
             Assert.DoesNotContain("Error:", output);
         }
 

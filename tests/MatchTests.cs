@@ -5,9 +5,7 @@
  * pause, continue and quit.
  */
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
-using System.Runtime.Serialization.Formatters.Binary;
 using System.Text.RegularExpressions;
 using Tests.Support;
 using static Tests.Support.Journey;
@@ -102,7 +100,7 @@ namespace Tests
                 Assert.DoesNotContain("Error:", output);
             }
             Assert.Equal("3|0 0|3", SavedDatabase.Query(data, "SELECT group_concat(selfRanking || '|' || enemyRanking, ' ') FROM PlayerStatistic"));
-            var statistics = LoadStatistics(data);
+            var statistics = SavedFile.Load<PlayerStatistics>(data, DataFileNames.PlayerStatisticsDataFileName);
             // The restarted match's goal counts too.
             Assert.Equal((8, 4, 4, 1), (statistics.Shots, statistics.ScoredGoals, statistics.Misses, statistics.MatchVictories));
             Assert.Equal(42, statistics.Accuracy);
@@ -178,20 +176,6 @@ namespace Tests
                 Assert.Matches(@"Shot at 1.00 across, 0.90 high: Goal\s+screen MatchLogic\s+_userTeamName: BRA\s+_aiTeamName: \w+\s+_userGoalsCount: 1", next);
                 Assert.DoesNotContain("Error:", output);
             }
-        }
-
-        /// <summary>
-        /// The statistics file the game writes beside the data folder (its folder name is appended to
-        /// the data path without a separator).
-        /// </summary>
-        private static PlayerStatistics LoadStatistics(string data)
-        {
-#pragma warning disable SYSLIB0011
-            using (var file = File.OpenRead(data + "Freekick2017" + DataFileNames.PlayerStatisticsDataFileName))
-            {
-                return (PlayerStatistics)new BinaryFormatter().Deserialize(file);
-            }
-#pragma warning restore SYSLIB0011
         }
     }
 }

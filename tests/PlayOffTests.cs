@@ -7,7 +7,6 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Runtime.Serialization.Formatters.Binary;
 using System.Text.RegularExpressions;
 using Tests.Support;
 using static Tests.Support.Journey;
@@ -87,26 +86,6 @@ namespace Tests
         private static IEnumerable<string> LostPlayOffMatch()
         {
             return PlayedMatch(Miss, "click UIInputHandler.OnNextMatchButtonClicked", "0.9 0.9");
-        }
-
-        private static PlayerStatistics LoadStatistics(string data)
-        {
-#pragma warning disable SYSLIB0011
-            using (var file = File.OpenRead(data + "Freekick2017" + DataFileNames.PlayerStatisticsDataFileName))
-            {
-                return (PlayerStatistics)new BinaryFormatter().Deserialize(file);
-            }
-#pragma warning restore SYSLIB0011
-        }
-
-        private static List<CupFeatures> LoadCupFeatures(string data)
-        {
-#pragma warning disable SYSLIB0011
-            using (var file = File.OpenRead(data + "Freekick2017/Cup_features.binary"))
-            {
-                return (List<CupFeatures>)new BinaryFormatter().Deserialize(file);
-            }
-#pragma warning restore SYSLIB0011
         }
 
         private static bool CupSaved(string data)
@@ -198,11 +177,11 @@ namespace Tests
             Assert.Matches(@"_shotsValue: 18\s+_missesValue: 0\s+_goalsValue: 18", output);
             Assert.Contains("screen Start", output.Substring(output.LastIndexOf("screen Victory")));
             Assert.Contains("achievement_tournament_victories_1 100", output);
-            var statistics = LoadStatistics(data);
+            var statistics = SavedFile.Load<PlayerStatistics>(data, DataFileNames.PlayerStatisticsDataFileName);
             Assert.Equal(1, statistics.TournamentVictories);
             // The Amateur cup's reward.
             Assert.Equal(100, statistics.CurrencyCount);
-            Assert.Equal(TournamentResult.Gold, LoadCupFeatures(data).Find(cup => cup.TournamentType == Tournament.Amateur).LasTournamentResult);
+            Assert.Equal(TournamentResult.Gold, SavedFile.Load<List<CupFeatures>>(data, "/Cup_features.binary").Find(cup => cup.TournamentType == Tournament.Amateur).LasTournamentResult);
             Assert.False(CupSaved(data));
             Assert.DoesNotContain("Error:", output);
         }

@@ -17,6 +17,14 @@ namespace Tests
     {
         private const int SeasonEndInSeconds = 10;
 
+        /// <summary>
+        /// Waits until the server's season has ended on its own clock.
+        /// </summary>
+        private static void SleepPastSeasonEnd(Stopwatch sinceServerStart)
+        {
+            Thread.Sleep(Math.Max(0, SeasonEndInSeconds * 1000 + 500 - (int)sinceServerStart.ElapsedMilliseconds));
+        }
+
         [Fact]
         public void TimerEndReloadsTheSeasonAndAStartInTheNewSeasonShowsTheFinishedOne()
         {
@@ -26,7 +34,7 @@ namespace Tests
             using (var server = TestServer.Start(settings => settings.EndInSeconds = SeasonEndInSeconds))
             {
                 string output = PlayerRun.Run(PlayerRun.NewDataFolder(), server.Url, new[] { "wait 3", "click LoginScreen.Close", "screen" }, "screen Start",
-                    () => Thread.Sleep(Math.Max(0, SeasonEndInSeconds * 1000 + 500 - (int)sinceServerStart.ElapsedMilliseconds)),
+                    () => SleepPastSeasonEnd(sinceServerStart),
                     "wait 55", "screen", "wait 5", "screen", "click SeasonCompletedScreen.OnGoToHallOfFameButtonClicked", "screen",
                     "click HallOfFameScreen.Close", "click SeasonCompletedScreen.Close", "screen", "click UIInputHandler.OnOptionsButtonClicked", "screen");
 
@@ -51,7 +59,7 @@ namespace Tests
 
                 Assert.Contains("\"seasonId\":4,", first);
 
-                Thread.Sleep(Math.Max(0, SeasonEndInSeconds * 1000 + 500 - (int)sinceServerStart.ElapsedMilliseconds));
+                SleepPastSeasonEnd(sinceServerStart);
                 string second = PlayerRun.Run(data, server.Url, "wait 3", "screen", "click SeasonCompletedScreen.OnGoToHallOfFameButtonClicked", "screen");
 
                 Assert.Contains("\"seasonId\":5,", second);
