@@ -26,12 +26,12 @@ namespace Assets.Content.Scripts.Core.Match
         {
             // Multiplying by 1f makes the division a float division, and the cast then truncates:
             // 2 goals from 3 shots is 66.67, returned as 66.
-            get { return (int) (100*HomeGoals/(HomeShots*1f)); }
+            get { return HomeShots == 0 ? 0 : (int) (100*HomeGoals/(HomeShots*1f)); }
         }
 
         public int GuestAccuracy
         {
-            get { return (int) (100*GuestGoals/(GuestShots*1f)); }
+            get { return GuestShots == 0 ? 0 : (int) (100*GuestGoals/(GuestShots*1f)); }
         }
 
         public void Reset()
