@@ -242,5 +242,23 @@ namespace Tests
             Assert.False(CupSaved(data));
             Assert.DoesNotContain("Error:", output);
         }
+
+        /// <summary>
+        /// A play-off match drawn 5-5, lost 5-6 in the sixth round, then restarted and lost 0-3.
+        /// </summary>
+        [Fact]
+        public void ARestartedPlayOffMatchHasFiveRoundsAndCountsItsOwnShotsOnly()
+        {
+            string output = Continue(PlayerRun.NewDataFolder(),
+                new[] { "click UIInputHandler.OnNextMatchButtonClicked", "wait 1", "click NextMatchScreen.OnPlayMatchButtonClicked", "wait 1", "click ShootAI.AimAt 0.9 0.9" },
+                Rounds(Goal, 5), Rounds(Miss, 1), new[] { "click UIInputHandler.OnWatchAdForRestartButtonClicked", "click RestartMatchScreen.Close", "wait 1" },
+                Rounds(Miss, 4), new[] { "click UIInputHandler.OnBackToMenuButtonClicked", "wait 2", "screen" });
+
+            // At 0-3 the user's two rounds left cannot catch up, so the fourth shot is not taken.
+            Assert.Equal(6, Regex.Matches(output.Substring(output.IndexOf("Ad succeeded")), "Shot at").Count);
+            // The two matches: 6 shots (1 missed, 5 goals), then 3 missed.
+            Assert.Matches(@"screen Defeat\s+_matchesValue: 2\s+_shotsValue: 9\s+_missesValue: 4\s+_goalsValue: 5\s", output);
+            Assert.DoesNotContain("Error:", output);
+        }
     }
 }

@@ -1187,9 +1187,11 @@ public class MatchLogic : MonoBehaviour
     private void ResetData()
     {
         _turnsCount = 0;
+        _maxTurnsCount = TurnsPerMatch;
         CountGoalMe = 0;
         CountGoalAi = 0;
         _matchStatistics.Reset();
+        _uncommonMatchStatistics = new UncommonMatchStatistics();
     }
 
     private static Sprite GetTeamIcon(int teamId)
