@@ -334,4 +334,30 @@ public class ToolsTests : IDisposable
             Environment.SetEnvironmentVariable("FREEKICK_SOCKET_PORT", null);
         }
     }
+
+    /// <summary>
+    /// A cell without highlight backgrounds resets, and clearing a row that is not highlighted
+    /// keeps its font size.
+    /// </summary>
+    [Fact]
+    public void ClearingACellWithoutBackgroundsOrARowNotHighlightedLeavesThemAsTheyAre()
+    {
+        _scene.Make<OldUIController>("OldUIController");
+        var match = _scene.Make<MatchView>("MatchView", view =>
+        {
+            Fields.Set(view, "_homeTeamHighlightedBackground", null);
+            Fields.Set(view, "_guestTeamHighlightedBackground", null);
+        });
+        match.HighlightBackground(1);
+        match.Reset();
+        Assert.Equal("-", ((Text)Fields.Get(match, "_guestScoreHolder")).text);
+
+        TeamInGroupView team = _scene.Make<GroupView>("GroupView").TeamsInGroup[0];
+        var name = (Text)Fields.Get(team, "_nameHolder");
+        name.fontSize = 30;
+        Fields.Set(team, "_highlightableTextHolders", new[] { name });
+        team.UnHighlight(0);
+        team.UnHighlight(0);
+        Assert.Equal(30, name.fontSize);
+    }
 }

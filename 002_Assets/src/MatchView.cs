@@ -148,8 +148,7 @@ public class MatchView : MonoBehaviour, IHighlightable
     }
 
     /// <summary>
-    /// The background objects can be unassigned here, but ResetBackgroundState uses them without a
-    /// check.
+    /// The background objects can be unassigned; each is used only when it is there.
     /// </summary>
     public void HighlightBackground(int index)
     {
@@ -207,11 +206,11 @@ public class MatchView : MonoBehaviour, IHighlightable
 
     private void ProccessBackground()
     {
-        if (_homeTeamHighlightedBackground.activeSelf)
+        if (_homeTeamHighlightedBackground && _homeTeamHighlightedBackground.activeSelf)
         {
             _homeTeamHighlightedBackground.SetActive(false);
         }
-        if (_guestTeamHighlightedBackground.activeSelf)
+        if (_guestTeamHighlightedBackground && _guestTeamHighlightedBackground.activeSelf)
         {
             _guestTeamHighlightedBackground.SetActive(false);
         }

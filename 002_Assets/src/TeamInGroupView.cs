@@ -96,6 +96,11 @@ public class TeamInGroupView : IHighlightable
 
     public void UnHighlight(int index)
     {
+        if (!IsHighlighted)
+        {
+            return;
+        }
+
         for (int i = 0; i < _highlightableTextHolders.Length; i++)
         {
             UnHighlightField(_highlightableTextHolders[i]);
