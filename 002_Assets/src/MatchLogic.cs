@@ -1054,6 +1054,9 @@ public class MatchLogic : MonoBehaviour
         CheckIfMatchBall();
         CheckIfAlreadyWon();
 
+        if (!_isActive)
+            return;
+
         SetGoalKeeperDifficulty(_turnsCount);
         SetAIDifficulty();
 
