@@ -1209,8 +1209,8 @@ public class MatchLogic : MonoBehaviour
 
     private IEnumerator ShowMatchBallMessageCoroutine()
     {
-        InitializeMatchBall();
         yield return new WaitForSeconds(_matchBallDelay);
+        InitializeMatchBall();
     }
 
     /// <summary>
