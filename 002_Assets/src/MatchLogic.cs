@@ -1054,6 +1054,9 @@ public class MatchLogic : MonoBehaviour
         CheckIfMatchBall();
         CheckIfAlreadyWon();
 
+        if (!_isActive)
+            return;
+
         SetGoalKeeperDifficulty(_turnsCount);
         SetAIDifficulty();
 
@@ -1187,9 +1190,11 @@ public class MatchLogic : MonoBehaviour
     private void ResetData()
     {
         _turnsCount = 0;
+        _maxTurnsCount = TurnsPerMatch;
         CountGoalMe = 0;
         CountGoalAi = 0;
         _matchStatistics.Reset();
+        _uncommonMatchStatistics = new UncommonMatchStatistics();
     }
 
     private static Sprite GetTeamIcon(int teamId)
@@ -1204,8 +1209,8 @@ public class MatchLogic : MonoBehaviour
 
     private IEnumerator ShowMatchBallMessageCoroutine()
     {
-        InitializeMatchBall();
         yield return new WaitForSeconds(_matchBallDelay);
+        InitializeMatchBall();
     }
 
     /// <summary>
