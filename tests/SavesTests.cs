@@ -1,7 +1,9 @@
 /*
- * The binary saves: a cup's data written and read back by DataManagingUtility.
+ * The binary saves: a cup's data written and read back by DataManagingUtility, and the cup's save
+ * marker cleared when the cup is deleted.
  */
 using System.Linq;
+using System.Reflection;
 using Xunit;
 
 [Collection("PersistentData")]
@@ -55,5 +57,19 @@ public class SavesTests
         Assert.Same(loaded.UserTeam, loaded.Groups[0].Teams[0]);
         Assert.Same(loaded.CurrentMatch, loaded.Groups[0].Matches[1]);
         Assert.False(DataManagingUtility<CupData>.DataExists(FileName));
+    }
+
+    [Fact]
+    public void DeletingTheCupClearsItsSaveMarker()
+    {
+        var cup = new Cup();
+        DataManagingUtility<CupData>.SaveDataWithBinarryFormatter(new CupData(), DataFileNames.CupDataFileName);
+        typeof(Cup).GetMethod("SetCupStateMarker", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(cup, null);
+        Assert.Equal(1, cup.CupMarker);
+
+        cup.DeleteCompetition();
+
+        Assert.Equal(0, cup.CupMarker);
+        Assert.False(DataManagingUtility<CupData>.DataExists(DataFileNames.CupDataFileName));
     }
 }

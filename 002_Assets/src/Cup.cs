@@ -871,7 +871,7 @@ public class Cup : MonoBehaviour, ICompetition
     private void ClearCup()
     {
 	    DataManagingUtility<CupData>.ClearData("/Cup_save.binary");
-		PlayerPrefs.SetInt("isStarted", 0);
+		PlayerPrefs.SetInt("isCupStarted", 0);
 		DataManagingUtility<CupStatistics>.ClearData("/Cup_save.binary");
 
 		SaveCurrentMatchResult(MatchResult.None, 0, 0);
