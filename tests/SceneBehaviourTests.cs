@@ -335,4 +335,20 @@ public class SceneBehaviourTests : IDisposable
     {
         Assert.True((expected - actual).magnitude < 0.01f, "expected " + expected + " but was " + actual);
     }
+
+    [Fact]
+    public void ASecondGameManagerDestroysItselfWithoutSubscribingToTheCupEvents()
+    {
+        FieldInfo cupStarted = typeof(Cup).GetField("OnCupStarted", BindingFlags.NonPublic | BindingFlags.Static);
+        object before = cupStarted.GetValue(null);
+        GameManager.Instance = _scene.Make<GameManager>("GameManager");
+        var second = _scene.Make<GameManager>("SecondGameManager");
+
+        second.Initialize();
+        EngineHost.Frame();
+        GameManager.Instance = null;
+
+        Assert.True(second == null);
+        Assert.Equal(before, cupStarted.GetValue(null));
+    }
 }

@@ -44,7 +44,7 @@ public class GameManager : MonoBehaviour
 
     /// <summary>
     /// The first caller becomes Instance and survives scene loads, and a later one destroys its
-    /// GameObject.
+    /// GameObject without subscribing anything.
     /// </summary>
     public void Initialize()
     {
@@ -56,6 +56,7 @@ public class GameManager : MonoBehaviour
         else
         {
             DestroyObject(gameObject);
+            return;
         }
 
         RaiseInitializers();
