@@ -242,5 +242,36 @@ namespace Tests
             Assert.False(CupSaved(data));
             Assert.DoesNotContain("Error:", output);
         }
+
+        /// <summary>
+        /// The Amateur cup from the cup selection, as in the victory, with the final lost 0-3: the
+        /// cup keeps a second place.
+        /// </summary>
+        [Fact]
+        public void LosingTheFinalKeepsTheSecondPlaceAsTheCupsResult()
+        {
+            string data = PlayerRun.NewDataFolder();
+            var commands = new List<string>
+            {
+                "wait 3", "click LoginScreen.Close", "click UIInputHandler.OnSelectCupButtonClicked",
+                "click UIInputHandler.OnCupTournamentSelectButtonClicked 0", "click UIInputHandler.OnTeamSelectButtonClicked 1", "wait 1",
+                "press _startPlayOffButton", "wait 1", "click NextMatchScreen.OnPlayMatchButtonClicked", "wait 1",
+                "click UIInputHandler.OnShotTutorialFinished"
+            };
+            commands.AddRange(FirstMatch(Goal));
+            commands.AddRange(new[] { "click UIInputHandler.OnBackToMenuButtonClicked", "wait 2" });
+            commands.AddRange(PlayedMatch(Goal, "press _startPlayOffButton"));
+            commands.AddRange(PlayedMatch(Goal, "press _startPlayOffButton"));
+            commands.AddRange(new[] { "press _startPlayOffButton", "wait 1" });
+            commands.AddRange(PlayOffMatch(Goal));
+            commands.AddRange(PlayOffMatch(Goal));
+            commands.AddRange(LostPlayOffMatch());
+            commands.Add("screen");
+            string output = PlayerRun.Play(data, _cup.PlayersFile, commands.ToArray());
+
+            Assert.Matches(@"screen SecondPlace\s+_teamPlaceNameHolder: BRAZIL", output);
+            Assert.Equal(TournamentResult.Silver, SavedFile.Load<List<CupFeatures>>(data, "/Cup_features.binary").Find(cup => cup.TournamentType == Tournament.Amateur).LasTournamentResult);
+            Assert.DoesNotContain("Error:", output);
+        }
     }
 }

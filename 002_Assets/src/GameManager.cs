@@ -301,7 +301,7 @@ public class GameManager : MonoBehaviour
     /// </summary>
     private void OnWon()
     {
-        UpdateCompetitionFeatures();
+        UpdateCompetitionFeatures(TournamentResult.Gold);
         PlayerStatisticsHandler.IncrementCurrencyCount(_currentCompetition.Features.Reward);
         PlayerStatisticsHandler.IncrementTournamentVictories();
         ApplicationController.Instance.UiController.ShowScreen(ScreenType.Victory);
@@ -309,14 +309,14 @@ public class GameManager : MonoBehaviour
     }
     private void OnSecondPlace()
     {
-        UpdateCompetitionFeatures();
+        UpdateCompetitionFeatures(TournamentResult.Silver);
         ApplicationController.Instance.UiController.ShowScreen(ScreenType.SecondPlace);
         DeleteCompetition();
     }
 
-    private void UpdateCompetitionFeatures()
+    private void UpdateCompetitionFeatures(TournamentResult tournamentResult)
     {
-        _currentCompetition.SetCompetitionResult(TournamentResult.Gold);
+        _currentCompetition.SetCompetitionResult(tournamentResult);
         _currentCompetition.SaveCompetitionFeatures();
     }
 
