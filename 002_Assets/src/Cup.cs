@@ -31,7 +31,10 @@ public class Cup : MonoBehaviour, ICompetition
 
 	public static Cup Instance;
 
-	public bool IsActive { get; private set; }
+	public bool IsActive
+	{
+		get { return _isActive; }
+	}
 
 	#region Teams
 
