@@ -50,6 +50,7 @@ namespace Assets.Content.Scripts.Core.UI.Screens.Cup.GroupStage
             }
             else
             {
+                _startPlayOffButton.onClick.RemoveAllListeners();
                 _startPlayOffButton.onClick.AddListener(delegate
                 {
                     _uiController.ShowScreen(ScreenType.NextMatch);

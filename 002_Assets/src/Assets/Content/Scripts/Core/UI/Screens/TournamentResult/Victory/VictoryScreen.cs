@@ -109,8 +109,11 @@ namespace Assets.Content.Scripts.Core.UI.Screens.TournamentResult.Victory
                 return;
             }
 
-            // Listeners are added on every Initialize call, so opening the screen again stacks
-            // duplicates.
+            // Listeners are cleared first so opening the screen again doesn't stack duplicates.
+            _spedParticler_1.onValueChanged.RemoveAllListeners();
+            _countParticler_1.onValueChanged.RemoveAllListeners();
+            _spedParticler_2.onValueChanged.RemoveAllListeners();
+            _countParticler_2.onValueChanged.RemoveAllListeners();
             _spedParticler_1.onValueChanged.AddListener((v) =>
             {
                 _particleSystem_1.playbackSpeed = v;
