@@ -44,7 +44,7 @@ public class GameManager : MonoBehaviour
 
     /// <summary>
     /// The first caller becomes Instance and survives scene loads, and a later one destroys its
-    /// GameObject.
+    /// GameObject without subscribing anything.
     /// </summary>
     public void Initialize()
     {
@@ -56,6 +56,7 @@ public class GameManager : MonoBehaviour
         else
         {
             DestroyObject(gameObject);
+            return;
         }
 
         RaiseInitializers();
@@ -300,7 +301,7 @@ public class GameManager : MonoBehaviour
     /// </summary>
     private void OnWon()
     {
-        UpdateCompetitionFeatures();
+        UpdateCompetitionFeatures(TournamentResult.Gold);
         PlayerStatisticsHandler.IncrementCurrencyCount(_currentCompetition.Features.Reward);
         PlayerStatisticsHandler.IncrementTournamentVictories();
         ApplicationController.Instance.UiController.ShowScreen(ScreenType.Victory);
@@ -308,14 +309,14 @@ public class GameManager : MonoBehaviour
     }
     private void OnSecondPlace()
     {
-        UpdateCompetitionFeatures();
+        UpdateCompetitionFeatures(TournamentResult.Silver);
         ApplicationController.Instance.UiController.ShowScreen(ScreenType.SecondPlace);
         DeleteCompetition();
     }
 
-    private void UpdateCompetitionFeatures()
+    private void UpdateCompetitionFeatures(TournamentResult tournamentResult)
     {
-        _currentCompetition.SetCompetitionResult(TournamentResult.Gold);
+        _currentCompetition.SetCompetitionResult(tournamentResult);
         _currentCompetition.SaveCompetitionFeatures();
     }
 
