@@ -55,5 +55,39 @@ namespace Tests
                 Assert.DoesNotContain("Error:", output);
             }
         }
+
+        [Fact]
+        public void HallOfFameListsTenPastSeasonsAndTheCurrentOne()
+        {
+            // Seasons 4 to 10 are copies of season 3; season 11 is the current one.
+            var data = Newtonsoft.Json.Linq.JObject.Parse(System.IO.File.ReadAllText(GameServerStandIn.ServerSettings.DefaultDataFile));
+            var seasons = (Newtonsoft.Json.Linq.JArray)data["seasons"];
+            for (int id = 4; id <= 11; id++)
+            {
+                if (id < 11)
+                {
+                    seasons.Insert(id - 1, seasons[2].DeepClone());
+                }
+                seasons[id - 1]["seasonId"] = id;
+                seasons[id - 1]["name"] = "Season " + id;
+            }
+            string file = System.IO.Path.GetTempFileName();
+            System.IO.File.WriteAllText(file, data.ToString());
+
+            using (var server = TestServer.Start(settings => settings.DataFile = file))
+            {
+                string output = PlayerRun.Run(PlayerRun.NewDataFolder(), server.Url,
+                    "wait 3", "click LoginScreen.Close", "click StartScreen.OnHallOfFameButtonClicked", "screen");
+
+                MatchCollection names = Regex.Matches(output.Substring(output.IndexOf("screen HallOfFameScreen")), @"_nameHolder: SEASON (\d+)");
+                Assert.Equal(11, names.Count);
+                for (int i = 0; i < names.Count; i++)
+                {
+                    Assert.Equal((11 - i).ToString(), names[i].Groups[1].Value);
+                }
+                Assert.DoesNotContain("Error:", output);
+            }
+            System.IO.File.Delete(file);
+        }
     }
 }

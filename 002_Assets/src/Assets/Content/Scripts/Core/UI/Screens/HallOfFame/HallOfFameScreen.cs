@@ -108,11 +108,11 @@ namespace Assets.Content.Scripts.Core.UI.Screens.HallOfFame
                 _allSeasonsInfos = _allSeasonsInfos.Take(_activeSeasonsDelta).ToList();
                 _allSeasonsInfos.Reverse();
                 
-                // With 4 views per panel: delta 4 gives 1 panel, delta 9 gives 9 / 4 + 1 = 3
-                // panels.
+                // With 4 views per panel: delta 4 gives 1 panel, delta 9 gives 8 / 4 + 1 = 3
+                // panels, delta 8 gives 7 / 4 + 1 = 2.
                 _panelsCount = _activeSeasonsDelta <= _seasonInfoViewsInPanelCount
                                    ? 1
-                                   : _activeSeasonsDelta / _seasonInfoViewsInPanelCount + 1;
+                                   : (_activeSeasonsDelta - 1) / _seasonInfoViewsInPanelCount + 1;
                 
                 InitializeSeasonInfoPanelsArray(_panelsCount);
                 InitializeSeasonInfoViewsArray(_activeSeasonsDelta);
@@ -259,17 +259,17 @@ namespace Assets.Content.Scripts.Core.UI.Screens.HallOfFame
         }
 
         /// <summary>
-        /// Places views into panels using _seasonInfoViewsInPanelCount - 1 as the divisor, with
-        /// multiples of it stepped back a panel. With a count of 4: v 0..3 go to panel 0, v 4..6 to
-        /// panel 1. A count of 1 divides by zero.
+        /// Places views into panels by their one-based number divided by
+        /// _seasonInfoViewsInPanelCount, with multiples of it stepped back a panel. With a count of
+        /// 4: v 0..3 go to panel 0, v 4..7 to panel 1.
         /// </summary>
         private void InstantiateSeasonInfoViews(int viewsCount)
         {
             for (int v = 0; v < viewsCount; v++)
             {
-                int panelIndex = v / (_seasonInfoViewsInPanelCount - 1);
+                int panelIndex = (v + 1) / _seasonInfoViewsInPanelCount;
 
-                if (v >= _seasonInfoViewsInPanelCount -1 && v % (_seasonInfoViewsInPanelCount -1) == 0)
+                if (v + 1 >= _seasonInfoViewsInPanelCount && (v + 1) % _seasonInfoViewsInPanelCount == 0)
                 {
                     panelIndex--;
                 }
