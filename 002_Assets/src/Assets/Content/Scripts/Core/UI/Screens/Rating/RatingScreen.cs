@@ -133,6 +133,7 @@ namespace Assets.Content.Scripts.Core.UI.Screens.Rating
             _mainScrollRect.content = _teamRatingContentHolder;
 
             SetRatingContentActiveState(true);
+            SetScrollIndicatorActiveState(true);
         }
 
         public void ShowPlayerRating()
@@ -144,6 +145,7 @@ namespace Assets.Content.Scripts.Core.UI.Screens.Rating
             _worldRaitingScrol.SetActive(false);
 
             SetRatingContentActiveState(false);
+            SetScrollIndicatorActiveState(true);
         }
 
         public void ShowPersonalStatistics()
@@ -167,7 +169,7 @@ namespace Assets.Content.Scripts.Core.UI.Screens.Rating
 
             SetRatingContentActiveState(false);
 
-            SetRatingContentActiveState(false);
+            SetScrollIndicatorActiveState(true);
         }
 
         /// <summary>
@@ -403,7 +405,7 @@ namespace Assets.Content.Scripts.Core.UI.Screens.Rating
         private void UpdateTeamRatingTable(IList<TeamsRankings> teamModels, Team userTeamModel)
         {
             // The pool size is fixed by the first team count. A later, larger list shows only the
-            // first rows, while a smaller one would index past its end.
+            // first rows, while a smaller one hides the rows past its end.
             if (!_teamRatingViewsAreInitialized)
             {
                 InitializeTeamRatingTable(teamModels.Count);
@@ -426,6 +428,12 @@ namespace Assets.Content.Scripts.Core.UI.Screens.Rating
 
             for (int i = 0; i < _teamInRatingViews.Length; i++)
             {
+                _teamInRatingViews[i].SetActiveState(i < teamModels.Count);
+                if (i >= teamModels.Count)
+                {
+                    continue;
+                }
+
                 // Position comes from the sorted order, not from any stored rank.
                 _teamInRatingViews[i].PositionHolder.text = (i + 1).ToString();
                 _teamInRatingViews[i].NameHolder.text = teamModels[i].Name.ToUpper();
@@ -534,7 +542,8 @@ namespace Assets.Content.Scripts.Core.UI.Screens.Rating
                 _matchViews[i].SetGuestTeamIcon(_uiController.GetContentProvider.GetTeamIcon(matchModels[i].EnemyTeamId));
                 _matchViews[i].SetHomeScore(matchModels[i].SelfGoals);
                 _matchViews[i].SetGuestScore(matchModels[i].EnemyGoals);
-                _matchViews[i].SetMatchViewDependingOnResult(MatchResult.Draw);
+                _matchViews[i].SetMatchViewDependingOnResult(matchModels[i].SelfGoals > matchModels[i].EnemyGoals ? MatchResult.Won
+                    : matchModels[i].SelfGoals < matchModels[i].EnemyGoals ? MatchResult.Lose : MatchResult.Draw);
                 _matchViews[i].gameObject.SetActive(true);
             }
         }
