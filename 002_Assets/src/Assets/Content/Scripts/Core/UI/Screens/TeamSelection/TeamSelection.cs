@@ -55,9 +55,9 @@ namespace Assets.Content.Scripts.Core.UI.Screens.TeamSelection
             InitializeTeamButtons();
             _isInitialized = true;
 
-            // Page count for the indicator: 10 teams with 4 per page give 10/4 + 1 = 3. An exact
-            // multiple adds one extra, as 8/4 + 1 = 3, and a _countInPage of zero throws.
-            _scrollBarIndicator.Initialize(_teamsArray.Length/_countInPage + 1);
+            // Page count for the indicator: 10 teams with 4 per page give 9/4 + 1 = 3, and an exact
+            // multiple no extra, as 7/4 + 1 = 2; a _countInPage of zero throws.
+            _scrollBarIndicator.Initialize((_teamsArray.Length - 1)/_countInPage + 1);
         }
         
         public void Close()
