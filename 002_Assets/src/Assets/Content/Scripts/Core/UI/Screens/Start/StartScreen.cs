@@ -458,6 +458,7 @@ namespace Assets.Content.Scripts.Core.UI.Screens.Start
 			}
 
 			TickerContent tickerContent = ConvertPlayerInfoToTickerContent(_playersInfo[_playersInfoTickerIndex]);
+			_playersInfoTickerIndex++;
             _ticker.UpdateContentInfoWithStep(tickerContent);
         }
 
@@ -473,6 +474,7 @@ namespace Assets.Content.Scripts.Core.UI.Screens.Start
             }
 
             TickerContent[] tickerContents = new TickerContent[tickerStepNumber];
+            _playersInfoTickerIndex = 0;
 
             for (int i = 0; i < tickerStepNumber; i++)
             {
