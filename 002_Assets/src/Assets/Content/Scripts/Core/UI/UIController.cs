@@ -372,7 +372,7 @@ namespace Assets.Content.Scripts.Core.UI
         {
             get
             {
-                return MatchLogic;
+                return MatchLogic.Instance;
             }
         }
 
