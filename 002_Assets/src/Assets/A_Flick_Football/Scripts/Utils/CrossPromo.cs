@@ -27,9 +27,9 @@ namespace Assets.A_Flick_Football.Scripts.Utils
                 PlayerPrefs.SetInt(CrossPromoBannerTrueKey, 1);
             }
 
-            if (PlayerPrefs.HasKey(CrossPromoBannerTrueKey))
+            if (PlayerPrefs.HasKey(CrossPromoIconKey))
             {
-                if (PlayerPrefs.GetInt(CrossPromoBannerTrueKey) > 5)
+                if (PlayerPrefs.GetInt(CrossPromoIconKey) > 5)
                 {
                     _iconGameObject.SetActive(false);
                 }

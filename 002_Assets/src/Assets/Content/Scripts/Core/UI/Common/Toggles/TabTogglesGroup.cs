@@ -59,7 +59,8 @@ namespace Assets.Content.Scripts.Core.UI.Common.Toggles
         {
             for (int i = 0; i < _contentToggles.Length; i++)
             {
-                _contentToggles[i].onValueChanged.AddListener(delegate { this.OnToggleClicked(); });
+                // Only the toggle that turns on runs the action, not the one that turns off.
+                _contentToggles[i].onValueChanged.AddListener(delegate (bool isOn) { if (isOn) { this.OnToggleClicked(); } });
             }
         }
 

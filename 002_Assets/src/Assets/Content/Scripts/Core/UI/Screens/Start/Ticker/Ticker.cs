@@ -65,12 +65,13 @@ namespace Assets.Content.Scripts.Core.UI.Screens.Start.Ticker
         }
 
         /// <summary>
-        /// StartCoroutine needs an active object, so an inactive ticker starts no checker and
-        /// Initialize must be called again once it is active.
+        /// StartCoroutine needs an object active in the hierarchy, so a ticker that is inactive,
+        /// or under an inactive parent, starts no checker and Initialize must be called again once
+        /// it is active.
         /// </summary>
         private void RunContentViewStatusChecker()
         {
-            if (gameObject.activeSelf == false)
+            if (gameObject.activeInHierarchy == false)
             {
                 return;
             }
