@@ -51,13 +51,12 @@ namespace Tests
         }
 
         /// <summary>
-        /// Continues a copy of the saved cup (the data folder and the game's folder beside it) into
+        /// Continues a copy of the saved cup (the data folder with the game's folder inside it) into
         /// the play-off, then runs the commands.
         /// </summary>
         private string Continue(string data, params IEnumerable<string>[] commands)
         {
             Copy(_cup.Data, data);
-            Copy(_cup.Data + "Freekick2017", data + "Freekick2017");
             var all = new[] { "wait 3", "click LoginScreen.Close", "click StartScreen.OnContinueButtonClicked", "wait 1", "screen",
                 "press _startPlayOffButton", "wait 1", "screen" }
                 .Concat(commands.SelectMany(part => part));
@@ -90,7 +89,7 @@ namespace Tests
 
         private static bool CupSaved(string data)
         {
-            return File.Exists(data + "Freekick2017" + DataFileNames.CupDataFileName);
+            return File.Exists(Path.Combine(data, "Freekick2017") + DataFileNames.CupDataFileName);
         }
 
         [Fact]

@@ -1,7 +1,10 @@
 /*
- * The binary saves: a cup's data written and read back by DataManagingUtility.
+ * The binary saves: a cup's data written and read back by DataManagingUtility in the game's folder
+ * inside the persistent data folder.
  */
+using System.IO;
 using System.Linq;
+using UnityEngine;
 using Xunit;
 
 [Collection("PersistentData")]
@@ -55,5 +58,14 @@ public class SavesTests
         Assert.Same(loaded.UserTeam, loaded.Groups[0].Teams[0]);
         Assert.Same(loaded.CurrentMatch, loaded.Groups[0].Matches[1]);
         Assert.False(DataManagingUtility<CupData>.DataExists(FileName));
+    }
+
+    [Fact]
+    public void SavesLieInTheGameFolderInsideThePersistentDataFolder()
+    {
+        DataManagingUtility<int>.SaveDataWithBinarryFormatter(1, FileName);
+
+        Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, "Freekick2017") + FileName));
+        DataManagingUtility<int>.ClearData(FileName);
     }
 }

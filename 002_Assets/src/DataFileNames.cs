@@ -29,5 +29,5 @@ public static class DataFileNames
     /// <summary>
     /// The name of the folder which stores all the data of the game
     /// </summary>
-    public static readonly string MainGameFolderName = Application.persistentDataPath + "Freekick2017/";
+    public static readonly string MainGameFolderName = Application.persistentDataPath + "/Freekick2017/";
 }

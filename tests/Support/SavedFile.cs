@@ -1,6 +1,6 @@
 /*
  * Reads one file that a run of the game saved with BinaryFormatter in its game folder, which lies
- * beside the save folder (the folder name is appended to the data path without a separator).
+ * inside the save folder.
  */
 using System.IO;
 using System.Runtime.Serialization.Formatters.Binary;
@@ -15,7 +15,7 @@ namespace Tests.Support
         public static T Load<T>(string data, string name)
         {
 #pragma warning disable SYSLIB0011
-            using (var file = File.OpenRead(data + "Freekick2017" + name))
+            using (var file = File.OpenRead(Path.Combine(data, "Freekick2017") + name))
             {
                 return (T)new BinaryFormatter().Deserialize(file);
             }
