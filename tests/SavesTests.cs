@@ -1,7 +1,8 @@
 /*
  * The binary saves: a cup's data written and read back by DataManagingUtility in the game's folder
- * inside the persistent data folder.
+ * inside the persistent data folder; the achievements saved before an update.
  */
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -67,5 +68,24 @@ public class SavesTests
 
         Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, "Freekick2017") + FileName));
         DataManagingUtility<int>.ClearData(FileName);
+    }
+
+    [Fact]
+    public void AchievementsSavedBeforeAnUpdateKeepTheirStateAndGainOnlyTheNewOnes()
+    {
+        PlayerStatisticsHandler.InitializeStatisticsData();
+        var unlocked = new Achievement("achievement_score_10", AchievementType.Score, 10, 10);
+        unlocked.Unlock();
+        DataManagingUtility<List<Achievement>>.SaveDataWithBinarryFormatter(new List<Achievement> { unlocked }, DataFileNames.AchievementsDataFileName);
+
+        // Two launches after the update.
+        AchievementsHandler.InitializeAchievementsData();
+        AchievementsHandler.InitializeAchievementsData();
+
+        var saved = DataManagingUtility<List<Achievement>>.LoadDataWithBinarryFormatter(DataFileNames.AchievementsDataFileName);
+        DataManagingUtility<List<Achievement>>.ClearData(DataFileNames.AchievementsDataFileName);
+        Assert.Equal(15, saved.Select(a => (a.AchievementType, a.UnlockNumber)).Distinct().Count());
+        Assert.Equal(15, saved.Count);
+        Assert.Equal(new[] { (AchievementType.Score, 10) }, saved.Where(a => a.IsUnlocked).Select(a => (a.AchievementType, a.UnlockNumber)));
     }
 }

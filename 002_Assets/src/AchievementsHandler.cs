@@ -83,7 +83,7 @@ public static class AchievementsHandler
 		
 		for (int i = 0; i < tempData.Length; i+= 4)
 		{
-			if (i >= tempData.Length - 1)
+			if (i + 3 >= tempData.Length)
 				break;
 
 			achievements.Add (new Achievement(tempData[i], (AchievementType)int.Parse (tempData[i + 1]), int.Parse (tempData[i + 2]), int.Parse (tempData[i + 3])));
@@ -94,7 +94,7 @@ public static class AchievementsHandler
 
 	private static void 		AddAchievement							(IEnumerable<Achievement> achievement)
 	{
-		_achievements.AddRange (achievement);
+		_achievements.AddRange (achievement.Where(v => !_achievements.Exists(a => a.AchievementType == v.AchievementType && a.UnlockNumber == v.UnlockNumber)));
 	}
 
 	private static void 		SaveAchievements						()
