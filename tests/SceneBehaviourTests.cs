@@ -107,12 +107,12 @@ public class SceneBehaviourTests : IDisposable
         kicker.SetActive(true);
 
         Assert.Equal("isKick", animator.LastTrigger);
-        // Each point's position is scaled by the frame's time, as the motion computes it.
-        AssertNear(path[0].position * Time.deltaTime, kicker.transform.position);
+        // The kicker stands on each point of the path in turn.
+        AssertNear(path[0].position, kicker.transform.position);
         EngineHost.Frame();
-        AssertNear(path[1].position * Time.deltaTime, kicker.transform.position);
+        AssertNear(path[1].position, kicker.transform.position);
         EngineHost.Run(0.1f);
-        AssertNear(path[2].position * Time.deltaTime, kicker.transform.position);
+        AssertNear(path[2].position, kicker.transform.position);
     }
 
     [Fact]

@@ -51,9 +51,9 @@ public class CustomRootMotion : MonoBehaviour {
     private IEnumerator MotionCoroutine() {
         for (int i = 0; i < _pathTransforms.Length; i++) {
             float t = i / 1f;
-            _thisTransform.position = (1 - t) * (1 - t) * _pathTransforms[i].position * Time.deltaTime +
-                                2 * (1 - t) * t * _pathTransforms[i].position * Time.deltaTime +
-                                t * t * _pathTransforms[i].position * Time.deltaTime;
+            _thisTransform.position = (1 - t) * (1 - t) * _pathTransforms[i].position +
+                                2 * (1 - t) * t * _pathTransforms[i].position +
+                                t * t * _pathTransforms[i].position;
 
             // Waiting for the end of the frame makes each pass set the position once per rendered
             // frame, so four path points take four frames.
