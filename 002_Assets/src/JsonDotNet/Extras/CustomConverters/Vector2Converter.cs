@@ -1,7 +1,8 @@
 /*
- * A Json.NET converter used only when writing Vector2. It serializes the value to a token and,
- * when that token is an object, puts a "Keys" array in front naming the x and y properties it
- * found. CanRead is false, so reading falls back to Json.NET's normal handling.
+ * A Json.NET converter used only when writing Vector2. It serializes the value's x and y (not its
+ * computed members, whose normalized vector would loop) to a token and, when that token is an
+ * object, puts a "Keys" array in front naming the x and y properties it found. CanRead is false,
+ * so reading falls back to Json.NET's normal handling.
  */
 using System;
 using System.Linq;
@@ -15,7 +16,8 @@ namespace JsonDotNet.Extras.CustomConverters
     {
         public override void WriteJson(JsonWriter writer, object value, JsonSerializer serializer)
         {
-            JToken tokenized = JToken.FromObject(value);
+            Vector2 vector = (Vector2) value;
+            JToken tokenized = JToken.FromObject(new { vector.x, vector.y });
 
             if ( tokenized.Type != JTokenType.Object )
             {

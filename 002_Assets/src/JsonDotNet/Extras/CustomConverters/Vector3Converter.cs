@@ -1,7 +1,8 @@
 /*
- * Writes Vector3 values through Json.NET by turning the value into a token and, when it is an
- * object, adding a leading "Keys" array with whichever of x, y and z it holds. Non-object tokens
- * are written untouched, and reading is never done here because CanRead is false.
+ * Writes Vector3 values through Json.NET by turning the value's x, y and z (not its computed
+ * members, whose normalized vector would loop) into a token and, when it is an object, adding a
+ * leading "Keys" array with whichever of x, y and z it holds. Non-object tokens are written
+ * untouched, and reading is never done here because CanRead is false.
  */
 using System;
 using System.Linq;
@@ -15,7 +16,8 @@ namespace JsonDotNet.Extras.CustomConverters
     {
         public override void WriteJson(JsonWriter writer, object value, JsonSerializer serializer)
         {
-            JToken tokenized = JToken.FromObject(value);
+            Vector3 vector = (Vector3)value;
+            JToken tokenized = JToken.FromObject(new { vector.x, vector.y, vector.z });
 
             if (tokenized.Type != JTokenType.Object)
             {

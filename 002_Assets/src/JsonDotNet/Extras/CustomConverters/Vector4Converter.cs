@@ -1,7 +1,8 @@
 /*
- * A write-only Json.NET converter for Vector4: the value becomes a token, and an object token gets
- * a "Keys" array of its w, x, y and z property names put in front before writing. Because CanRead
- * is false, Json.NET deserializes Vector4 without it.
+ * A write-only Json.NET converter for Vector4: the value's x, y, z and w (not its computed members,
+ * whose normalized vector would loop) become a token, and an object token gets a "Keys" array of
+ * its w, x, y and z property names put in front before writing. Because CanRead is false, Json.NET
+ * deserializes Vector4 without it.
  */
 using System;
 using System.Linq;
@@ -15,7 +16,8 @@ namespace JsonDotNet.Extras.CustomConverters
     {
         public override void WriteJson(JsonWriter writer, object value, JsonSerializer serializer)
         {
-            JToken tokenized = JToken.FromObject(value);
+            Vector4 vector = (Vector4)value;
+            JToken tokenized = JToken.FromObject(new { vector.x, vector.y, vector.z, vector.w });
 
             if (tokenized.Type != JTokenType.Object)
             {
