@@ -1,7 +1,7 @@
 /*
  * The store with the app store set to paid by the test, in this process: a bought pack adds its
- * coins and the item keeps its receipt; once no-ads is bought through its button, no interstitial
- * shows at a game over.
+ * coins and the item keeps its receipt, once even when the store was made again; once no-ads is
+ * bought through its button, no interstitial shows at a game over.
  */
 using System;
 using Player;
@@ -100,6 +100,37 @@ namespace Tests
 
             Assert.True(adMob.noAds.HasReceipt);
             Assert.Same(loaded, Fields.Get(adMob, "_interstitial"));
+        }
+
+        [Fact]
+        public void AStoreMadeAgainGrantsAPaidPackOnce()
+        {
+            PlayerStatisticsHandler.InitializeStatisticsData();
+            _scene.Make<UnityIAP>("UnityIAP");
+            int before = PlayerStatisticsHandler.GetCurrencyCount();
+
+            // The menu scene is loaded twice, its store destroyed and made again; a pack is bought in each.
+            for (int load = 0; load < 2; load++)
+            {
+                var store = _scene.Make<Store>("Store", scene =>
+                {
+                    Fields.Set(scene, "_shopItems", new[] { Resources.Load<ShopItem>("IAP/coins_pack_1") });
+                    Fields.Set(scene, "_coinRewards", new[] { 500 });
+                });
+                FakeStore.Paid = true;
+                try
+                {
+                    store.BuyShopItem(0);
+                }
+                finally
+                {
+                    FakeStore.Paid = false;
+                }
+                UnityEngine.Object.Destroy(store.gameObject);
+                EngineHost.Frame();
+            }
+
+            Assert.Equal(before + 1000, PlayerStatisticsHandler.GetCurrencyCount());
         }
     }
 }

@@ -18,6 +18,10 @@ public class Store : MonoBehaviour, IPurchase {
         OnPurchaseSuccess += GiveReward;
     }
 
+    void OnDestroy() {
+        OnPurchaseSuccess -= GiveReward;
+    }
+
     public void BuyShopItem(int index) {
         // The arrays must line up: index 2 buys _shopItems[2] and grants _coinRewards[2].
         _currentReward = _coinRewards[index];
