@@ -1,7 +1,7 @@
 /*
  * The store with the app store set to paid by the test, in this process: a bought pack adds its
- * coins and the item keeps its receipt, once even when the store was made again; once no-ads is
- * bought through its button, no interstitial shows at a game over.
+ * coins and the item keeps its receipt, once even when the store was made again; an unknown item
+ * has no price; once no-ads is bought through its button, no interstitial shows at a game over.
  */
 using System;
 using Player;
@@ -131,6 +131,16 @@ namespace Tests
             }
 
             Assert.Equal(before + 1000, PlayerStatisticsHandler.GetCurrencyCount());
+        }
+
+        [Fact]
+        public void AnUnknownItemHasNoPriceAndNoReceipt()
+        {
+            _scene.Make<UnityIAP>("UnityIAP");
+            var item = _scene.Make<ShopItem>("ShopItem", scene => scene.id = "coins_pack_9");
+
+            Assert.Equal("", item.Price);
+            Assert.False(item.HasReceipt);
         }
     }
 }

@@ -9,7 +9,11 @@ public class ShopItem : MonoBehaviour
 
 	public string 					Price 
 	{
-		get { return UnityIAP.GetProductWithId (id).metadata.localizedPriceString; }
+		get 
+		{ 
+			Product product = UnityIAP.GetProductWithId (id);
+			return (product != null) ? product.metadata.localizedPriceString : string.Empty; 
+		}
 	}
 
 	public bool						HasReceipt
