@@ -3,7 +3,8 @@
  * over seven matches won 3-0 in one run: goals and victories unlock the achievements whose numbers
  * are reached (reported, saved, their points added to the total score and the leaderboard), the
  * achievements and leaderboard views open, the ratings list the last matches; and once enough
- * matches are played an interstitial shows every second game over.
+ * matches are played an interstitial shows every second game over. Apart, in a match of its own
+ * run, a watched rewarded video is followed by the next one.
  */
 using System;
 using System.Collections.Generic;
@@ -115,6 +116,21 @@ namespace Tests
             // stays off through the matches and after the ad.
             Assert.Matches(@"Sound off\s+Sound is On: Muting\.\.\.\s+AdMob: interstitial \S+ shown and closed", output);
             Assert.DoesNotContain("Sound on", output.Substring(output.IndexOf("Sound off")));
+        }
+
+        [Fact]
+        public void ARewardedVideoWatchedInAMatchIsFollowedByTheNextOne()
+        {
+            using (var server = TestServer.Start())
+            {
+                string output = PlayerRun.Run(PlayerRun.NewDataFolder(), server.Url, ToFirstMatch.Concat(new[]
+                {
+                    "click GameManager.ShowAdMobRewarded", "wait 1", "click GameManager.ShowAdMobRewarded", "wait 1"
+                }).ToArray());
+
+                Assert.Equal(2, Regex.Matches(output, "AdMob: rewarded video \\S+ shown and closed").Count);
+                Assert.DoesNotContain("Error:", output);
+            }
         }
     }
 }

@@ -133,7 +133,7 @@ public class AdMob: MonoBehaviour
     {
         _rewardBasedVideoAd = RewardBasedVideoAd.Instance;
         // Runs on every close of the rewarded video, so the match restarts whether or not the
-        // reward was earned.
+        // reward was earned, and the next video is loaded.
         _rewardBasedVideoAd.OnAdClosed += OnSuccess;
         AdRequest request = new AdRequest.Builder().Build();
         _rewardBasedVideoAd.LoadAd(request, reward_id);
@@ -141,6 +141,7 @@ public class AdMob: MonoBehaviour
 
     private void OnSuccess(object sender, EventArgs e)
     {
+        _rewardBasedVideoAd.LoadAd(new AdRequest.Builder().Build(), reward_id);
         GameManager.Instance.RestartMatch(WatchAdReason.MatchRestart);
     }
 
