@@ -1,9 +1,12 @@
 /*
  * The store with the app store set to paid by the test, in this process: a bought pack adds its
  * coins and the item keeps its receipt, once even when the store was made again; an unknown item
- * has no price; once no-ads is bought through its button, no interstitial shows at a game over.
+ * has no price; once no-ads is bought through its button, no interstitial shows at a game over,
+ * and an AdMob made again leaves one rewarded video handler.
  */
 using System;
+using System.Reflection;
+using GoogleMobileAds.Api;
 using Player;
 using Tests.Support;
 using UnityEngine;
@@ -141,6 +144,25 @@ namespace Tests
 
             Assert.Equal("", item.Price);
             Assert.False(item.HasReceipt);
+        }
+
+        [Fact]
+        public void AnAdMobMadeAgainLeavesOneRewardedVideoHandler()
+        {
+            _scene.Make<UnityIAP>("UnityIAP");
+            for (int made = 0; made < 2; made++)
+            {
+                var adMob = _scene.Make<AdMob>("AdMob", scene => scene.noAds = Resources.Load<ShopItem>("IAP/no_ads"));
+                EngineHost.Frame();
+                if (made == 0)
+                {
+                    UnityEngine.Object.Destroy(adMob.gameObject);
+                }
+            }
+            EngineHost.Frame();
+
+            var closed = (Delegate)typeof(RewardBasedVideoAd).GetField("OnAdClosed", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(RewardBasedVideoAd.Instance);
+            Assert.Single(closed.GetInvocationList());
         }
     }
 }

@@ -32,6 +32,9 @@ public class AdMob: MonoBehaviour
 
     void Awake()
     {
+        // Kept across scene loads, so the game over and rewarded video handlers live on; OnDestroy
+        // removes what Start subscribed.
+        DontDestroyOnLoad(gameObject);
         ZPlayerPrefs.Initialize("PREFS_PASSWORD_PLACEHOLDER", SystemInfo.deviceUniqueIdentifier);
 
         SetDefaultActivityState();
@@ -83,6 +86,17 @@ public class AdMob: MonoBehaviour
             //Subscribe to the events of AdMob Activity
             GameManager.OnShowAd += ShowAd;
             GameManager.Instance.OnShowAdMobRewarded += ShowRewardBasedVideo;//Для реализации возможности воспроизвести рекламу и получить за это премию
+        }
+    }
+
+    void OnDestroy()
+    {
+        RewardBasedVideoAd.Instance.OnAdClosed -= OnSuccess;
+
+        if (autoGameOver)
+        {
+            GameManager.OnShowAd -= ShowAd;
+            GameManager.Instance.OnShowAdMobRewarded -= ShowRewardBasedVideo;
         }
     }
 
