@@ -20,6 +20,11 @@ public class UISoundHandler : MonoBehaviour
         OnMenuLoaded();
     }
 
+    private void OnDestroy()
+    {
+        StateButton.OnButtonStateChanged -= ChangeSoundState;
+    }
+
     public void OnButtonClicked()
     {
         AudioManager.share.PlaySoundSFX(SOUND_NAME.Button);        
