@@ -35,10 +35,11 @@ public static class DataManagingUtility<T>
     public static T LoadDataWithBinarryFormatter(string fileName)
     {
         BinaryFormatter bf = new BinaryFormatter();
-        FileStream file = File.Open(Path + fileName, FileMode.Open);
-        T _type = (T)bf.Deserialize(file);
-        file.Close();
-        return _type;
+        using (FileStream file = File.Open(Path + fileName, FileMode.Open))
+        {
+            T _type = (T)bf.Deserialize(file);
+            return _type;
+        }
     }
     public static TType LoadDataFromResources<TType>(string filePath) where TType : UnityEngine.Object
     {
