@@ -1,9 +1,12 @@
 /*
  * The store with the app store set to paid by the test, in this process: a bought pack adds its
- * coins and the item keeps its receipt; once no-ads is bought through its button, no interstitial
- * shows at a game over.
+ * coins and the item keeps its receipt, once even when the store was made again; an unknown item
+ * has no price; once no-ads is bought through its button, no interstitial shows at a game over,
+ * and an AdMob made again leaves one rewarded video handler.
  */
 using System;
+using System.Reflection;
+using GoogleMobileAds.Api;
 using Player;
 using Tests.Support;
 using UnityEngine;
@@ -100,6 +103,66 @@ namespace Tests
 
             Assert.True(adMob.noAds.HasReceipt);
             Assert.Same(loaded, Fields.Get(adMob, "_interstitial"));
+        }
+
+        [Fact]
+        public void AStoreMadeAgainGrantsAPaidPackOnce()
+        {
+            PlayerStatisticsHandler.InitializeStatisticsData();
+            _scene.Make<UnityIAP>("UnityIAP");
+            int before = PlayerStatisticsHandler.GetCurrencyCount();
+
+            // The menu scene is loaded twice, its store destroyed and made again; a pack is bought in each.
+            for (int load = 0; load < 2; load++)
+            {
+                var store = _scene.Make<Store>("Store", scene =>
+                {
+                    Fields.Set(scene, "_shopItems", new[] { Resources.Load<ShopItem>("IAP/coins_pack_1") });
+                    Fields.Set(scene, "_coinRewards", new[] { 500 });
+                });
+                FakeStore.Paid = true;
+                try
+                {
+                    store.BuyShopItem(0);
+                }
+                finally
+                {
+                    FakeStore.Paid = false;
+                }
+                UnityEngine.Object.Destroy(store.gameObject);
+                EngineHost.Frame();
+            }
+
+            Assert.Equal(before + 1000, PlayerStatisticsHandler.GetCurrencyCount());
+        }
+
+        [Fact]
+        public void AnUnknownItemHasNoPriceAndNoReceipt()
+        {
+            _scene.Make<UnityIAP>("UnityIAP");
+            var item = _scene.Make<ShopItem>("ShopItem", scene => scene.id = "coins_pack_9");
+
+            Assert.Equal("", item.Price);
+            Assert.False(item.HasReceipt);
+        }
+
+        [Fact]
+        public void AnAdMobMadeAgainLeavesOneRewardedVideoHandler()
+        {
+            _scene.Make<UnityIAP>("UnityIAP");
+            for (int made = 0; made < 2; made++)
+            {
+                var adMob = _scene.Make<AdMob>("AdMob", scene => scene.noAds = Resources.Load<ShopItem>("IAP/no_ads"));
+                EngineHost.Frame();
+                if (made == 0)
+                {
+                    UnityEngine.Object.Destroy(adMob.gameObject);
+                }
+            }
+            EngineHost.Frame();
+
+            var closed = (Delegate)typeof(RewardBasedVideoAd).GetField("OnAdClosed", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(RewardBasedVideoAd.Instance);
+            Assert.Single(closed.GetInvocationList());
         }
     }
 }

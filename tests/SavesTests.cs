@@ -1,9 +1,13 @@
 /*
- * The binary saves: a cup's data written and read back by DataManagingUtility, and the cup's save
- * marker cleared when the cup is deleted.
+ * The binary saves: a cup's data written and read back by DataManagingUtility in the game's folder
+ * inside the persistent data folder, and the cup's save marker cleared when the cup is deleted;
+ * the achievements saved before an update.
  */
+using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
+using UnityEngine;
 using Xunit;
 
 [Collection("PersistentData")]
@@ -71,5 +75,33 @@ public class SavesTests
 
         Assert.Equal(0, cup.CupMarker);
         Assert.False(DataManagingUtility<CupData>.DataExists(DataFileNames.CupDataFileName));
+    }
+
+    [Fact]
+    public void SavesLieInTheGameFolderInsideThePersistentDataFolder()
+    {
+        DataManagingUtility<int>.SaveDataWithBinarryFormatter(1, FileName);
+
+        Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, "Freekick2017") + FileName));
+        DataManagingUtility<int>.ClearData(FileName);
+    }
+
+    [Fact]
+    public void AchievementsSavedBeforeAnUpdateKeepTheirStateAndGainOnlyTheNewOnes()
+    {
+        PlayerStatisticsHandler.InitializeStatisticsData();
+        var unlocked = new Achievement("achievement_score_10", AchievementType.Score, 10, 10);
+        unlocked.Unlock();
+        DataManagingUtility<List<Achievement>>.SaveDataWithBinarryFormatter(new List<Achievement> { unlocked }, DataFileNames.AchievementsDataFileName);
+
+        // Two launches after the update.
+        AchievementsHandler.InitializeAchievementsData();
+        AchievementsHandler.InitializeAchievementsData();
+
+        var saved = DataManagingUtility<List<Achievement>>.LoadDataWithBinarryFormatter(DataFileNames.AchievementsDataFileName);
+        DataManagingUtility<List<Achievement>>.ClearData(DataFileNames.AchievementsDataFileName);
+        Assert.Equal(15, saved.Select(a => (a.AchievementType, a.UnlockNumber)).Distinct().Count());
+        Assert.Equal(15, saved.Count);
+        Assert.Equal(new[] { (AchievementType.Score, 10) }, saved.Where(a => a.IsUnlocked).Select(a => (a.AchievementType, a.UnlockNumber)));
     }
 }

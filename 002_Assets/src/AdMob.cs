@@ -32,6 +32,9 @@ public class AdMob: MonoBehaviour
 
     void Awake()
     {
+        // Kept across scene loads, so the game over and rewarded video handlers live on; OnDestroy
+        // removes what Start subscribed.
+        DontDestroyOnLoad(gameObject);
         ZPlayerPrefs.Initialize("PREFS_PASSWORD_PLACEHOLDER", SystemInfo.deviceUniqueIdentifier);
 
         SetDefaultActivityState();
@@ -86,6 +89,17 @@ public class AdMob: MonoBehaviour
         }
     }
 
+    void OnDestroy()
+    {
+        RewardBasedVideoAd.Instance.OnAdClosed -= OnSuccess;
+
+        if (autoGameOver)
+        {
+            GameManager.OnShowAd -= ShowAd;
+            GameManager.Instance.OnShowAdMobRewarded -= ShowRewardBasedVideo;
+        }
+    }
+
     private bool EnoughMatches()
     {
         return MatchesCounter.MatchesCount >= _matchesToShowAd;
@@ -133,7 +147,7 @@ public class AdMob: MonoBehaviour
     {
         _rewardBasedVideoAd = RewardBasedVideoAd.Instance;
         // Runs on every close of the rewarded video, so the match restarts whether or not the
-        // reward was earned.
+        // reward was earned, and the next video is loaded.
         _rewardBasedVideoAd.OnAdClosed += OnSuccess;
         AdRequest request = new AdRequest.Builder().Build();
         _rewardBasedVideoAd.LoadAd(request, reward_id);
@@ -141,6 +155,7 @@ public class AdMob: MonoBehaviour
 
     private void OnSuccess(object sender, EventArgs e)
     {
+        _rewardBasedVideoAd.LoadAd(new AdRequest.Builder().Build(), reward_id);
         GameManager.Instance.RestartMatch(WatchAdReason.MatchRestart);
     }
 
