@@ -62,4 +62,13 @@ public class LocalDatabaseTests
         Assert.Equal(Enumerable.Range(2, 10), rows.Select(r => r.SelfGoals));
         Assert.All(rows, r => Assert.Equal((1, 2, 0), (r.SelfTeamId, r.EnemyTeamId, r.EnemyGoals)));
     }
+
+    [Fact]
+    public void SetAllHashDataStoresTheHashesWhereTheyAreRead()
+    {
+        _manager.SetAllHashData(new AllHashData(-1, "art1", "sound1", "configs1"));
+
+        var row = Assert.Single(_manager.GetTableValue<AllHashData>());
+        Assert.Equal(("art1", "sound1", "configs1"), (row.Art, row.Sound, row.Configs));
+    }
 }

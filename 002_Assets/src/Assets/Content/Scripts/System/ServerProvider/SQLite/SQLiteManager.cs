@@ -751,7 +751,7 @@ namespace Assets.Content.Scripts.System.ServerProvider.SQLite
         {
             _sqlDb = new SqliteDatabase(_dataBaseName);
 
-            string query = string.Format("INSERT INTO CountrysRankings (art, sound, configs) VALUES ('{0}','{1}','{2}')", Escape(data.Art), Escape(data.Sound), Escape(data.Configs));
+            string query = string.Format("INSERT INTO AllHashData (art, sound, configs) VALUES ('{0}','{1}','{2}')", Escape(data.Art), Escape(data.Sound), Escape(data.Configs));
 
             _dataTable = _sqlDb.ExecuteQuery(query);
         }
