@@ -1,7 +1,7 @@
 /*
  * Stand-in for the socket server that SocketRequestManager talks to: one connection per message,
- * the client writes its text once and reads the answer once into the buffer it sent from, so the
- * answer is the message itself (never longer than it), then the connection is closed.
+ * the client writes its text once and reads the answer until the connection is closed; the answer
+ * is the message itself, then the connection is closed.
  */
 using System;
 using System.IO;

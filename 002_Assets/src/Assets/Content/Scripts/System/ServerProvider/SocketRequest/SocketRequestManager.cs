@@ -1,6 +1,7 @@
 namespace Assets.Content.Scripts.System.ServerProvider.SocketRequest
 {
     using global::System;
+    using global::System.IO;
     using global::System.Net;
     using global::System.Net.Sockets;
     using global::System.Text;
@@ -86,10 +87,11 @@ namespace Assets.Content.Scripts.System.ServerProvider.SocketRequest
         private string SocketConnect(string message)
         {
             string result = string.Empty;
+            TcpClient client = null;
 
             try
             {
-                TcpClient client = new TcpClient(_ip, _port);
+                client = new TcpClient(_ip, _port);
                 // ASCII turns any character outside 0–127 into '?'.
                 Byte[] data = Encoding.ASCII.GetBytes(message);
 
@@ -98,15 +100,12 @@ namespace Assets.Content.Scripts.System.ServerProvider.SocketRequest
 
                 Debug.Log(string.Format("[{0}][SocketConnect]Sent: {1}", GetType().Name, message));
 
-                // The reply reuses the send buffer, so at most as many bytes as were sent are
-                // read, in a single Read call.
-                int bytes = stream.Read(data, 0, data.Length);
-                // bytes gives the real length, so leftover sent bytes are not decoded.
-                result = Encoding.ASCII.GetString(data, 0, bytes);
+                // The reply is read until the server closes the connection, so a reply longer
+                // than the message, or one that comes in several segments, is read whole.
+                result = new StreamReader(stream, Encoding.ASCII, false).ReadToEnd();
 
                 Debug.Log(string.Format("[{0}][SocketConnect]Received: {1}", GetType().Name, result));
 
-                // Close is skipped if an exception is thrown before this line.
                 stream.Close();
                 client.Close();
             }
@@ -118,6 +117,19 @@ namespace Assets.Content.Scripts.System.ServerProvider.SocketRequest
             {
                 // On failure the empty string is returned and passed to the callback.
                 Debug.LogError(string.Format("[{0}][SocketConnect]SocketException: {1}", GetType().Name, e));
+            }
+            catch (IOException e)
+            {
+                // A connection reset while writing or reading ends the same way.
+                Debug.LogError(string.Format("[{0}][SocketConnect]IOException: {1}", GetType().Name, e));
+            }
+            finally
+            {
+                // Closes the connection also when an exception skipped the Close calls above.
+                if (client != null)
+                {
+                    client.Close();
+                }
             }
 
             return result;
