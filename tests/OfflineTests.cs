@@ -3,7 +3,8 @@
  * online one goes on from the local database and queues a match's points; a first start offline
  * shows the no-internet screen and its refresh runs the start once the server is up; offline the
  * game asks the server every 10 seconds until it answers; an expired session signs in again; the
- * rankings reload every two minutes under the quick loading screen.
+ * rankings reload every two minutes under the quick loading screen. A country change that meets
+ * an expired session is sent again after the sign-in.
  */
 using System.Linq;
 using System.Net;
@@ -188,6 +189,19 @@ namespace Tests
                 Assert.Single(Regex.Matches(output.Substring(0, before240), Regex.Escape(teamRankings)));
                 Assert.Single(Regex.Matches(output.Substring(before240), Regex.Escape(teamRankings)));
                 Assert.DoesNotContain("Error:", output);
+            }
+        }
+
+        [Fact]
+        public void AnExpiredSessionDuringACountryChangeSignsInAgainAndSendsTheChange()
+        {
+            using (var server = TestServer.Start())
+            {
+                string output = PlayerRun.Run(PlayerRun.NewDataFolder(), server.Url, new[] { "wait 3", "screen" }, "screen LoginScreen", server.ForgetSessions,
+                    "click LoginScreen.OnChangeCountryButtonClicked", "press _selectButton 3", "wait 1", "screen");
+
+                string expired = output.Substring(output.IndexOf("\"error\":21"));
+                Assert.Matches(@"^screen LoginScreen\s+_nameHolder: player1001\s+_countryNameHolder: France", expired.Substring(expired.IndexOf("screen")));
             }
         }
 

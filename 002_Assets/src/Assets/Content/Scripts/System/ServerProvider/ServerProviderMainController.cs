@@ -1090,8 +1090,9 @@ namespace Assets.Content.Scripts.System.ServerProvider
                 case 20:
                     break;
                 case 21:
-                    // Signs in again with the same credential priority as Authorization. The
-                    // response goes through AuthorizationResponse, so it continues into
+                    // Signs in again with the same credential priority as Authorization. For a
+                    // pending write the response goes through GetSessionId, which sends the write
+                    // again; otherwise through AuthorizationResponse, so it continues into
                     // GetPlayerInfo and the load chain.
                     List<PlayerInfo> playerInfo = _sqliteManager.GetTableValue<PlayerInfo>();
                     List<Authorization> data = new List<Authorization>();
@@ -1111,7 +1112,14 @@ namespace Assets.Content.Scripts.System.ServerProvider
 
                     Action<AuthorizationResponse> action = (AuthorizationResponse responseData) =>
                     {
-                        AuthorizationResponse(responseData);
+                        if (_currentReques == ServerProviderCurrentReques.AddNewId || _currentReques == ServerProviderCurrentReques.ChangeCountry || _currentReques == ServerProviderCurrentReques.SetRankings)
+                        {
+                            GetSessionId(responseData);
+                        }
+                        else
+                        {
+                            AuthorizationResponse(responseData);
+                        }
                     };
                     _requestManager.SendRequest<AuthorizationResponse>(action, JsonConvert.SerializeObject(new AuthorizationRequest(CallType.Authorization, data, false)));
                     break;
