@@ -4,7 +4,8 @@
  * shows the no-internet screen and its refresh runs the start once the server is up; offline the
  * game asks the server every 10 seconds until it answers; an expired session signs in again; the
  * rankings reload every two minutes under the quick loading screen. A country change that meets
- * an expired session is sent again after the sign-in.
+ * an expired session is sent again after the sign-in; offline, the country players come from the
+ * last online load.
  */
 using System.Linq;
 using System.Net;
@@ -202,6 +203,21 @@ namespace Tests
 
                 string expired = output.Substring(output.IndexOf("\"error\":21"));
                 Assert.Matches(@"^screen LoginScreen\s+_nameHolder: player1001\s+_countryNameHolder: France", expired.Substring(expired.IndexOf("screen")));
+            }
+        }
+
+        [Fact]
+        public void OfflineTheCountryPlayersComeFromTheLastOnlineLoadAndTheLoadingScreenCloses()
+        {
+            using (var server = TestServer.Start())
+            {
+                string output = PlayerRun.Run(PlayerRun.NewDataFolder(), server.Url, new[] { "wait 3", "screen" }, "screen LoginScreen", server.Stop,
+                    "click LoginScreen.OnChangeCountryButtonClicked", "press _selectButton 3", "wait 1", "screen",
+                    "click LoginScreen.Close", "click StartScreen.OnRatingButtonClicked", "press Tab1", "screen");
+
+                string offline = output.Substring(output.IndexOf(RequestFailed));
+                Assert.Matches(@"^screen LoginScreen\s+_nameHolder: player1001\s+_countryNameHolder: France", offline.Substring(offline.IndexOf("screen")));
+                Assert.Matches(@"screen RatingScreen\s+_ratingValueHolder: 0\s+_positionHolder: 1\s+_nameHolder: player101\s+_pointsHolder: 420\s+_positionHolder: 2\s+_nameHolder: player103", offline);
             }
         }
 

@@ -711,9 +711,8 @@ namespace Assets.Content.Scripts.System.ServerProvider
 
         private void GetCountryRankingsResponse(CountryRankingResponse data)
         {
-            // Old country rankings are cleared from SQLite, but the new list goes only to the
-            // "CountryRankings" JSON file and memory. The offline path reads the table, not the
-            // file.
+            // Old country rankings are replaced in SQLite, where the offline path reads them, and
+            // the new list also goes to the "CountryRankings" JSON file and memory.
             _sqliteManager.DestroyOldData<CountryRankings>(TableName.CountryRankings);
             List<CountryRankings> countrysRankings = new List<CountryRankings>();
             for (int i = 0; i < data.data.Length; i++)
@@ -721,6 +720,7 @@ namespace Assets.Content.Scripts.System.ServerProvider
                 // The local key is 1-based by response order, while position is the server's own
                 // rank. For example, the first entry gets key 1.
                 countrysRankings.Add(new CountryRankings(i + 1, data.data[i].name, data.data[i].ranking, data.data[i].position));
+                _sqliteManager.SetCountryRankings(countrysRankings[i]);
             }
             Singleton<ApplicationController>.Instance.FileManager.SaveData(ServerProvideDownloadIndicator.DataBase, JsonConvert.SerializeObject(countrysRankings), "CountryRankings");
             Singleton<ApplicationController>.Instance.DataBaseHolder.CountrysRankings = countrysRankings;
@@ -915,6 +915,12 @@ namespace Assets.Content.Scripts.System.ServerProvider
                         // Offline, team rankings run after country rankings, so the chain still
                         // reaches a completion point.
                         GetTeamRankings();
+                    }
+                    else
+                    {
+                        // Ends the update that GetCountryRankings started, as the world-ranking
+                        // step does, so the quick loading screen closes.
+                        Singleton<EventsHolder>.Instance.UpdateServerData(ServerDataUpdateStatus.End);
                     }
                     break;
                 case ServerProviderCurrentReques.GetTeamRankings:
