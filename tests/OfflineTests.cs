@@ -5,7 +5,7 @@
  * game asks the server every 10 seconds until it answers; an expired session signs in again; the
  * rankings reload every two minutes under the quick loading screen. A country change that meets
  * an expired session is sent again after the sign-in; offline, the country players come from the
- * last online load.
+ * last online load; offline again after the server came back, the game asks again.
  */
 using System.Linq;
 using System.Net;
@@ -218,6 +218,24 @@ namespace Tests
                 string offline = output.Substring(output.IndexOf(RequestFailed));
                 Assert.Matches(@"^screen LoginScreen\s+_nameHolder: player1001\s+_countryNameHolder: France", offline.Substring(offline.IndexOf("screen")));
                 Assert.Matches(@"screen RatingScreen\s+_ratingValueHolder: 0\s+_positionHolder: 1\s+_nameHolder: player101\s+_pointsHolder: 420\s+_positionHolder: 2\s+_nameHolder: player103", offline);
+            }
+        }
+
+        [Fact]
+        public void OfflineAgainAfterTheServerCameBackTheGameAsksAgainEveryTenSeconds()
+        {
+            GameServer again = null;
+            using (var server = TestServer.Start())
+            {
+                string[] changeCountry = { "click LoginScreen.OnChangeCountryButtonClicked", "press _selectButton 3", "wait 25", "screen" };
+                string output = PlayerRun.Run(PlayerRun.NewDataFolder(), server.Url, new[] { "wait 3", "screen" },
+                    ("screen LoginScreen", server.Stop, changeCountry),
+                    ("screen LoginScreen", () => again = TestServer.Start(settings => settings.Port = server.Port), new[] { "wait 25", "screen" }),
+                    ("screen LoginScreen", () => again.Stop(), changeCountry));
+
+                // Down again: the change and its rankings fail, then the asks at 0, 10 and 20 seconds.
+                string down = output.Substring(output.LastIndexOf("\"critical\":false"));
+                Assert.Equal(5, Regex.Matches(down, Regex.Escape(RequestFailed)).Count);
             }
         }
 

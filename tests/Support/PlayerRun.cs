@@ -2,9 +2,9 @@
  * Runs the start program in its own process, as a person would: with a save folder, pointed at a
  * server (or in auto-work mode, without one), fed typed commands; returns what it printed. The
  * second Run lets the test act while the player keeps running: once the output shows a given
- * text, it runs the test's action and feeds the rest of the commands. Play starts the player as
- * examples/play.sh does, with a server of its own on the given players file, stopped when the
- * player ends.
+ * text, it runs the test's action and feeds the rest of the commands; one more Run does so in
+ * several steps. Play starts the player as examples/play.sh does, with a server of its own on the
+ * given players file, stopped when the player ends.
  */
 using System;
 using System.Diagnostics;
@@ -78,6 +78,41 @@ namespace Tests.Support
                 }
                 between();
                 Feed(process, after);
+                Finish(process);
+                return Text(output);
+            }
+        }
+
+        /// <summary>
+        /// As the Run above, in steps: each waits for its text to show after the text the step
+        /// before waited for, runs its action and feeds its commands.
+        /// </summary>
+        public static string Run(string dataFolder, string serverUrl, string[] before, params (string Shown, Action Between, string[] After)[] steps)
+        {
+            using (Process process = Start(dataFolder, serverUrl))
+            {
+                var output = new StringBuilder();
+                process.OutputDataReceived += (sender, line) =>
+                {
+                    lock (output)
+                    {
+                        output.AppendLine(line.Data);
+                    }
+                };
+                process.BeginOutputReadLine();
+                Feed(process, before);
+                int from = 0;
+                foreach (var step in steps)
+                {
+                    Stopwatch clock = Stopwatch.StartNew();
+                    while (Text(output).IndexOf(step.Shown, from) < 0 && clock.ElapsedMilliseconds < TimeoutMilliseconds)
+                    {
+                        Thread.Sleep(20);
+                    }
+                    from = Text(output).IndexOf(step.Shown, from) + 1;
+                    step.Between();
+                    Feed(process, step.After);
+                }
                 Finish(process);
                 return Text(output);
             }

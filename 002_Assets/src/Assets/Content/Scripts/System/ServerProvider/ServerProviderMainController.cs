@@ -1001,8 +1001,8 @@ namespace Assets.Content.Scripts.System.ServerProvider
                     break;
 
             }
-            // The check starts on the first offline event only. CheckOnlineCoroutine clears the
-            // guard nowhere, so polling is never restarted after it ends.
+            // The check starts on an offline event while no check is running. CheckOnlineCoroutine
+            // clears the guard when it ends online, so the next offline event starts it again.
             if (!_isOfflineCoroutineStart)
             {
                 _isOfflineCoroutineStart = true;
@@ -1025,7 +1025,8 @@ namespace Assets.Content.Scripts.System.ServerProvider
 
         /// <summary>
         /// Sends a version request every 10 seconds while offline. Any successful response clears
-        /// _isOffline and ends the loop.
+        /// _isOffline and ends the loop, and the loop's guard with it, so the next offline event
+        /// starts it again.
         /// </summary>
         private IEnumerator CheckOnlineCoroutine()
         {
@@ -1034,6 +1035,10 @@ namespace Assets.Content.Scripts.System.ServerProvider
             if (_isOffline)
             {
                 StartCoroutine("CheckOnlineCoroutine");
+            }
+            else
+            {
+                _isOfflineCoroutineStart = false;
             }
         }
 
