@@ -926,11 +926,13 @@ namespace Assets.Content.Scripts.System.ServerProvider
                 case ServerProviderCurrentReques.GetTeamRankings:
                     _currentReques = ServerProviderCurrentReques.Default;
                     Singleton<ApplicationController>.Instance.DataBaseHolder.TeamsList = _sqliteManager.GetTableValue<TeamsRankings>();
-                    // When this is the last offline step of startup, it signals completion here,
-                    // which does not start UploadCoroutine.
+                    // When this is the last offline step of startup, it signals completion here and
+                    // starts UploadCoroutine, as the world-ranking step does.
                     if (_initModule)
                     {
                         Singleton<EventsHolder>.Instance.ServerProviderInitializeComplite();
+                        _coroutineTimer = Time.realtimeSinceStartup;
+                        StartCoroutine(UploadCoroutine());
                         _initModule = false;
                     }
                     break;
