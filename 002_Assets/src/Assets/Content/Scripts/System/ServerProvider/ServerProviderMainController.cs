@@ -32,8 +32,8 @@ namespace Assets.Content.Scripts.System.ServerProvider
         /// </summary>
         private ServerProviderCurrentReques _currentReques = ServerProviderCurrentReques.Default;
         /// <summary>
-        /// Mirrors the RequestPool table. AddToPoolList reloads it from SQLite after each insert,
-        /// so a request type is stored at most once.
+        /// Mirrors the RequestPool table. AddToPoolList reloads it from SQLite before each check,
+        /// so a request type is stored at most once, also across restarts.
         /// </summary>
         private List<RequestPool> _requestPool = new List<RequestPool>();
         private List<Authorization> _newId;
@@ -1013,11 +1013,12 @@ namespace Assets.Content.Scripts.System.ServerProvider
         }
 
         /// <summary>
-        /// Queues the current request type once. The in-memory list is refreshed from SQLite after
-        /// each insert, so it matches the table.
+        /// Queues the current request type once. The in-memory list is refreshed from SQLite before
+        /// the check and after each insert, so it matches the table.
         /// </summary>
         private void AddToPoolList()
         {
+            _requestPool = _sqliteManager.GetTableValue<RequestPool>();
             if (!_requestPool.Exists(element => element.Name == _currentReques))
             {
                 _sqliteManager.SetRequestPool(_currentReques);
