@@ -99,6 +99,7 @@ namespace Assets.Content.Scripts.System.ServerProvider.ServerRequest
                     Debug.LogError(string.Format("[{0}][RequestCoroutine]baseResponce = NULL!", GetType().Name));
                 }
             }
+            data.WWW.Dispose();
         }
 
         /// <summary>
