@@ -32,8 +32,8 @@ namespace Assets.Content.Scripts.System.ServerProvider
         /// </summary>
         private ServerProviderCurrentReques _currentReques = ServerProviderCurrentReques.Default;
         /// <summary>
-        /// Mirrors the RequestPool table. AddToPoolList reloads it from SQLite after each insert,
-        /// so a request type is stored at most once.
+        /// Mirrors the RequestPool table. AddToPoolList reloads it from SQLite before each check,
+        /// so a request type is stored at most once, also across restarts.
         /// </summary>
         private List<RequestPool> _requestPool = new List<RequestPool>();
         private List<Authorization> _newId;
@@ -711,9 +711,8 @@ namespace Assets.Content.Scripts.System.ServerProvider
 
         private void GetCountryRankingsResponse(CountryRankingResponse data)
         {
-            // Old country rankings are cleared from SQLite, but the new list goes only to the
-            // "CountryRankings" JSON file and memory. The offline path reads the table, not the
-            // file.
+            // Old country rankings are replaced in SQLite, where the offline path reads them, and
+            // the new list also goes to the "CountryRankings" JSON file and memory.
             _sqliteManager.DestroyOldData<CountryRankings>(TableName.CountryRankings);
             List<CountryRankings> countrysRankings = new List<CountryRankings>();
             for (int i = 0; i < data.data.Length; i++)
@@ -721,6 +720,7 @@ namespace Assets.Content.Scripts.System.ServerProvider
                 // The local key is 1-based by response order, while position is the server's own
                 // rank. For example, the first entry gets key 1.
                 countrysRankings.Add(new CountryRankings(i + 1, data.data[i].name, data.data[i].ranking, data.data[i].position));
+                _sqliteManager.SetCountryRankings(countrysRankings[i]);
             }
             Singleton<ApplicationController>.Instance.FileManager.SaveData(ServerProvideDownloadIndicator.DataBase, JsonConvert.SerializeObject(countrysRankings), "CountryRankings");
             Singleton<ApplicationController>.Instance.DataBaseHolder.CountrysRankings = countrysRankings;
@@ -916,15 +916,23 @@ namespace Assets.Content.Scripts.System.ServerProvider
                         // reaches a completion point.
                         GetTeamRankings();
                     }
+                    else
+                    {
+                        // Ends the update that GetCountryRankings started, as the world-ranking
+                        // step does, so the quick loading screen closes.
+                        Singleton<EventsHolder>.Instance.UpdateServerData(ServerDataUpdateStatus.End);
+                    }
                     break;
                 case ServerProviderCurrentReques.GetTeamRankings:
                     _currentReques = ServerProviderCurrentReques.Default;
                     Singleton<ApplicationController>.Instance.DataBaseHolder.TeamsList = _sqliteManager.GetTableValue<TeamsRankings>();
-                    // When this is the last offline step of startup, it signals completion here,
-                    // which does not start UploadCoroutine.
+                    // When this is the last offline step of startup, it signals completion here and
+                    // starts UploadCoroutine, as the world-ranking step does.
                     if (_initModule)
                     {
                         Singleton<EventsHolder>.Instance.ServerProviderInitializeComplite();
+                        _coroutineTimer = Time.realtimeSinceStartup;
+                        StartCoroutine(UploadCoroutine());
                         _initModule = false;
                     }
                     break;
@@ -995,8 +1003,8 @@ namespace Assets.Content.Scripts.System.ServerProvider
                     break;
 
             }
-            // The check starts on the first offline event only. CheckOnlineCoroutine clears the
-            // guard nowhere, so polling is never restarted after it ends.
+            // The check starts on an offline event while no check is running. CheckOnlineCoroutine
+            // clears the guard when it ends online, so the next offline event starts it again.
             if (!_isOfflineCoroutineStart)
             {
                 _isOfflineCoroutineStart = true;
@@ -1005,11 +1013,12 @@ namespace Assets.Content.Scripts.System.ServerProvider
         }
 
         /// <summary>
-        /// Queues the current request type once. The in-memory list is refreshed from SQLite after
-        /// each insert, so it matches the table.
+        /// Queues the current request type once. The in-memory list is refreshed from SQLite before
+        /// the check and after each insert, so it matches the table.
         /// </summary>
         private void AddToPoolList()
         {
+            _requestPool = _sqliteManager.GetTableValue<RequestPool>();
             if (!_requestPool.Exists(element => element.Name == _currentReques))
             {
                 _sqliteManager.SetRequestPool(_currentReques);
@@ -1019,7 +1028,8 @@ namespace Assets.Content.Scripts.System.ServerProvider
 
         /// <summary>
         /// Sends a version request every 10 seconds while offline. Any successful response clears
-        /// _isOffline and ends the loop.
+        /// _isOffline and ends the loop, and the loop's guard with it, so the next offline event
+        /// starts it again.
         /// </summary>
         private IEnumerator CheckOnlineCoroutine()
         {
@@ -1028,6 +1038,10 @@ namespace Assets.Content.Scripts.System.ServerProvider
             if (_isOffline)
             {
                 StartCoroutine("CheckOnlineCoroutine");
+            }
+            else
+            {
+                _isOfflineCoroutineStart = false;
             }
         }
 
@@ -1090,8 +1104,9 @@ namespace Assets.Content.Scripts.System.ServerProvider
                 case 20:
                     break;
                 case 21:
-                    // Signs in again with the same credential priority as Authorization. The
-                    // response goes through AuthorizationResponse, so it continues into
+                    // Signs in again with the same credential priority as Authorization. For a
+                    // pending write the response goes through GetSessionId, which sends the write
+                    // again; otherwise through AuthorizationResponse, so it continues into
                     // GetPlayerInfo and the load chain.
                     List<PlayerInfo> playerInfo = _sqliteManager.GetTableValue<PlayerInfo>();
                     List<Authorization> data = new List<Authorization>();
@@ -1111,7 +1126,14 @@ namespace Assets.Content.Scripts.System.ServerProvider
 
                     Action<AuthorizationResponse> action = (AuthorizationResponse responseData) =>
                     {
-                        AuthorizationResponse(responseData);
+                        if (_currentReques == ServerProviderCurrentReques.AddNewId || _currentReques == ServerProviderCurrentReques.ChangeCountry || _currentReques == ServerProviderCurrentReques.SetRankings)
+                        {
+                            GetSessionId(responseData);
+                        }
+                        else
+                        {
+                            AuthorizationResponse(responseData);
+                        }
                     };
                     _requestManager.SendRequest<AuthorizationResponse>(action, JsonConvert.SerializeObject(new AuthorizationRequest(CallType.Authorization, data, false)));
                     break;
