@@ -59,28 +59,7 @@ namespace Tests.Support
 
         public static string Run(string dataFolder, string serverUrl, string[] before, string shown, Action between, params string[] after)
         {
-            using (Process process = Start(dataFolder, serverUrl))
-            {
-                var output = new StringBuilder();
-                process.OutputDataReceived += (sender, line) =>
-                {
-                    lock (output)
-                    {
-                        output.AppendLine(line.Data);
-                    }
-                };
-                process.BeginOutputReadLine();
-                Feed(process, before);
-                Stopwatch clock = Stopwatch.StartNew();
-                while (!Text(output).Contains(shown) && clock.ElapsedMilliseconds < TimeoutMilliseconds)
-                {
-                    Thread.Sleep(20);
-                }
-                between();
-                Feed(process, after);
-                Finish(process);
-                return Text(output);
-            }
+            return Run(dataFolder, serverUrl, before, (shown, between, after));
         }
 
         /// <summary>
