@@ -87,6 +87,29 @@ namespace Tests
             return PlayedMatch(Miss, "click UIInputHandler.OnNextMatchButtonClicked", "0.9 0.9");
         }
 
+        /// <summary>
+        /// The Amateur cup chosen in the cup selection (three play-off stages), since only those
+        /// cups keep their result: every match before the final won 3-0.
+        /// </summary>
+        private static List<string> AmateurCupToTheFinal()
+        {
+            var commands = new List<string>
+            {
+                "wait 3", "click LoginScreen.Close", "click UIInputHandler.OnSelectCupButtonClicked",
+                "click UIInputHandler.OnCupTournamentSelectButtonClicked 0", "click UIInputHandler.OnTeamSelectButtonClicked 1", "wait 1",
+                "press _startPlayOffButton", "wait 1", "click NextMatchScreen.OnPlayMatchButtonClicked", "wait 1",
+                "click UIInputHandler.OnShotTutorialFinished"
+            };
+            commands.AddRange(FirstMatch(Goal));
+            commands.AddRange(new[] { "click UIInputHandler.OnBackToMenuButtonClicked", "wait 2" });
+            commands.AddRange(PlayedMatch(Goal, "press _startPlayOffButton"));
+            commands.AddRange(PlayedMatch(Goal, "press _startPlayOffButton"));
+            commands.AddRange(new[] { "press _startPlayOffButton", "wait 1" });
+            commands.AddRange(PlayOffMatch(Goal));
+            commands.AddRange(PlayOffMatch(Goal));
+            return commands;
+        }
+
         private static bool CupSaved(string data)
         {
             return File.Exists(Path.Combine(data, "Freekick2017") + DataFileNames.CupDataFileName);
@@ -143,27 +166,13 @@ namespace Tests
         }
 
         /// <summary>
-        /// A whole cup chosen in the cup selection (the Amateur one: three play-off stages), since
-        /// only those cups keep their result: every match won 3-0, the final too.
+        /// The Amateur cup from the cup selection, the final won 3-0 too.
         /// </summary>
         [Fact]
         public void WinningTheFinalShowsTheVictoryAndRewardsIt()
         {
             string data = PlayerRun.NewDataFolder();
-            var commands = new List<string>
-            {
-                "wait 3", "click LoginScreen.Close", "click UIInputHandler.OnSelectCupButtonClicked",
-                "click UIInputHandler.OnCupTournamentSelectButtonClicked 0", "click UIInputHandler.OnTeamSelectButtonClicked 1", "wait 1",
-                "press _startPlayOffButton", "wait 1", "click NextMatchScreen.OnPlayMatchButtonClicked", "wait 1",
-                "click UIInputHandler.OnShotTutorialFinished"
-            };
-            commands.AddRange(FirstMatch(Goal));
-            commands.AddRange(new[] { "click UIInputHandler.OnBackToMenuButtonClicked", "wait 2" });
-            commands.AddRange(PlayedMatch(Goal, "press _startPlayOffButton"));
-            commands.AddRange(PlayedMatch(Goal, "press _startPlayOffButton"));
-            commands.AddRange(new[] { "press _startPlayOffButton", "wait 1" });
-            commands.AddRange(PlayOffMatch(Goal));
-            commands.AddRange(PlayOffMatch(Goal));
+            List<string> commands = AmateurCupToTheFinal();
             commands.AddRange(new[] { "click UIInputHandler.OnNextMatchButtonClicked", "wait 1", "screen", "click NextMatchScreen.OnPlayMatchButtonClicked", "wait 1" });
             commands.AddRange(Rounds(Goal, 3));
             commands.AddRange(new[] { "wait 2", "screen", "click VictoryScreen.OnStartNewLeageButtonClicked", "wait 1", "screen" });
@@ -268,20 +277,7 @@ namespace Tests
         public void LosingTheFinalKeepsTheSecondPlaceAsTheCupsResult()
         {
             string data = PlayerRun.NewDataFolder();
-            var commands = new List<string>
-            {
-                "wait 3", "click LoginScreen.Close", "click UIInputHandler.OnSelectCupButtonClicked",
-                "click UIInputHandler.OnCupTournamentSelectButtonClicked 0", "click UIInputHandler.OnTeamSelectButtonClicked 1", "wait 1",
-                "press _startPlayOffButton", "wait 1", "click NextMatchScreen.OnPlayMatchButtonClicked", "wait 1",
-                "click UIInputHandler.OnShotTutorialFinished"
-            };
-            commands.AddRange(FirstMatch(Goal));
-            commands.AddRange(new[] { "click UIInputHandler.OnBackToMenuButtonClicked", "wait 2" });
-            commands.AddRange(PlayedMatch(Goal, "press _startPlayOffButton"));
-            commands.AddRange(PlayedMatch(Goal, "press _startPlayOffButton"));
-            commands.AddRange(new[] { "press _startPlayOffButton", "wait 1" });
-            commands.AddRange(PlayOffMatch(Goal));
-            commands.AddRange(PlayOffMatch(Goal));
+            List<string> commands = AmateurCupToTheFinal();
             commands.AddRange(LostPlayOffMatch());
             commands.Add("screen");
             string output = PlayerRun.Play(data, _cup.PlayersFile, commands.ToArray());
