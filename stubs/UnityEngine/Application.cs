@@ -1,6 +1,6 @@
 /*
  * Stand-in for Unity's Application: the game's folders, the device language and OpenURL.
- * dataPath is the checkout's 002_Assets folder; persistentDataPath is the folder named by
+ * dataPath is the checkout's Assets folder; persistentDataPath is the folder named by
  * FREEKICK_DATA, else ~/.freekick, without a trailing separator as in Unity.
  */
 using System;
@@ -10,7 +10,7 @@ namespace UnityEngine
 {
     public static class Application
     {
-        private const string AssetsFolderName = "002_Assets";
+        private const string AssetsFolderName = "Assets";
         private const string DataFolderVariable = "FREEKICK_DATA";
 
         private static string _dataPath;
