@@ -32,7 +32,7 @@ namespace Assets.Content.Scripts.System
     public void Initialize()
     {
       SeasonTimer.Instance = this;
-      UnityEngine.Object.DontDestroyOnLoad((UnityEngine.Object) this.gameObject);
+      UnityEngine.Object.DontDestroyOnLoad(this.gameObject);
       this.SignEvents();
       this.UpdateTimerValues();
       this.StartTimer();
@@ -52,14 +52,14 @@ namespace Assets.Content.Scripts.System
     {
       // ResetTimer runs when the season data reload has the finalists, which closes the loop
       // started by SendSeasonsDataUpdateRequest.
-      Singleton<EventsHolder>.Instance.ReloadSeasonFinalDataEvent += new Action(this.ResetTimer);
+      Singleton<EventsHolder>.Instance.ReloadSeasonFinalDataEvent += this.ResetTimer;
     }
 
     private void UnSignEvents()
     {
       // A new delegate with the same target and method equals the one added, so this removal
       // works.
-      Singleton<EventsHolder>.Instance.ReloadSeasonFinalDataEvent -= new Action(this.ResetTimer);
+      Singleton<EventsHolder>.Instance.ReloadSeasonFinalDataEvent -= this.ResetTimer;
     }
 
     private void ResetTimer()
@@ -91,7 +91,7 @@ namespace Assets.Content.Scripts.System
       // once.
       while (this._seconds > 0)
       {
-        yield return (object) new WaitForSeconds(1f);
+        yield return new WaitForSeconds(1f);
         --this._seconds;
       }
       // In game mode, no request is sent. The flag waits for a caller to read SeasonEnded and call
@@ -104,7 +104,7 @@ namespace Assets.Content.Scripts.System
 
     private void SendSeasonsDataUpdateRequest()
     {
-      Debug.Log((object) string.Format("[{0}][ReloadSeasonFinalData]Enter Method", (object) this.GetType().Name));
+      Debug.Log(string.Format("[{0}][ReloadSeasonFinalData]Enter Method", this.GetType().Name));
       Singleton<ApplicationController>.Instance.ServerProvider.ReloadSeasonFinalData();
     }
   }

@@ -33,31 +33,31 @@ namespace Assets.Content.Scripts.System.PhotonManager
 
     public void OnJoinedLobby()
     {
-      Debug.Log((object) string.Format("[{0}][OnJoinedLobby]Enter Method", (object) this.GetType().Name));
+      Debug.Log(string.Format("[{0}][OnJoinedLobby]Enter Method", this.GetType().Name));
       // The room name is fixed here, and no room options or lobby are given, so Photon's defaults
       // apply.
-      PhotonNetwork.JoinOrCreateRoom("room1", (RoomOptions) null, (TypedLobby) null);
+      PhotonNetwork.JoinOrCreateRoom("room1", null, null);
     }
 
     private void OnJoinedRoom()
     {
-      Debug.Log((object) string.Format("[{0}][OnJoineRoom]Enter Method", (object) this.GetType().Name));
+      Debug.Log(string.Format("[{0}][OnJoineRoom]Enter Method", this.GetType().Name));
     }
 
     private void OnConnectedToMaster()
     {
-      Debug.Log((object) string.Format("[{0}][OnConnectedToMaster]Enter Method", (object) this.GetType().Name));
-      PhotonNetwork.JoinOrCreateRoom("room1", (RoomOptions) null, (TypedLobby) null);
+      Debug.Log(string.Format("[{0}][OnConnectedToMaster]Enter Method", this.GetType().Name));
+      PhotonNetwork.JoinOrCreateRoom("room1", null, null);
     }
 
     private IEnumerator CheckNetworckConnection()
     {
-      Debug.Log((object) string.Format("[{0}][CheckNetworckConnection]Enter Method", (object) this.GetType().Name));
+      Debug.Log(string.Format("[{0}][CheckNetworckConnection]Enter Method", this.GetType().Name));
       // The loop checks once per frame and stops at the first frame where connected is true.
       while (!PhotonNetwork.connected)
       {
-        Debug.Log((object) string.Format("[{0}][CheckNetworckConnection]State: {1}", (object) this.GetType().Name, (object) PhotonNetwork.connectionStateDetailed.ToString()));
-        yield return (object) null;
+        Debug.Log(string.Format("[{0}][CheckNetworckConnection]State: {1}", this.GetType().Name, PhotonNetwork.connectionStateDetailed.ToString()));
+        yield return null;
       }
     }
   }
