@@ -27,23 +27,23 @@ namespace Newtonsoft.Json.Utilities
     {
       if (this._store == null)
         return this.AddValue(key);
-      TValue obj;
-      if (!this._store.TryGetValue(key, out obj))
+      TValue value;
+      if (!this._store.TryGetValue(key, out value))
         return this.AddValue(key);
-      return obj;
+      return value;
     }
 
     private TValue AddValue(TKey key)
     {
       // The creator runs outside the lock, so two threads missing the same key may both run it;
       // only one result is kept.
-      TValue obj = this._creator(key);
+      TValue value = this._creator(key);
       lock (this._lock)
       {
         if (this._store == null)
         {
           this._store = new Dictionary<TKey, TValue>();
-          this._store[key] = obj;
+          this._store[key] = value;
         }
         else
         {
@@ -54,11 +54,11 @@ namespace Newtonsoft.Json.Utilities
             return existing;
           // Copy-on-write: the copy gets the new entry before it replaces _store, so concurrent
           // unlocked readers keep a complete dictionary.
-          Dictionary<TKey, TValue> store = new Dictionary<TKey, TValue>((IDictionary<TKey, TValue>) this._store);
-          store[key] = obj;
+          Dictionary<TKey, TValue> store = new Dictionary<TKey, TValue>(this._store);
+          store[key] = value;
           this._store = store;
         }
-        return obj;
+        return value;
       }
     }
   }

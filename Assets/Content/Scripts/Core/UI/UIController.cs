@@ -151,8 +151,8 @@ namespace Assets.Content.Scripts.Core.UI
             Camera mainCamera = Camera.main;
             if (mainCamera != null)
             {
-                Canvas _initializeCanvas = gameObject.GetComponent<Canvas>();
-                _initializeCanvas.worldCamera = mainCamera;
+                Canvas canvas = gameObject.GetComponent<Canvas>();
+                canvas.worldCamera = mainCamera;
             }
             else
             {

@@ -96,12 +96,12 @@ namespace Assets.Content.Scripts.Core.UI.Common
             }
         }
 
-        public void SetBackGraund(bool flag)
+        public void SetBackGraund(bool isDark)
         {
             // Exactly one background is active: true shows the dark one and false shows the light
             // one.
-            _backgraundLight.gameObject.SetActive(!flag);
-            _backgraundDark.gameObject.SetActive(flag);
+            _backgraundLight.gameObject.SetActive(!isDark);
+            _backgraundDark.gameObject.SetActive(isDark);
         }
     }
 }

@@ -78,7 +78,7 @@ namespace Assets.Content.Scripts.Core.UI.Common.ScrollBarIndicator
 
         private void SignScrollEvents()
         {
-            _scrollRect.onValueChanged.AddListener((Vector2 a) =>
+            _scrollRect.onValueChanged.AddListener((Vector2 normalizedPosition) =>
             {
                 UpdateIndicators();
             });
