@@ -70,21 +70,19 @@ namespace Assets.Content.Scripts.System.ServerProvider.SQLite
         //Convert string from a byte encoding to another.
         private string ToUTF8(string input)
         {
-            Encoding iso = Encoding.UTF8;
-            byte[] utfBytes = iso.GetBytes(input);
-            Encoding utf = Encoding.UTF8;
+            Encoding utf8 = Encoding.UTF8;
+            byte[] utfBytes = utf8.GetBytes(input);
 
-            return iso.GetString(utfBytes, 0, utfBytes.Length);
+            return utf8.GetString(utfBytes, 0, utfBytes.Length);
         }
 
         private string FromUTF8(string input)
         {
-            Encoding iso = Encoding.UTF8;
-            byte[] utfBytes = iso.GetBytes(input);
-            Encoding utf = Encoding.UTF8;
-            Debug.Log(string.Format("[{0}][FromUTF8]UTF8=>UTF8={1}", GetType().Name, utf.GetString(utfBytes, 0, utfBytes.Length)));
-            Debug.Log(string.Format("[{0}][FromUTF8]UTF8=>UTF8='{1}'", GetType().Name, ToUTF8(iso.GetString(utfBytes, 0, utfBytes.Length))));
-            return ToUTF8(iso.GetString(utfBytes, 0, utfBytes.Length));
+            Encoding utf8 = Encoding.UTF8;
+            byte[] utfBytes = utf8.GetBytes(input);
+            Debug.Log(string.Format("[{0}][FromUTF8]UTF8=>UTF8={1}", GetType().Name, utf8.GetString(utfBytes, 0, utfBytes.Length)));
+            Debug.Log(string.Format("[{0}][FromUTF8]UTF8=>UTF8='{1}'", GetType().Name, ToUTF8(utf8.GetString(utfBytes, 0, utfBytes.Length))));
+            return ToUTF8(utf8.GetString(utfBytes, 0, utfBytes.Length));
         }
         #endregion
 
@@ -728,9 +726,9 @@ namespace Assets.Content.Scripts.System.ServerProvider.SQLite
             // This insert runs on every path, so each call adds exactly one result.
             _sqlDb = new SqliteDatabase(_dataBaseName);
 
-            string query2 = string.Format("INSERT INTO PlayerStatistic (selfCountryId, enemyCountryId, selfRanking, enemyRanking) VALUES ('{0}','{1}','{2}','{3}')", data.SelfTeamId, data.EnemyTeamId, data.SelfGoals, data.EnemyGoals);
+            string newResultQuery = string.Format("INSERT INTO PlayerStatistic (selfCountryId, enemyCountryId, selfRanking, enemyRanking) VALUES ('{0}','{1}','{2}','{3}')", data.SelfTeamId, data.EnemyTeamId, data.SelfGoals, data.EnemyGoals);
 
-            _dataTable = _sqlDb.ExecuteQuery(query2);
+            _dataTable = _sqlDb.ExecuteQuery(newResultQuery);
         }
 
 

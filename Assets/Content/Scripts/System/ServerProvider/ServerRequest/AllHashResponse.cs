@@ -17,14 +17,11 @@ namespace Assets.Content.Scripts.System.ServerProvider.ServerRequest
             _configs = string.Empty;
         }
 
-        /// <summary>
-        /// The last parameter is named levels but fills configs, so the JSON key is "configs".
-        /// </summary>
-        public AllHashResponse(int error, string art, string sound, string levels) : base(error)
+        public AllHashResponse(int error, string art, string sound, string configs) : base(error)
         {
             _art = art;
             _sound = sound;
-            _configs = levels;
+            _configs = configs;
         }
 
         public string art
