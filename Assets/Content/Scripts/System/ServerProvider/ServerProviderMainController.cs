@@ -116,11 +116,7 @@ namespace Assets.Content.Scripts.System.ServerProvider
 
             Singleton<EventsHolder>.Instance.ServerDownloadStatus(new DownloadStatus(ServerProvideDownloadIndicator.DataBase, 1));
 
-            Action<AllVersionResponse> action = (AllVersionResponse data) =>
-            {
-                CheckVersionResponce(data);
-            };
-            _requestManager.SendRequest<AllVersionResponse>(action, JsonConvert.SerializeObject(new BaseRequest(CallType.Version)));
+            _requestManager.SendRequest<AllVersionResponse>(CheckVersionResponce, JsonConvert.SerializeObject(new BaseRequest(CallType.Version)));
         }
 
         /// <summary>
@@ -226,11 +222,7 @@ namespace Assets.Content.Scripts.System.ServerProvider
 
             Singleton<EventsHolder>.Instance.ServerDownloadStatus(new DownloadStatus(ServerProvideDownloadIndicator.DataBase, 2));
 
-            Action<DictionaryResponse> action = (DictionaryResponse data) =>
-            {
-                LoadDataBaseResponse(data);
-            };
-            _requestManager.SendRequest<DictionaryResponse>(action, JsonConvert.SerializeObject(new BaseRequest(CallType.GetDictionaries)));
+            _requestManager.SendRequest<DictionaryResponse>(LoadDataBaseResponse, JsonConvert.SerializeObject(new BaseRequest(CallType.GetDictionaries)));
         }
 
         /// <summary>
@@ -251,43 +243,37 @@ namespace Assets.Content.Scripts.System.ServerProvider
 
             for (int i = 0; i < data.countrysList.Length; i++)
             {
-                CountrysList subClassDictionary = new CountrysList(i + 1, data.countrysList[i].name, data.countrysList[i].description, data.countrysList[i].id);
-                countrysList[i] = subClassDictionary;
+                countrysList[i] = new CountrysList(i + 1, data.countrysList[i].name, data.countrysList[i].description, data.countrysList[i].id);
             }
 
 
             for (int j = 0; j < data.continentsList.Length; j++)
             {
-                ContinentsList subClassDictionary = new ContinentsList(j + 1, data.continentsList[j].name, data.continentsList[j].description, data.continentsList[j].id);
-                continentsList[j] = subClassDictionary;
+                continentsList[j] = new ContinentsList(j + 1, data.continentsList[j].name, data.continentsList[j].description, data.continentsList[j].id);
             }
 
 
             for (int l = 0; l < data.continents.Length; l++)
             {
-                Continents subClassDictionary = new Continents(l + 1, data.continents[l].countryId, data.continents[l].continentId);
-                continents[l] = subClassDictionary;
+                continents[l] = new Continents(l + 1, data.continents[l].countryId, data.continents[l].continentId);
             }
 
 
             for (int i = 0; i < data.teamsList.Length; i++)
             {
-                TeamsRankings subClassDictionary = new TeamsRankings(i + 1, data.teamsList[i].name, data.teamsList[i].ranking, data.teamsList[i].id, data.teamsList[i].shortName, data.teamsList[i].difficulty);
-                teamsList[i] = subClassDictionary;
+                teamsList[i] = new TeamsRankings(i + 1, data.teamsList[i].name, data.teamsList[i].ranking, data.teamsList[i].id, data.teamsList[i].shortName, data.teamsList[i].difficulty);
             }
 
 
             for (int i = 0; i < data.languagesList.Length; i++)
             {
-                Languages subClassDictionary = new Languages(i + 1, data.languagesList[i].languagesId, data.languagesList[i].name);
-                languages[i] = subClassDictionary;
+                languages[i] = new Languages(i + 1, data.languagesList[i].languagesId, data.languagesList[i].name);
             }
 
 
             for (int i = 0; i < data.localizationKeyList.Length; i++)
             {
-                LocalizationKey subClassDictionary = new LocalizationKey(i + 1, data.localizationKeyList[i].keyId, data.localizationKeyList[i].key);
-                localizationKey[i] = subClassDictionary;
+                localizationKey[i] = new LocalizationKey(i + 1, data.localizationKeyList[i].keyId, data.localizationKeyList[i].key);
             }
             #region TEST -- SAVE LOCALIZATION TO JSON FILES
             // Translations are not stored in SQLite. Each language is written to its own Configs
@@ -309,15 +295,13 @@ namespace Assets.Content.Scripts.System.ServerProvider
             #endregion
             for (int i = 0; i < data.tournaments.Length; i++)
             {
-                Tournaments subClassDictionary = new Tournaments(i + 1,data.tournaments[i].tournamentsId, data.tournaments[i].name);
-                tournaments[i] = subClassDictionary;
+                tournaments[i] = new Tournaments(i + 1,data.tournaments[i].tournamentsId, data.tournaments[i].name);
             }
 
 
             for (int i = 0; i < data.tournamentsList.Length; i++)
             {
-                TournamentsList subClassDictionary = new TournamentsList(i + 1, data.tournamentsList[i].tournamentsId, data.tournamentsList[i].teamId);
-                tournamentsList[i] = subClassDictionary;
+                tournamentsList[i] = new TournamentsList(i + 1, data.tournamentsList[i].tournamentsId, data.tournamentsList[i].teamId);
             }
 
 
@@ -336,11 +320,7 @@ namespace Assets.Content.Scripts.System.ServerProvider
 
             Singleton<EventsHolder>.Instance.ServerDownloadStatus(new DownloadStatus(ServerProvideDownloadIndicator.CheckContent, 0));
 
-            Action<AllHashResponse> action = (AllHashResponse data) =>
-            {
-                LoadContentResponse(data);
-            };
-            _requestManager.SendRequest<AllHashResponse>(action, JsonConvert.SerializeObject(new HashRequest(CallType.Hash, HeshType.All)));
+            _requestManager.SendRequest<AllHashResponse>(LoadContentResponse, JsonConvert.SerializeObject(new HashRequest(CallType.Hash, HeshType.All)));
         }
 
         /// <summary>
@@ -379,11 +359,7 @@ namespace Assets.Content.Scripts.System.ServerProvider
 
             Singleton<EventsHolder>.Instance.ServerDownloadStatus(new DownloadStatus(ServerProvideDownloadIndicator.Arts, 1));
 
-            Action<HashResponse> action = (HashResponse data) =>
-            {
-                LoadArtHashResponse(data);
-            };
-            _requestManager.SendRequest<HashResponse>(action, JsonConvert.SerializeObject(new HashRequest(CallType.Hash, HeshType.Art)));
+            _requestManager.SendRequest<HashResponse>(LoadArtHashResponse, JsonConvert.SerializeObject(new HashRequest(CallType.Hash, HeshType.Art)));
         }
 
         private void LoadArtHashResponse(HashResponse data)
@@ -396,11 +372,7 @@ namespace Assets.Content.Scripts.System.ServerProvider
 
             Singleton<EventsHolder>.Instance.ServerDownloadStatus(new DownloadStatus(ServerProvideDownloadIndicator.Sounds, 1));
 
-            Action<HashResponse> action = (HashResponse data) =>
-            {
-                LoadSoundHashResponse(data);
-            };
-            _requestManager.SendRequest<HashResponse>(action, JsonConvert.SerializeObject(new HashRequest(CallType.Hash, HeshType.Sound)));
+            _requestManager.SendRequest<HashResponse>(LoadSoundHashResponse, JsonConvert.SerializeObject(new HashRequest(CallType.Hash, HeshType.Sound)));
         }
 
         private void LoadSoundHashResponse(HashResponse data)
@@ -413,11 +385,7 @@ namespace Assets.Content.Scripts.System.ServerProvider
 
             Singleton<EventsHolder>.Instance.ServerDownloadStatus(new DownloadStatus(ServerProvideDownloadIndicator.Configs, 1));
 
-            Action<HashResponse> action = (HashResponse data) =>
-            {
-                LoadConfigsHashResponse(data);
-            };
-            _requestManager.SendRequest<HashResponse>(action, JsonConvert.SerializeObject(new HashRequest(CallType.Hash, HeshType.Configs)));
+            _requestManager.SendRequest<HashResponse>(LoadConfigsHashResponse, JsonConvert.SerializeObject(new HashRequest(CallType.Hash, HeshType.Configs)));
         }
 
         private void LoadConfigsHashResponse(HashResponse data)
@@ -428,11 +396,7 @@ namespace Assets.Content.Scripts.System.ServerProvider
         {
             _currentReques = ServerProviderCurrentReques.Registration;
 
-            Action<RegistrationResponse> action = (RegistrationResponse data) =>
-            {
-                RegistrationResponse(data);
-            };
-            _requestManager.SendRequest<RegistrationResponse>(action, JsonConvert.SerializeObject(new BaseRequest(CallType.Registration)));
+            _requestManager.SendRequest<RegistrationResponse>(RegistrationResponse, JsonConvert.SerializeObject(new BaseRequest(CallType.Registration)));
         }
 
         /// <summary>
@@ -483,11 +447,7 @@ namespace Assets.Content.Scripts.System.ServerProvider
                 data.Add(new Authorization(AuthorizationType.Login, playerInfo[0].LoginId));
             }
 
-            Action<AuthorizationResponse> action = (AuthorizationResponse responseData) =>
-            {
-                AuthorizationResponse(responseData);
-            };
-            _requestManager.SendRequest<AuthorizationResponse>(action, JsonConvert.SerializeObject(new AuthorizationRequest(CallType.Authorization, data, false)));
+            _requestManager.SendRequest<AuthorizationResponse>(AuthorizationResponse, JsonConvert.SerializeObject(new AuthorizationRequest(CallType.Authorization, data, false)));
         }
 
 
@@ -510,9 +470,9 @@ namespace Assets.Content.Scripts.System.ServerProvider
         {
             _currentReques = ServerProviderCurrentReques.GetPlayerInfo;
 
-            List<PlayerInfo> dataInfo = _sqliteManager.GetTableValue<PlayerInfo>();
+            List<PlayerInfo> playerInfo = _sqliteManager.GetTableValue<PlayerInfo>();
             PlayerIdentiytData identiytData = GetPlayerIdentiytData();
-            if (dataInfo[0].Id != -1)
+            if (playerInfo[0].Id != -1)
             {
                 string indefiedId = string.Empty;
                 if (!string.IsNullOrEmpty(identiytData.FacebookId))
@@ -525,9 +485,9 @@ namespace Assets.Content.Scripts.System.ServerProvider
                 }
                 else
                 {
-                    indefiedId = dataInfo[0].LoginId;
+                    indefiedId = playerInfo[0].LoginId;
                 }
-                Singleton<ApplicationController>.Instance.DataBaseHolder.PlayerInformation = new PlayerInformation(dataInfo[0].CountryId, dataInfo[0].Ranking, indefiedId);
+                Singleton<ApplicationController>.Instance.DataBaseHolder.PlayerInformation = new PlayerInformation(playerInfo[0].CountryId, playerInfo[0].Ranking, indefiedId);
             }
             GetPlayerStatistic();
         }
@@ -547,11 +507,7 @@ namespace Assets.Content.Scripts.System.ServerProvider
         {
             _currentReques = ServerProviderCurrentReques.GetSeasonEndTime;
 
-            Action<SeasonEndTimeResponse> action = (SeasonEndTimeResponse data) =>
-            {
-                GetSeasonEndTimeResponse(data);
-            };
-            _requestManager.SendRequest<SeasonEndTimeResponse>(action, JsonConvert.SerializeObject(new SessionRequest(CallType.GetSeasonEndTime, Singleton<ApplicationController>.Instance.DataBaseHolder.SessionId)));
+            _requestManager.SendRequest<SeasonEndTimeResponse>(GetSeasonEndTimeResponse, JsonConvert.SerializeObject(new SessionRequest(CallType.GetSeasonEndTime, Singleton<ApplicationController>.Instance.DataBaseHolder.SessionId)));
         }
 
         /// <summary>
@@ -577,11 +533,7 @@ namespace Assets.Content.Scripts.System.ServerProvider
         {
             _currentReques = ServerProviderCurrentReques.GetSeasonFinalData;
 
-            Action<SeasonFinalDataResponse> action = (SeasonFinalDataResponse data) =>
-            {
-                GetSeasonFinalDataResponse(data);
-            };
-            _requestManager.SendRequest<SeasonFinalDataResponse>(action, JsonConvert.SerializeObject(new SessionRequest(CallType.GetSeasonFinalData, Singleton<ApplicationController>.Instance.DataBaseHolder.SessionId)));
+            _requestManager.SendRequest<SeasonFinalDataResponse>(GetSeasonFinalDataResponse, JsonConvert.SerializeObject(new SessionRequest(CallType.GetSeasonFinalData, Singleton<ApplicationController>.Instance.DataBaseHolder.SessionId)));
         }
 
         /// <summary>
@@ -641,11 +593,7 @@ namespace Assets.Content.Scripts.System.ServerProvider
         private void GetAllSeasonInfo()
         {
             _currentReques = ServerProviderCurrentReques.GetAllSeasonInfo;
-            Action<AllSeasonsInfoResponse> action = (AllSeasonsInfoResponse data) =>
-            {
-                GetAllSeasonInfoResponse(data);
-            };
-            _requestManager.SendRequest<AllSeasonsInfoResponse>(action, JsonConvert.SerializeObject(new SessionRequest(CallType.GetAllSeasonInfo, Singleton<ApplicationController>.Instance.DataBaseHolder.SessionId)));
+            _requestManager.SendRequest<AllSeasonsInfoResponse>(GetAllSeasonInfoResponse, JsonConvert.SerializeObject(new SessionRequest(CallType.GetAllSeasonInfo, Singleton<ApplicationController>.Instance.DataBaseHolder.SessionId)));
         }
 
         private void GetAllSeasonInfoResponse(AllSeasonsInfoResponse data)
@@ -665,11 +613,7 @@ namespace Assets.Content.Scripts.System.ServerProvider
         {
             _currentReques = ServerProviderCurrentReques.GetTeamRankings;
 
-            Action<TeamRankingResponse> action = (TeamRankingResponse data) =>
-            {
-                GetTeamRankingsResponse(data);
-            };
-            _requestManager.SendRequest<TeamRankingResponse>(action, JsonConvert.SerializeObject(new SessionRequest(CallType.GetTeamRankings, Singleton<ApplicationController>.Instance.DataBaseHolder.SessionId)));
+            _requestManager.SendRequest<TeamRankingResponse>(GetTeamRankingsResponse, JsonConvert.SerializeObject(new SessionRequest(CallType.GetTeamRankings, Singleton<ApplicationController>.Instance.DataBaseHolder.SessionId)));
         }
 
         private void GetTeamRankingsResponse(TeamRankingResponse data)
@@ -702,11 +646,7 @@ namespace Assets.Content.Scripts.System.ServerProvider
             }
             _currentReques = ServerProviderCurrentReques.GetCountryRankings;
 
-            Action<CountryRankingResponse> action = (CountryRankingResponse data) =>
-            {
-                GetCountryRankingsResponse(data);
-            };
-            _requestManager.SendRequest<CountryRankingResponse>(action, JsonConvert.SerializeObject(new SessionRequest(CallType.GetCountryRankings, Singleton<ApplicationController>.Instance.DataBaseHolder.SessionId)));
+            _requestManager.SendRequest<CountryRankingResponse>(GetCountryRankingsResponse, JsonConvert.SerializeObject(new SessionRequest(CallType.GetCountryRankings, Singleton<ApplicationController>.Instance.DataBaseHolder.SessionId)));
         }
 
         private void GetCountryRankingsResponse(CountryRankingResponse data)
@@ -730,11 +670,7 @@ namespace Assets.Content.Scripts.System.ServerProvider
         private void GetWorldRankings()
         {
             _currentReques = ServerProviderCurrentReques.GetWorldRankings;
-            Action<WorldRankingsResponse> action = (WorldRankingsResponse data) =>
-            {
-                GetWorldRankingsResponse(data);
-            };
-            _requestManager.SendRequest<WorldRankingsResponse>(action, JsonConvert.SerializeObject(new SessionRequest(CallType.GetWorldRankings, Singleton<ApplicationController>.Instance.DataBaseHolder.SessionId)));
+            _requestManager.SendRequest<WorldRankingsResponse>(GetWorldRankingsResponse, JsonConvert.SerializeObject(new SessionRequest(CallType.GetWorldRankings, Singleton<ApplicationController>.Instance.DataBaseHolder.SessionId)));
         }
 
         /// <summary>
@@ -784,17 +720,17 @@ namespace Assets.Content.Scripts.System.ServerProvider
             List<LocalizationKey> localizationKeys = _sqliteManager.GetTableValue<LocalizationKey>();
 
             Languages item = languages.FirstOrDefault(element => element.Name == Singleton<ApplicationController>.Instance.Language);
-            var data = string.Empty;
+            var languageName = string.Empty;
             if (item != null)
             {
-                data = item.Name;
+                languageName = item.Name;
             }
             else
             {
                 item = languages.FirstOrDefault(element => element.Name == DEFAULT_LANGUADE);
                 if (item != null)
                 {
-                    data = item.Name;
+                    languageName = item.Name;
                 }
                 else
                 {
@@ -802,9 +738,9 @@ namespace Assets.Content.Scripts.System.ServerProvider
                 }
             }
 
-            if (!string.IsNullOrEmpty(data))
+            if (!string.IsNullOrEmpty(languageName))
             {
-                List<Localization> localization = JsonConvert.DeserializeObject<List<Localization>>(Singleton<ApplicationController>.Instance.FileManager.LoadData(ServerProvideDownloadIndicator.Configs, data));
+                List<Localization> localization = JsonConvert.DeserializeObject<List<Localization>>(Singleton<ApplicationController>.Instance.FileManager.LoadData(ServerProvideDownloadIndicator.Configs, languageName));
                 if (localization != null && localization.Count > 0)
                 {
                     // The dictionary is replaced only when the file has entries, so an empty or
@@ -1047,11 +983,7 @@ namespace Assets.Content.Scripts.System.ServerProvider
 
         private void CheckOnline()
         {
-            Action<BaseResponse> action = (BaseResponse data) =>
-            {
-                CheckOnlineResponce(data);
-            };
-            _requestManager.SendRequest<BaseResponse>(action, JsonConvert.SerializeObject(new BaseRequest(CallType.Version)));
+            _requestManager.SendRequest<BaseResponse>(CheckOnlineResponce, JsonConvert.SerializeObject(new BaseRequest(CallType.Version)));
         }
 
         private void CheckOnlineResponce(BaseResponse data)
@@ -1204,11 +1136,7 @@ namespace Assets.Content.Scripts.System.ServerProvider
             }
             if (!string.IsNullOrEmpty(facebookId) || !string.IsNullOrEmpty(mobileId))
             {
-                Action<BaseResponse> action = (BaseResponse data) =>
-                {
-                    AddNewIdResponse(data);
-                };
-                _requestManager.SendRequest<BaseResponse>(action, JsonConvert.SerializeObject(sessionData));
+                _requestManager.SendRequest<BaseResponse>(AddNewIdResponse, JsonConvert.SerializeObject(sessionData));
             }
         }
 
@@ -1241,11 +1169,7 @@ namespace Assets.Content.Scripts.System.ServerProvider
             _currentReques = ServerProviderCurrentReques.ChangeCountry;
             _newCountryId = countryId;
 
-            Action<BaseResponse> action = (BaseResponse data) =>
-            {
-                ChangeCountryResponse(data);
-            };
-            _requestManager.SendRequest<BaseResponse>(action, JsonConvert.SerializeObject(new ChangeCountryRequest(CallType.ChangeCountry, Singleton<ApplicationController>.Instance.DataBaseHolder.SessionId, countryId)));
+            _requestManager.SendRequest<BaseResponse>(ChangeCountryResponse, JsonConvert.SerializeObject(new ChangeCountryRequest(CallType.ChangeCountry, Singleton<ApplicationController>.Instance.DataBaseHolder.SessionId, countryId)));
         }
 
         /// <summary>
@@ -1255,8 +1179,8 @@ namespace Assets.Content.Scripts.System.ServerProvider
         private void ChangeCountryResponse(BaseResponse data)
         {
             //Actions after response
-            List<PlayerInfo> dataInfo = _sqliteManager.GetTableValue<PlayerInfo>();
-            _sqliteManager.SetPlayerInfo(new PlayerInfo(dataInfo[0].Id, dataInfo[0].LoginId, _newCountryId, dataInfo[0].Ranking, dataInfo[0].LastEntrance));
+            List<PlayerInfo> playerInfo = _sqliteManager.GetTableValue<PlayerInfo>();
+            _sqliteManager.SetPlayerInfo(new PlayerInfo(playerInfo[0].Id, playerInfo[0].LoginId, _newCountryId, playerInfo[0].Ranking, playerInfo[0].LastEntrance));
             Singleton<ApplicationController>.Instance.DataBaseHolder.PlayerInformation.CountryId = _newCountryId;
             Singleton<EventsHolder>.Instance.ChangeCountryResponse(ServerProviderResponseStatus.Done);
             GetCountryRankings();
@@ -1267,11 +1191,7 @@ namespace Assets.Content.Scripts.System.ServerProvider
             _currentReques = ServerProviderCurrentReques.SetRankings;
             _newTeamRanking = teamRanking;
 
-            Action<SetRankingResponse> action = (SetRankingResponse data) =>
-            {
-                SetRankingsResponse(data);
-            };
-            _requestManager.SendRequest<SetRankingResponse>(action, JsonConvert.SerializeObject(new SetRangingRequest(CallType.SetRankings, Singleton<ApplicationController>.Instance.DataBaseHolder.SessionId, teamRanking)));
+            _requestManager.SendRequest<SetRankingResponse>(SetRankingsResponse, JsonConvert.SerializeObject(new SetRangingRequest(CallType.SetRankings, Singleton<ApplicationController>.Instance.DataBaseHolder.SessionId, teamRanking)));
         }
 
         /// <summary>
@@ -1286,8 +1206,8 @@ namespace Assets.Content.Scripts.System.ServerProvider
                 // With Count == 1 this loop runs exactly once.
                 for (int i = 0; i < _newTeamRanking.Count; i++)
                 {
-                    List<PlayerInfo> dataInfo = _sqliteManager.GetTableValue<PlayerInfo>();
-                    _sqliteManager.SetPlayerInfo(new PlayerInfo(dataInfo[0].Id, dataInfo[0].LoginId, dataInfo[0].CountryId, data.playerRanking, dataInfo[0].LastEntrance));
+                    List<PlayerInfo> playerInfo = _sqliteManager.GetTableValue<PlayerInfo>();
+                    _sqliteManager.SetPlayerInfo(new PlayerInfo(playerInfo[0].Id, playerInfo[0].LoginId, playerInfo[0].CountryId, data.playerRanking, playerInfo[0].LastEntrance));
                     Singleton<ApplicationController>.Instance.DataBaseHolder.PlayerInformation.Ranking = data.playerRanking;
                     _newTeamRanking[i].ranking = data.teamRanking;
                     _sqliteManager.UpdateTeamRankings(_newTeamRanking[i]);
