@@ -61,7 +61,7 @@ namespace Assets.Content.Scripts.System.ServerProvider.SocketRequest
         /// </summary>
         public void SendRequest(Action<string> responseData, string data)
         {
-            Thread thread = new Thread(new ParameterizedThreadStart(ThreadRequest));
+            Thread thread = new Thread(ThreadRequest);
             thread.Start(new ThreadParams(responseData, data));
         }
 
