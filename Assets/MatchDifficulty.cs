@@ -53,18 +53,18 @@ public static class MatchDifficulty
         float factorSeed = teamDifficulty > 0 ? teamDifficulty/teamDifficultyFactorValue : halfLevelMaximumValue;
     
         float result = _numberOfMultipliers*factorSeed
-            + factorSeed*UnityEngine.Random.Range(0f, (float)factorMaxValue)
-            + factorSeed*UnityEngine.Random.Range(0f, (float)factorMaxValue)
-            + factorSeed*UnityEngine.Random.Range(0f, (float)factorMaxValue)
-            + factorSeed*UnityEngine.Random.Range(0f, (float)factorMaxValue);
+            + factorSeed*UnityEngine.Random.Range(0f, factorMaxValue)
+            + factorSeed*UnityEngine.Random.Range(0f, factorMaxValue)
+            + factorSeed*UnityEngine.Random.Range(0f, factorMaxValue)
+            + factorSeed*UnityEngine.Random.Range(0f, factorMaxValue);
     
         return (int) result;
     }
 
     static float RandomizeValue(float value, float delta)
     {
-        int flag = UnityEngine.Random.Range(1, 4);
-        if (flag == 2)
+        int roll = UnityEngine.Random.Range(1, 4);
+        if (roll == 2)
         {
             value = value + delta;
         }

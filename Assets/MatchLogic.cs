@@ -98,7 +98,7 @@ public class MatchLogic : MonoBehaviour
     private bool[] _aiTeamShots = new bool[TurnsPerMatch];
 
     private int _turnsCount;
-    private int _maxTurnsCount = 5;
+    private int _maxTurnsCount = TurnsPerMatch;
 
     private float[] _curveLevels = { 0f, 0.1f, 0.2f, 0.3f, 0.4f, 0.5f, 0.6f, 0.7f, 0.8f, 0.9f, 1f };
     private float[] _difficultyShootLevels = { 0f, 0.1f, 0.2f, 0.3f, 0.4f, 0.5f, 0.6f, 0.7f, 0.8f, 0.9f, 1f };
@@ -241,9 +241,9 @@ public class MatchLogic : MonoBehaviour
     /// </summary>
     public void OnChange_ShootAILevel(float val)
     {
-        var _selectedLevel = (int)Mathf.Lerp(0f, 3f, val);
-        _curveLevel = _curveLevels[_selectedLevel];
-        _difficultyShootLevel = _difficultyShootLevels[_selectedLevel];
+        var selectedLevel = (int)Mathf.Lerp(0f, 3f, val);
+        _curveLevel = _curveLevels[selectedLevel];
+        _difficultyShootLevel = _difficultyShootLevels[selectedLevel];
     }
 
     /// <summary>
