@@ -173,8 +173,7 @@ public class AdMob: MonoBehaviour
     /// </summary>
     private static bool GetAdsActivityState()
 	{
-		int isActive = ZPlayerPrefs.GetInt(_adsKey);
-		return isActive == 0;
+		return ZPlayerPrefs.GetInt(_adsKey) == 0;
 	}
 
 	public static void SetAdsActivityState(int stateIndex)

@@ -77,10 +77,9 @@ public class Group<T> where T : Team
     /// </summary>
     public Group<T> GetSortedInstance()
     {
-        var sortedGroup = this;
-        sortedGroup.Sort();
+        Sort();
 
-        return sortedGroup;
+        return this;
     }
 
     /// <summary>
@@ -88,8 +87,7 @@ public class Group<T> where T : Team
     /// </summary>
     private long GetNumberOfMatchesInGroup(int teamsInGroup)
     {
-        var numberOfMatchesInGroup = MathUtility.Factorial(teamsInGroup) / MathUtility.Factorial(teamsInGroup - 2) /
-                                     MathUtility.Factorial(2);
-        return numberOfMatchesInGroup;
+        return MathUtility.Factorial(teamsInGroup) / MathUtility.Factorial(teamsInGroup - 2) /
+               MathUtility.Factorial(2);
     }
 }
