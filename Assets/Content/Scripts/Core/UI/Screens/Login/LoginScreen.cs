@@ -74,9 +74,9 @@ namespace Assets.Content.Scripts.Core.UI.Screens.Login
         /// </summary>
         private string GetUserName()
         {
-            int index = 0;
-            var toNumber = int.TryParse(_playerInformation.Name, out index);
-            if (toNumber)
+            int number = 0;
+            var isNumber = int.TryParse(_playerInformation.Name, out number);
+            if (isNumber)
             {
                 return $"player{_playerInformation.Name}";
             }

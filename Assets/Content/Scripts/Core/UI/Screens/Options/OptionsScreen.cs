@@ -111,8 +111,8 @@ namespace Assets.Content.Scripts.Core.UI.Screens.Options
         /// </summary>
         private string GetUserName()
         {
-            int userName = 0;
-            bool isNumber = int.TryParse(_uiController.GetData.PlayerInformation.Name, out userName);
+            int number = 0;
+            bool isNumber = int.TryParse(_uiController.GetData.PlayerInformation.Name, out number);
 
             if (isNumber)
             {

@@ -517,10 +517,10 @@ namespace Assets.Content.Scripts.Core.UI.Screens.Rating
             InitializeMatchViews(matchModels);
         }
 
-        private void InitializeMatchesTable(int numberOfTeams)
+        private void InitializeMatchesTable(int numberOfMatches)
         {
-            InitializeMatchViewsArray(numberOfTeams);
-            InstantiateMatchViews(numberOfTeams);
+            InitializeMatchViewsArray(numberOfMatches);
+            InstantiateMatchViews(numberOfMatches);
 
             _matchesViewsAreInitialized = true;
         }

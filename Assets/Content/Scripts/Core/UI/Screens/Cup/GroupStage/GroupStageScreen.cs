@@ -194,10 +194,10 @@ namespace Assets.Content.Scripts.Core.UI.Screens.Cup.GroupStage
             InitializeMatchViews(matchModels);
         }
 
-        private void InitializeMatchesTable(int numberOfTeams)
+        private void InitializeMatchesTable(int numberOfMatches)
         {
-            InitializeMatchViewsArray(numberOfTeams);
-            InstantiateMatchViews(numberOfTeams);
+            InitializeMatchViewsArray(numberOfMatches);
+            InstantiateMatchViews(numberOfMatches);
 
             _matchesViewsAreInitialized = true;
         }
