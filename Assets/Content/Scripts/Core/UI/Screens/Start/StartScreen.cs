@@ -71,9 +71,8 @@ namespace Assets.Content.Scripts.Core.UI.Screens.Start
         {
             SignTickerEvent();
 
-            // Passes tournament index 7 to the input handler before the screen's own data is
-            // loaded.
-            UIInputHandler.Instance.OnCupTournamentSelectButtonClicked(7);
+            // Passes the World Cup to the input handler before the screen's own data is loaded.
+            UIInputHandler.Instance.OnCupTournamentSelectButtonClicked((int)Tournament.WorldCup);
 
             LoadCurrentTeamNumberInfo();
 
@@ -260,18 +259,18 @@ namespace Assets.Content.Scripts.Core.UI.Screens.Start
 
                 // Teams are matched to the old ranking by Name, not TeamId. A renamed team gets -1
                 // and no arrow is set.
-                int indicatorIndex = GetLastIndex(_lastRatingList, teamModels[i]);
+                int lastIndex = GetLastIndex(_lastRatingList, teamModels[i]);
 
-                if (indicatorIndex >= 0 && _lastRatingList[indicatorIndex] != null)
+                if (lastIndex >= 0 && _lastRatingList[lastIndex] != null)
                 {
                     // A larger old index means the team moved up, and it gets arrow 0. An equal
                     // index gets arrow 1. A smaller index means it moved down, and it gets arrow
                     // 2. _ratingIndicator needs at least three sprites.
-                    if (indicatorIndex >= 0 && indicatorIndex > i)
+                    if (lastIndex >= 0 && lastIndex > i)
                     {
                         _teamInRatingViews[i].SetPositionInmdicator(_ratingIndicator[0]);
                     }
-                    else if (indicatorIndex >= 0 && indicatorIndex == i)
+                    else if (lastIndex >= 0 && lastIndex == i)
                     {
                         _teamInRatingViews[i].SetPositionInmdicator(_ratingIndicator[1]);
                     }
@@ -494,15 +493,11 @@ namespace Assets.Content.Scripts.Core.UI.Screens.Start
                 return null;
             }
 
-			Sprite tickerAvatar = null;
-			string tickerPlayerName = playerInfo.Name;
-			int tikerPoints = playerInfo.Ranking;
-
 			return new TickerContent
 			{
-				Avatar = tickerAvatar,
-				Name = tickerPlayerName,
-				Points = tikerPoints
+				Avatar = null,
+				Name = playerInfo.Name,
+				Points = playerInfo.Ranking
 			};
         }
 

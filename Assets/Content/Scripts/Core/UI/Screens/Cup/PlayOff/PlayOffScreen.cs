@@ -24,7 +24,7 @@ namespace Assets.Content.Scripts.Core.UI.Screens.Cup.PlayOff
 
         private global::Cup _cup;
 
-        private List<MatchView[]> _playOffStageMatchViews = new List<MatchView[]>(4); 
+        private List<MatchView[]> _playOffStageMatchViews = new List<MatchView[]>(CupParameters.PlayOffStages); 
 
         public void Initialize()
         {
@@ -145,7 +145,7 @@ namespace Assets.Content.Scripts.Core.UI.Screens.Cup.PlayOff
         {
             // Tournaments above Advanced (the half cups) get an extra first stage, so list index i matches
             // PlayOffStages[i].
-            if((int) _cup.CupFeatures.TournamentType > (int) Tournament.Advanced)
+            if(_cup.CupFeatures.TournamentType > Tournament.Advanced)
             {
                 _playOffStageMatchViews.Add(_playOffView.FirstPlayOffStageMatchViews);
             }
