@@ -99,21 +99,21 @@ public static class AchievementsHandler
 
 	private static void 		SaveAchievements						()
 	{
-		DataManagingUtility<List<Achievement>>.SaveDataWithBinarryFormatter (_achievements, "/achievements.binary");
+		DataManagingUtility<List<Achievement>>.SaveDataWithBinarryFormatter (_achievements, DataFileNames.AchievementsDataFileName);
 	}
 
 	private static void 		LoadAchievements						()
 	{
-		_achievements = DataManagingUtility<List<Achievement>>.LoadDataWithBinarryFormatter("/achievements.binary");
+		_achievements = DataManagingUtility<List<Achievement>>.LoadDataWithBinarryFormatter(DataFileNames.AchievementsDataFileName);
 	}
 
 	public static void			DeleteAchievementsData					()
 	{
-		DataManagingUtility<List<Achievement>>.ClearData ("/achievements.binary");
+		DataManagingUtility<List<Achievement>>.ClearData (DataFileNames.AchievementsDataFileName);
 	}
 
 	private static bool			AchievementsExist						()
 	{
-		return DataManagingUtility<List<Achievement>>.DataExists ("/achievements.binary");
+		return DataManagingUtility<List<Achievement>>.DataExists (DataFileNames.AchievementsDataFileName);
 	}
 }

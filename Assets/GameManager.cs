@@ -27,7 +27,7 @@ public class GameManager : MonoBehaviour
     /// </summary>
     public bool CupGameSavesExist
     {
-        get { return Cup.Instance.CupMarker == 1 && DataManagingUtility<CupData>.DataExists("/Cup_save.binary"); }
+        get { return Cup.Instance.CupMarker == 1 && DataManagingUtility<CupData>.DataExists(DataFileNames.CupDataFileName); }
     }
     public ICompetition CurrentCompetition
     {

@@ -157,22 +157,22 @@ public static class PlayerStatisticsHandler
 
     private static void SaveStatistics()
     {
-        DataManagingUtility<PlayerStatistics>.SaveDataWithBinarryFormatter(_playerStatistics, "/stats.binary");
+        DataManagingUtility<PlayerStatistics>.SaveDataWithBinarryFormatter(_playerStatistics, DataFileNames.PlayerStatisticsDataFileName);
     }
 
     private static void LoadStatistics()
     {
-        _playerStatistics = DataManagingUtility<PlayerStatistics>.LoadDataWithBinarryFormatter("/stats.binary");
+        _playerStatistics = DataManagingUtility<PlayerStatistics>.LoadDataWithBinarryFormatter(DataFileNames.PlayerStatisticsDataFileName);
         _loadIsSuccess = !(_playerStatistics == null);
     }
 
     public static void DeleteStatisticsData()
     {
-        DataManagingUtility<PlayerStatistics>.ClearData("/stats.binary");
+        DataManagingUtility<PlayerStatistics>.ClearData(DataFileNames.PlayerStatisticsDataFileName);
     }
 
     private static bool StatisticsExist()
     {
-        return DataManagingUtility<PlayerStatistics>.DataExists("/stats.binary");
+        return DataManagingUtility<PlayerStatistics>.DataExists(DataFileNames.PlayerStatisticsDataFileName);
     }
 }
