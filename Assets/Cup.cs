@@ -367,10 +367,10 @@ public class Cup : MonoBehaviour, ICompetition
         // short name sits at the same position as its id. A TeamId missing from the id list gives
         // index -1 and the lookup throws, and a token that is not a number makes int.Parse throw
         // when the search reaches it.
-        string[] _teamShortNames = DataManagingUtility<TextAsset>.LoadDataFromResources<TextAsset>(TeamShortNamesFilePath).text.Split(
+        string[] teamShortNames = DataManagingUtility<TextAsset>.LoadDataFromResources<TextAsset>(TeamShortNamesFilePath).text.Split(
 			new[] { "\r\n", "\n", " " },
 			StringSplitOptions.None);
-        string[] _teamIds = DataManagingUtility<TextAsset>.LoadDataFromResources<TextAsset>(TeamIdsFilePath).text.Split(
+        string[] teamIds = DataManagingUtility<TextAsset>.LoadDataFromResources<TextAsset>(TeamIdsFilePath).text.Split(
 			new[] { "\r\n", "\n", " " },
 			StringSplitOptions.None);
 
@@ -382,7 +382,7 @@ public class Cup : MonoBehaviour, ICompetition
 		    _requiredTeams[i] = new Team(
 			    dataBaseTeams[i].TeamId,
 			    dataBaseTeams[i].Name,
-			    _teamShortNames[_teamIds.ToList().FindIndex(v => int.Parse(v) == dataBaseTeams[i].TeamId)],
+			    teamShortNames[teamIds.ToList().FindIndex(v => int.Parse(v) == dataBaseTeams[i].TeamId)],
 			    dataBaseTeams[i].Difficulty);
         }
     }
@@ -478,11 +478,9 @@ public class Cup : MonoBehaviour, ICompetition
     {
         // && binds tighter than ||, so this keeps unplayed matches where the user is home or
         // guest, in schedule order; PrepareUserTeamMatch takes the first one.
-        var unPlayedMatches = _userTeamGroup.Matches.ToList().FindAll(
+        return _userTeamGroup.Matches.ToList().FindAll(
 	        v => v.Result == MatchResult.None && v.HomeTeam == _userTeam ||
 	             v.Result == MatchResult.None && v.GuestTeam == _userTeam).ToArray();
-
-        return unPlayedMatches;
     }
 
     private void SimulateUserMatch(MatchResult matchResult, int homeScore, int guestScore)
@@ -713,7 +711,7 @@ public class Cup : MonoBehaviour, ICompetition
         KeepUserTeamInDraw(firstTeamsSet);
         KeepUserTeamInDraw(secondTeamsSet);
 
-	    for (var groupsCount = 0; groupsCount < _cupFeatures.GroupsCount; groupsCount++)
+	    for (var groupIndex = 0; groupIndex < _cupFeatures.GroupsCount; groupIndex++)
         {
             var teams = new Team[_cupFeatures.TeamsInGroupCount];
 
@@ -721,15 +719,15 @@ public class Cup : MonoBehaviour, ICompetition
            // the second set, both at the same running index: with four teams per group, slots 0
            // and 1 come from the first set and slots 3 and 2 from the second. The index carries on
            // across groups, so each set needs at least GroupsCount × TeamsInGroupCount / 2 teams.
-           for (var teamsInGroup = 0; teamsInGroup < _cupFeatures.TeamsInGroupCount / 2; teamsInGroup++)
+           for (var slot = 0; slot < _cupFeatures.TeamsInGroupCount / 2; slot++)
 			{
-				teams[teamsInGroup] = firstTeamsSet[teamIndex];
-                teams[_cupFeatures.TeamsInGroupCount - 1 - teamsInGroup] = secondTeamsSet[teamIndex];
+				teams[slot] = firstTeamsSet[teamIndex];
+                teams[_cupFeatures.TeamsInGroupCount - 1 - slot] = secondTeamsSet[teamIndex];
 
 				teamIndex++;
 			}
 
-            _groups[groupsCount] = new Group<Team>(teams, CupParameters.TeamsInGroup);
+            _groups[groupIndex] = new Group<Team>(teams, CupParameters.TeamsInGroup);
         }
     }
 
@@ -764,12 +762,12 @@ public class Cup : MonoBehaviour, ICompetition
         second = secondList.ToArray();
     }
 
-    private Team[] GetTeamsByLevelRange(int startIndex, int endIndex)
+    private Team[] GetTeamsByLevelRange(int minLevel, int maxLevel)
     {
         var teamList = new List<Team>();
 
         // Both bounds are inclusive.
-        for (var i = startIndex; i < endIndex + 1; i++)
+        for (var i = minLevel; i < maxLevel + 1; i++)
         {
 	        teamList.AddRange(GetTeamsByLevel(i));
         }
@@ -809,21 +807,21 @@ public class Cup : MonoBehaviour, ICompetition
     {
 	    PackCupData();
 
-        DataManagingUtility<CupData>.SaveDataWithBinarryFormatter(_cupData, "/Cup_save.binary");
+        DataManagingUtility<CupData>.SaveDataWithBinarryFormatter(_cupData, DataFileNames.CupDataFileName);
 	    // Sets the marker so that CupMarker reports a saved cup.
 	    SetCupStateMarker();
     }
   
     private void LoadCupData()
     {
-        if (!DataManagingUtility<CupData>.DataExists("/Cup_save.binary"))
+        if (!DataManagingUtility<CupData>.DataExists(DataFileNames.CupDataFileName))
 	    {
 		    return;
 	    }
 
         // The == checks on _userTeam, _currentMatch and _userTeamGroup compare references, so they
         // rely on the loaded objects being the same ones found inside Groups and PlayOffStages.
-        _cupData = DataManagingUtility<CupData>.LoadDataWithBinarryFormatter("/Cup_save.binary");
+        _cupData = DataManagingUtility<CupData>.LoadDataWithBinarryFormatter(DataFileNames.CupDataFileName);
 
         UnPackCupData();
     }
@@ -873,9 +871,9 @@ public class Cup : MonoBehaviour, ICompetition
 
     private void ClearCup()
     {
-	    DataManagingUtility<CupData>.ClearData("/Cup_save.binary");
+	    DataManagingUtility<CupData>.ClearData(DataFileNames.CupDataFileName);
 		PlayerPrefs.SetInt("isCupStarted", 0);
-		DataManagingUtility<CupStatistics>.ClearData("/Cup_save.binary");
+		DataManagingUtility<CupStatistics>.ClearData(DataFileNames.CupDataFileName);
 
 		SaveCurrentMatchResult(MatchResult.None, 0, 0);
     }
