@@ -173,7 +173,7 @@ public class TestData
         // Both seasons share one finalists array, so changing an entry through season 1 also
         // changes season 2.
         _testData.SeasonPlayersFinalists = new Dictionary<int, SeasonPlayersFinalistsData[]>();
-        SeasonPlayersFinalistsData[] p = new SeasonPlayersFinalistsData[]
+        SeasonPlayersFinalistsData[] finalists = new SeasonPlayersFinalistsData[]
         {
             new SeasonPlayersFinalistsData(1, 1, "TEST_PLAYER_1", 1),
             new SeasonPlayersFinalistsData(2, 2, "TEST_PLAYER_2", 1),
@@ -181,8 +181,8 @@ public class TestData
         };
 
         // Dictionary.Add throws on a duplicate key, so each season number may appear only once.
-        _testData.SeasonPlayersFinalists.Add(1, p);
-        _testData.SeasonPlayersFinalists.Add(2, p);
+        _testData.SeasonPlayersFinalists.Add(1, finalists);
+        _testData.SeasonPlayersFinalists.Add(2, finalists);
 
         _testData.CountrysRankings = new List<CountryRankings>()
         {
@@ -229,11 +229,11 @@ public class TestData
     {
         _testCup.TeamsSource = _testData;
 
-        Team a = new Team();
+        Team homeTeam = new Team();
 
-        Team b = new Team();
+        Team guestTeam = new Team();
 
-        Match<Team> match = new Match<Team>(a, b);
+        Match<Team> match = new Match<Team>(homeTeam, guestTeam);
     }
 
     /// <summary>

@@ -58,21 +58,21 @@ public class TournamentsStorage : MonoBehaviour
         return TEMP_worldCupCupFeatures;
     }
 
-    public void SetCupFeature(CupFeatures CupFeatures)
+    public void SetCupFeature(CupFeatures cupFeatures)
     {
         if (CupFeaturesList == null)
         {
             return;
         }
 
-        var index = CupFeaturesList.FindIndex(v => v.TournamentType == CupFeatures.TournamentType);
+        var index = CupFeaturesList.FindIndex(v => v.TournamentType == cupFeatures.TournamentType);
         if (index == -1)
         {
             Debug.LogWarning("No such tournament in list!");
             return;
         }
 
-        CupFeaturesList[index] = CupFeatures;
+        CupFeaturesList[index] = cupFeatures;
         SaveCupFeatures();
     }
 

@@ -48,10 +48,10 @@ public class UnityIAP : MonoBehaviour, IStoreListener
 		return PurchaseProcessingResult.Complete;
 	}
 
-	public void						OnPurchaseFailed			(Product item, PurchaseFailureReason r)
+	public void						OnPurchaseFailed			(Product item, PurchaseFailureReason reason)
 	{
 		Debug.Log ("Purchase failed: " + item.definition.id);
-		Debug.Log (r);
+		Debug.Log (reason);
 
 		m_PurchaseInProgress = false;
 		onPurchaseEnd.Invoke ();
