@@ -37,8 +37,7 @@ public static class DataManagingUtility<T>
         BinaryFormatter bf = new BinaryFormatter();
         using (FileStream file = File.Open(Path + fileName, FileMode.Open))
         {
-            T _type = (T)bf.Deserialize(file);
-            return _type;
+            return (T)bf.Deserialize(file);
         }
     }
     public static TType LoadDataFromResources<TType>(string filePath) where TType : UnityEngine.Object

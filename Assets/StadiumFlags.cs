@@ -27,8 +27,7 @@ public class StadiumFlags : MonoBehaviour {
     private Texture2D GetCountryFlag(int teamId) {
         // Team 7 loads Flags/Flag_7; a missing or non-texture asset yields null, which clears each
         // renderer's material texture.
-        Object flag = Resources.Load("Flags/Flag_" + teamId);
-        return flag as Texture2D;
+        return Resources.Load("Flags/Flag_" + teamId) as Texture2D;
     }
 
     void Awake() { Instance = this; }

@@ -13,9 +13,7 @@ public class TestRoot : MonoBehaviour {
     private void Start() {
         _socketRequestManager = new SocketRequestManager();
 
-        Action<string> msg = TestResponce;
-
-        _socketRequestManager.SendRequest(msg, "TestData");
+        _socketRequestManager.SendRequest(TestResponce, "TestData");
     }
 
     private void TestResponce(string data) {

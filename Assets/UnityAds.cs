@@ -11,8 +11,6 @@ public class UnityAds : MonoBehaviour
     private void						Start 				()
     {
         Advertisement.Initialize(Advertisement.gameId, false);
-
-        var i = Advertisement.isInitialized;
     }
         
 	public static void					WatchAd 			(WatchAdReason reason)
@@ -28,8 +26,6 @@ public class UnityAds : MonoBehaviour
 
     private static void 				ShowRewarded 		(WatchAdReason reason, System.Action<WatchAdReason> onSuccess, System.Action onFail = null)
     {
-        var o = Advertisement.isInitialized;
-        var o2 = Advertisement.IsReady(RewardedId);
         if(Advertisement.isInitialized && Advertisement.IsReady(RewardedId))
         {
             ShowOptions options = new ShowOptions();
