@@ -3,7 +3,6 @@
  * string comes back through the callback, prefixed with this class's name.
  */
 using Assets.Content.Scripts.System.ServerProvider.SocketRequest;
-using System;
 using UnityEngine;
 
 public class TestRoot : MonoBehaviour {

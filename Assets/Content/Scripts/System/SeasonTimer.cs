@@ -6,7 +6,6 @@
  * season-completed screen and starts a new countdown.
  */
 using Assets.Content.Scripts.Core.UI.Screens;
-using System;
 using System.Collections;
 using UnityEngine;
 
